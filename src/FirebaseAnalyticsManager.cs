@@ -1,0 +1,10 @@
+using Firebase;
+using Firebase.Analytics;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FirebaseAnalyticsManager : MonoBehaviour
+{
+
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class FirebaseAutManager : MonoBehaviour
+{
+
+
+    public void SignInGoogle()
+	{
+		
+	}
+
+}
