@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using Lean;
 using language;
 
 public class BoardQuestKillEnemies_EndGame : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Firebase.Database;
-using fastJSON;
 using System.Collections.Generic;
 
 public class GameData_Manager : MonoBehaviour {

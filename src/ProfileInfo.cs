@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using item;
 using UnityEngine;
-using static hero;
-using static pet;
+using hero;
+using pet;
 using static ProfileInfo;
 
 /// <summary>

@@ -96,6 +96,7 @@ public class SavePrefs : MonoBehaviour
         PlayerPrefs.SetString(key, value);
     }
 
+    public static int GetInt(string key) { return GetInt(key, 0); }
     public static int GetInt(string key,int valueDefault)
     {
         return PlayerPrefs.GetInt(key, valueDefault);

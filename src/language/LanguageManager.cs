@@ -49,7 +49,7 @@ namespace language
             if(string.IsNullOrEmpty(str)){
                 str = "";
             }else{
-                str = ValnoTec.Extension.SentenceCase(str);
+                str = str.SentenceCase();
             }
             return str;
         }

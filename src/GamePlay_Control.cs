@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GamePlay_Control : MonoBehaviour
+{
+    public static GamePlay_Control Instance;
+}

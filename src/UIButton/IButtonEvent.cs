@@ -1,0 +1,7 @@
+namespace UIButton
+{
+    public interface IButtonEvent
+    {
+        void OnEvent(TypeEvent typeEvent);
+    }
+}

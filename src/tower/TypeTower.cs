@@ -1,0 +1,7 @@
+namespace tower
+{
+    public enum TypeTower
+    {
+        towerWizart
+    }
+}

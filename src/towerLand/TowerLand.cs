@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace towerLand
+{
+    public class TowerLand : MonoBehaviour
+    {
+    }
+}

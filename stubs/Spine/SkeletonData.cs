@@ -1,0 +1,100 @@
+// Stands in for the Spine runtime's skeleton data (Spine.SkeletonData, Animation, EventData, Event, Skin, Skeleton).
+using System.Collections.Generic;
+
+namespace Spine
+{
+    /// <summary>The animations of one skeleton; the start program adds them (name, duration, events).</summary>
+    public class SkeletonData
+    {
+        public List<Animation> Animations = new List<Animation>();
+
+        /// <summary>Host side: adds an animation and returns it so its events can be added.</summary>
+        public Animation AddAnimation(string name, float duration)
+        {
+            Animation animation = new Animation(name, duration);
+            Animations.Add(animation);
+            return animation;
+        }
+
+        public Animation FindAnimation(string animationName)
+        {
+            for (int i = 0; i < Animations.Count; i++)
+            {
+                if (Animations[i].Name == animationName) return Animations[i];
+            }
+            return null;
+        }
+    }
+
+    public class Animation
+    {
+        /// <summary>Keyed events, kept sorted by time.</summary>
+        public List<Event> Events = new List<Event>();
+
+        public Animation(string name, float duration)
+        {
+            Name = name;
+            Duration = duration;
+        }
+
+        public string Name { get; private set; }
+        public float Duration { get; set; }
+
+        /// <summary>Host side: keys an event at a time of this animation.</summary>
+        public Animation AddEvent(string name, float time, int intValue = 0, float floatValue = 0, string stringValue = null)
+        {
+            EventData data = new EventData(name) { Int = intValue, Float = floatValue, String = stringValue };
+            Event e = new Event(time, data);
+            int i = Events.Count;
+            while (i > 0 && Events[i - 1].Time > time) i--;
+            Events.Insert(i, e);
+            return this;
+        }
+    }
+
+    public class EventData
+    {
+        public EventData(string name) { Name = name; }
+        public string Name { get; private set; }
+        public int Int { get; set; }
+        public float Float { get; set; }
+        public string String { get; set; }
+    }
+
+    public class Event
+    {
+        public Event(float time, EventData data)
+        {
+            Time = time;
+            Data = data;
+            Int = data.Int;
+            Float = data.Float;
+            String = data.String;
+        }
+        public EventData Data { get; private set; }
+        public float Time { get; private set; }
+        public int Int { get; set; }
+        public float Float { get; set; }
+        public string String { get; set; }
+    }
+
+    public class Skin
+    {
+        public Skin(string name) { Name = name; }
+        public string Name { get; private set; }
+    }
+
+    /// <summary>The posed instance of a skeleton; only its data and its skin are kept.</summary>
+    public class Skeleton
+    {
+        public Skeleton(SkeletonData data) { Data = data; }
+        public SkeletonData Data { get; private set; }
+        public Skin Skin { get; private set; }
+
+        /// <summary>Attachments are art, so the skin is only recorded.</summary>
+        public void SetSkin(string skinName)
+        {
+            Skin = new Skin(skinName);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.Rect, written for this project's callers.
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public float x { get; set; }
+        public float y { get; set; }
+        public float width { get; set; }
+        public float height { get; set; }
+
+        public Rect(float x, float y, float width, float height) : this()
+        {
+            this.x = x; this.y = y; this.width = width; this.height = height;
+        }
+    }
+}

@@ -1,0 +1,78 @@
+// Stand-in for UnityEngine.SceneManagement: scenes registered by the start program, loaded at once or asynchronously.
+using System;
+using System.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    internal class SceneData
+    {
+        public readonly string name;
+        public readonly int buildIndex;
+        public bool isLoaded;
+        public SceneData(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+    }
+
+    public struct Scene
+    {
+        readonly SceneData data;
+        internal Scene(SceneData data) { this.data = data; }
+        public string name { get { return data == null ? null : data.name; } }
+        public int buildIndex { get { return data == null ? -1 : data.buildIndex; } }
+        public bool isLoaded { get { return data != null && data.isLoaded; } }
+        public bool IsValid() { return data != null; }
+        public GameObject[] GetRootGameObjects()
+        {
+            var d = data;
+            return Engine.LiveObjects().Where(g => g.sceneData == d && g.transform.parent == null).ToArray();
+        }
+    }
+
+    public static class SceneManager
+    {
+        internal static SceneData activeData = new SceneData("", -1);
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+        public static Scene GetActiveScene() { return new Scene(activeData); }
+        public static void LoadScene(string sceneName) { Engine.RequestLoad(sceneName); }
+        public static void LoadScene(int sceneBuildIndex) { Engine.RequestLoad(Engine.SceneName(sceneBuildIndex)); }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            if (!Engine.HasScene(sceneName)) throw new ArgumentException("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
+            var op = new AsyncOperation(sceneName);
+            Engine.loads.Add(op);
+            return op;
+        }
+
+        internal static void RaiseLoaded(Scene scene)
+        {
+            var handler = sceneLoaded;
+            if (handler == null) return;
+            foreach (UnityAction<Scene, LoadSceneMode> h in handler.GetInvocationList())
+            {
+                // a handler whose object is destroyed throws in Unity too; it is logged and the others run
+                try { h(scene, LoadSceneMode.Single); } catch (Exception e) { Debug.LogException(e); }
+            }
+        }
+        internal static void Reset() { activeData = new SceneData("", -1); sceneLoaded = null; }
+    }
+}
+
+namespace UnityEngine
+{
+    /// <summary>An asynchronous scene load: progress climbs to 0.9 over a few frames, then waits for allowSceneActivation.</summary>
+    public class AsyncOperation : YieldInstruction
+    {
+        internal readonly string sceneName;
+        public bool allowSceneActivation { get; set; } = true;
+        public float progress { get; private set; }
+        public bool isDone { get; private set; }
+        public int priority { get; set; }
+        internal AsyncOperation(string sceneName) { this.sceneName = sceneName; }
+        internal void Advance() { progress = Mathf.Min(0.9f, progress + 0.225f); }
+        internal void Finish() { progress = 1; isDone = true; }
+    }
+}
