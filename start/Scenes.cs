@@ -11,7 +11,16 @@ public static partial class Scenes
     /// <summary>Every clip name the code plays, one AudioPackClip asset each; music loops.</summary>
     static readonly string[] Music = { "StartMusic", "LoadingMusic", "IntroMusic1", "IntroMusic2" };
     static readonly string[] Sounds = {
-        "ButtonClick", "LoadingClose", "LoadingOpen", "DarkSkull",
+        "ButtonClick", "BoardPet_UpgradePetFail", "BoardPet_UpgradePetSuccess", "BoardRune_SelectRune",
+        "BoardSelectMap_ClickChooseLevel", "BoardSelectMap_ClickChooseLevelLock", "BoardShop_BuyGems",
+        "BoardShop_BuyItem", "BoardShop_BuyItemFail", "BoardTower_SoundBoard", "BoardWin_Bonus", "BoardWin_Star",
+        "BossDragon_Apear", "BossDragon_Die", "BossDragon_LossLeg", "BossDragon_Stun", "DarkSkull",
+        "Enemies_StealGemDie", "Enemy_Heal", "Enemy_SpawnChild", "HeroFireSkill1", "HeroFireSkill2",
+        "HeroKnight_Attack", "HeroKnight_Intrinsic1", "HeroKnight_Skill1", "HeroKnight_Skill2",
+        "HeroWizartNormalAttack", "HeroWizartSkill1", "Laser", "LoadingClose", "LoadingOpen", "PetDog_Attack1",
+        "PetDog_Attack2", "PetDog_Attack3", "PetDragon_Attack1", "PetMachine_Attack2", "SoldierMelee_Voice",
+        "Soldier_Attack", "Soldier_Gun", "Soldier_PanHit", "StoneBird_Awake", "TowerCannon_BombExplosive",
+        "TowerCannon_RocketExplosive",
     };
 
     public static void Register()

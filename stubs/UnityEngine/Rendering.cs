@@ -114,17 +114,17 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    /// <summary>Nothing is heard; the host may watch what is played.</summary>
+    /// <summary>Nothing is heard; the host may watch what is played and how loud.</summary>
     public class AudioSource : Behaviour
     {
-        public static event Action<AudioSource, AudioClip> played;
+        public static event Action<AudioSource, AudioClip, float> played;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; played?.Invoke(this, clip); }
+        public void Play() { isPlaying = true; played?.Invoke(this, clip, volume); }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1); }
-        public void PlayOneShot(AudioClip c, float volumeScale) { played?.Invoke(this, c); }
+        public void PlayOneShot(AudioClip c, float volumeScale) { played?.Invoke(this, c, volume * volumeScale); }
     }
 }
