@@ -322,9 +322,14 @@ namespace UnityEngine
             quitRequested = true;
         }
 
-        /// <summary>Clears every object and clock, as a fresh start of the player (tests use it).</summary>
+        /// <summary>Drops every object (they compare as null) and clock, as a fresh start of the player (tests use it).</summary>
         public static void Reset()
         {
+            foreach (var go in objects)
+            {
+                go.destroyed = true;
+                foreach (var c in go.components) c.destroyed = true;
+            }
             objects.Clear(); destroyQueue.Clear(); invokes.Clear(); startQueue.Clear(); timed.Clear(); posted.Clear(); loads.Clear();
             exceptions.Clear();
             pendingLoad = null; quitRequested = false; fixedAccumulator = 0; building = 0; buildingScene = null;
