@@ -20,7 +20,6 @@ public class AudioManager : MonoBehaviour
         {
             Instance = this;
             DontDestroyOnLoad(this);
-            musicSource.volume = VolumeMusic;
         }
         else Destroy(gameObject);
     }
@@ -57,6 +56,7 @@ public class AudioManager : MonoBehaviour
     {
         AudioPackClip pack = Find(clipName);
         if (pack == null || (Instance.musicSource.clip == pack.audioClip && Instance.musicSource.isPlaying)) return;
+        Instance.musicSource.volume = VolumeMusic;
         Instance.musicSource.clip = pack.audioClip;
         Instance.musicSource.loop = pack.loop;
         Instance.musicSource.Play();

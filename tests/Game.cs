@@ -16,6 +16,7 @@ public abstract class Game : IDisposable
         Directory.CreateDirectory(dataDir);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
         Environment.SetEnvironmentVariable("FIREBASE_DB", Path.Combine(dataDir, "firebase-db.json"));
+        Environment.SetEnvironmentVariable("GAME_ACCOUNT", null);
         Engine.Out = output;
     }
 

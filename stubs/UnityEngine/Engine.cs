@@ -338,6 +338,7 @@ namespace UnityEngine
             Input.EndFrame();
             PlayerPrefs.Reload();
             Resources.Clear();
+            Social.Reset();
         }
     }
 }

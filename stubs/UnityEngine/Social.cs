@@ -6,7 +6,10 @@ namespace UnityEngine
 {
     public static class Social
     {
-        private static readonly LocalUser user = new LocalUser();
+        private static LocalUser user = new LocalUser();
+
+        /// <summary>A new start of the player is signed out.</summary>
+        internal static void Reset() { user = new LocalUser(); }
 
         public static ILocalUser localUser
         {
