@@ -14,13 +14,17 @@ namespace UnityEngine
             public Dictionary<string, string> strings = new Dictionary<string, string>();
         }
         static Store store;
+        static string storeFile;
         static string file { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
         static Store Data
         {
             get
             {
-                if (store == null)
+                if (store == null || storeFile != file)
+                {
+                    storeFile = file;
                     store = File.Exists(file) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(file)) : new Store();
+                }
                 return store;
             }
         }
