@@ -104,12 +104,15 @@ public static partial class Scenes
             return pack;
         }).ToArray());
         Add<FirebaseDatabaseManager>(Obj("FirebaseDatabaseManager"));
+        Add<FirebaseStorageManager>(Obj("FirebaseStorageManager"));
+        Add<FirebaseCloudMessageManager>(Obj("FirebaseCloudMessageManager"));
     }
 
     static void BuildGameData()
     {
         Common();
         Persistent();
+        DebugTools();
         var manager = Add<GameData_Manager>(Obj("GameData"));
         var privacy = Obj("Privacy", null, 0, 0, -1);
         Sprite(privacy, "privacyPanel");

@@ -6,26 +6,11 @@ namespace Firebase.Messaging
 {
     public static class FirebaseMessaging
     {
-        private static EventHandler<TokenReceivedEventArgs> tokenReceived;
-        private static bool tokenSent;
-
-        /// <summary>The first subscription gets this device's token on the next frame.</summary>
+        /// <summary>Each subscription gets this device's token on the next frame.</summary>
         public static event EventHandler<TokenReceivedEventArgs> TokenReceived
         {
-            add
-            {
-                tokenReceived += value;
-                if (tokenSent) return;
-                tokenSent = true;
-                Engine.Post(() =>
-                {
-                    if (tokenReceived != null) tokenReceived(null, new TokenReceivedEventArgs("local-device-token"));
-                });
-            }
-            remove
-            {
-                tokenReceived -= value;
-            }
+            add { Engine.Post(() => value(null, new TokenReceivedEventArgs("local-device-token"))); }
+            remove { }
         }
 
         public static event EventHandler<MessageReceivedEventArgs> MessageReceived;

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin) and Gizmos: controls are recorded for the start's console, nothing is drawn.
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -26,7 +27,7 @@ namespace UnityEngine
             fieldCount = 0;
         }
 
-        // Host side: the next frame's enabled Button/Toggle with this label is pressed once.
+        // Host side: the next frame's enabled Button/Toggle with this label (rich-text tags or not) is pressed once.
         public static void Press(string label) { pendingPress = label; }
 
         // Host side: the next frame's focused text field returns this text.
@@ -39,7 +40,7 @@ namespace UnityEngine
 
         internal static bool TakePress(string label)
         {
-            if (!enabled || press == null || press != label) return false;
+            if (!enabled || press == null || (press != label && press != Regex.Replace(label, "<[^>]*>", ""))) return false;
             press = null;
             return true;
         }

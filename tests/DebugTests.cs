@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.IO;
+using Facebook.Unity;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+public class DebugTests : Game
+{
+    [Fact]
+    public void LogGameShowsFpsOnceASecond()
+    {
+        Boot();
+        Run("wait 3.5");
+        Assert.Equal("FPS 50", Find<TextMeshPro>("FPS").text);
+    }
+
+    [Fact]
+    public void FileBrowsersGoesUpListsAndOpensFiles()
+    {
+        Boot();
+        string dir = Application.dataPath, parent = Path.GetDirectoryName(dir), file = Directory.GetFiles(dir)[0];
+        Assert.Contains("gui button: " + file, Run("wait 3", "show"));
+        Assert.Contains("open url: " + file, Run("gui " + file));
+        Assert.Contains("gui button: " + dir, Run("gui Back", "show"));
+        Assert.Contains("gui button: " + file, Run("gui " + dir, "show"));
+        while (Path.GetDirectoryName(parent) != null) { Run("gui Back"); parent = Path.GetDirectoryName(parent); }
+        Assert.Contains("no gui button Back", Run("gui Back", "gui Back"));
+    }
+
+    [Fact]
+    public void LogEventTestLogsTestEvent()
+    {
+        Boot();
+        Assert.Contains("analytics: TestEvent Map=1", Run("wait 3", "gui Log"));
+    }
+
+    [Fact]
+    public void PushTokenAndMessagesAreLogged()
+    {
+        var logs = new List<string>();
+        LogCallback log = (text, stack, type) => logs.Add(text);
+        Application.logMessageReceived += log;
+        Boot();
+        Run("wait 3", "push news Towers on sale");
+        Application.logMessageReceived -= log;
+        Assert.Contains("Received Token: local-device-token", logs);
+        Assert.Contains("Received Message: news: Towers on sale", logs);
+    }
+
+    [Fact]
+    public void CustomAnalyticsAppEventsAreLogged()
+    {
+        Boot();
+        FB.Init();
+        Run("wait 0.1");
+        var output = new StringWriter();
+        Engine.Out = output;
+        CustomAnalytics.LogWatchVideoReward("Video google");
+        CustomAnalytics.LogPurchase("gems1", 2, "USD");
+        Assert.Contains("facebook event: watch_video_reward 1 {type=Video google}", output.ToString());
+        Assert.Contains("facebook purchase: 2 USD {package_purchase=gems1}", output.ToString());
+    }
+}
