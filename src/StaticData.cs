@@ -1,5 +1,10 @@
+using hero;
+using item;
+using pet;
+using UnityEngine;
+
 /// <summary>
-/// The player's saved progress, read and written through SavePrefs.
+/// The player's saved progress, read and written through SavePrefs. KeyPrefs lists every key.
 /// </summary>
 public static class StaticData
 {
@@ -20,4 +25,102 @@ public static class StaticData
         get { return SavePrefs.GetString("PlayerID", ""); }
         set { SavePrefs.SetString("PlayerID", value); }
     }
+
+    public static int Gems
+    {
+        get { return SavePrefs.GetInt("Gems", 0); }
+        set { SavePrefs.SetInt("Gems", value); }
+    }
+
+    public static string playerName
+    {
+        get { return SavePrefs.GetString("PlayerName", "Player"); }
+        set { SavePrefs.SetString("PlayerName", value); }
+    }
+
+    /// <summary>
+    /// The national flag's index; -1 shows the default icon.
+    /// </summary>
+    public static int iconIndex
+    {
+        get { return SavePrefs.GetInt("IconIndex", -1); }
+        set { SavePrefs.SetInt("IconIndex", value); }
+    }
+
+    public static string dateTimeBackup
+    {
+        get { return SavePrefs.GetString("DateTimeBackup", ""); }
+        set { SavePrefs.SetString("DateTimeBackup", value); }
+    }
+
+    public static int MoneyPurchasePlayer { get { return SavePrefs.GetInt("MoneyPurchasePlayer", 0); } }
+    public static string PriceCurrency { get { return SavePrefs.GetString("PriceCurrency", ""); } }
+
+    /// <summary>
+    /// The number of maps: one MapDatabase asset "Map&lt;n&gt;" each.
+    /// </summary>
+    public static int maxMap { get { return Resources.LoadAll<MapDatabase>("").Length; } }
+
+    public const string linkFB = "https://fanpage.example/king-of-defense";
+    public const string linkGame = "https://store.example/apps/king-of-defense";
+    public const string linkMoreGame = "https://store.example/developer/king-of-defense-team";
+
+    internal static string KeyStar(int map, int level) { return "StarMap" + map + "Level" + level; }
+    internal static string KeyLevelMap(int map) { return "LevelMap" + map; }
+
+    /// <summary>
+    /// Stars 0..3 won on a map at a difficulty (1 normal, 2 hard, 3 very hard).
+    /// </summary>
+    public static int GetStarOfMap(int map, int level) { return SavePrefs.GetInt(KeyStar(map, level), 0); }
+
+    /// <summary>
+    /// The total stars of one difficulty over all maps.
+    /// </summary>
+    public static int GetStars(int mode)
+    {
+        int stars = 0;
+        for (int map = 1; map <= maxMap; map++) stars += GetStarOfMap(map, mode);
+        return stars;
+    }
+
+    /// <summary>
+    /// The difficulty last chosen on a map, 1 at first.
+    /// </summary>
+    public static int GetLevelMap(int map) { return SavePrefs.GetInt(KeyLevelMap(map), 1); }
+    public static void SetLevelMap(int map, int level) { SavePrefs.SetInt(KeyLevelMap(map), level); }
+
+    public static int GetLevelPlayer() { return SavePrefs.GetInt("LevelPlayer", 0); }
+    public static void SetLevelPlayer(int level) { SavePrefs.SetInt("LevelPlayer", level); }
+
+    /// <summary>
+    /// The exp gathered toward the next level.
+    /// </summary>
+    public static int GetExpExtraPlayer() { return SavePrefs.GetInt("ExpExtraPlayer", 0); }
+
+    /// <summary>
+    /// Exp that reaches the next level's need is spent on it and the level rises, as often as it
+    /// reaches: at level 0, 250 exp gives level 1 with 150 left (level 1 needs 200).
+    /// </summary>
+    public static void SetExpExtraPlayer(int exp)
+    {
+        int level = GetLevelPlayer();
+        while (exp >= GetExpForLevelPlayer(level))
+        {
+            exp -= GetExpForLevelPlayer(level);
+            level++;
+        }
+        SetLevelPlayer(level);
+        SavePrefs.SetInt("ExpExtraPlayer", exp);
+    }
+
+    /// <summary>
+    /// The exp needed to go from this level to the next.
+    /// </summary>
+    public static int GetExpForLevelPlayer(int level) { return 100 * (level + 1); }
+
+    public static int GetLevelHero(TypeHero type) { return SavePrefs.GetInt("LevelHero" + type, 1); }
+    public static bool IsUnlockHero(TypeHero type) { return SavePrefs.GetInt("UnlockHero" + type, 0) == 1; }
+    public static int GetLevelPet(TypePet type) { return SavePrefs.GetInt("LevelPet" + type, 1); }
+    public static bool IsUnlockPet(TypePet type) { return SavePrefs.GetInt("UnlockPet" + type, 0) == 1; }
+    public static int GetOwnItem(TypeItem type) { return SavePrefs.GetInt("OwnItem" + type, 0); }
 }

@@ -13,7 +13,7 @@ public static partial class Scenes
     static readonly string[] Sounds = {
         "ButtonClick", "BoardPet_UpgradePetFail", "BoardPet_UpgradePetSuccess", "BoardRune_SelectRune",
         "BoardSelectMap_ClickChooseLevel", "BoardSelectMap_ClickChooseLevelLock", "BoardShop_BuyGems",
-        "BoardShop_BuyItem", "BoardShop_BuyItemFail", "BoardTower_SoundBoard", "BoardWin_Bonus", "BoardWin_Star",
+        "BoardShop_BuyItem", "BoardShop_BuyItemFail", "BoardDailyGift_Claim", "BoardTower_SoundBoard", "BoardWin_Bonus", "BoardWin_Star",
         "BossDragon_Apear", "BossDragon_Die", "BossDragon_LossLeg", "BossDragon_Stun", "DarkSkull",
         "Enemies_StealGemDie", "Enemy_Heal", "Enemy_SpawnChild", "HeroFireSkill1", "HeroFireSkill2",
         "HeroKnight_Attack", "HeroKnight_Intrinsic1", "HeroKnight_Skill1", "HeroKnight_Skill2",
@@ -167,11 +167,6 @@ public static partial class Scenes
         var behaviour = Add<Intro>(intro);
         Set(behaviour, "anim", Animator(intro, clips));
         Set(behaviour, "text", Text(Obj("Story", intro.transform, 0, -3), "..."));
-    }
-
-    static void BuildGameMenu()
-    {
-        Common();
     }
 
     static void BuildGamePlay()

@@ -186,7 +186,9 @@ namespace UnityEngine
             }
             if (value is Events.UnityEventBase ev) return ev.Clone(map);
             if (type.IsValueType || !type.IsSerializable) return value;
-            var clone = Activator.CreateInstance(type, true);
+            // Like Unity's serializer: the default constructor when there is one, else no constructor.
+            var clone = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
             CopyFields(value, clone, type, map);
             return clone;
         }
