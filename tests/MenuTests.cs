@@ -4,10 +4,9 @@ using Xunit;
 
 public class MenuTests : Game
 {
-    /// <summary>The previous player closes; a player who has won map 1 (and the given saved ints) opens the menu.</summary>
+    /// <summary>A player who has won map 1 (and the given saved ints) opens the menu.</summary>
     void Menu(params object[] prefs)
     {
-        Engine.Quit();
         Boot();
         PlayerPrefs.SetInt("AcceptGame", 1);
         PlayerPrefs.SetInt("MapCurrent", 2);

@@ -322,14 +322,10 @@ namespace UnityEngine
             quitRequested = true;
         }
 
-        /// <summary>Drops every object (they compare as null) and clock, as a fresh start of the player (tests use it).</summary>
+        /// <summary>Destroys every object and resets the clocks, as a fresh start of the player (tests use it).</summary>
         public static void Reset()
         {
-            foreach (var go in objects)
-            {
-                go.destroyed = true;
-                foreach (var c in go.components) c.destroyed = true;
-            }
+            foreach (var go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
             objects.Clear(); destroyQueue.Clear(); invokes.Clear(); startQueue.Clear(); timed.Clear(); posted.Clear(); loads.Clear();
             exceptions.Clear();
             pendingLoad = null; quitRequested = false; fixedAccumulator = 0; building = 0; buildingScene = null;
