@@ -276,8 +276,9 @@ public class BoardProfile : BoardProfileOther
             boardProcessing.Open();
             FirebaseDatabaseManager.Instance.DownloadDatabse("Backup/" + id, (DataSnapshot dataSnapshot) =>
             {
-                // A null snapshot is reported as no connection, and local data is not touched.
-                if (dataSnapshot == null)
+                // A null snapshot, or no backup at this path, is reported as no connection, and
+                // local data is not touched.
+                if (dataSnapshot == null || dataSnapshot.Value == null)
                 {
                     boardProcessing.Close();
                     boardNotice.ShowInfo(GetText("noConnectionToGooglePlayRequest"), 1f);

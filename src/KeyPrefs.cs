@@ -5,7 +5,8 @@ using item;
 using pet;
 
 /// <summary>
-/// Every key StaticData saves, with the default it reads it with; the cloud backup carries these.
+/// Every key StaticData saves (and the sound volumes), with the default it reads it with; the cloud
+/// backup carries these.
 /// </summary>
 public static class KeyPrefs
 {
@@ -14,7 +15,7 @@ public static class KeyPrefs
         Dictionary<string, int> keys = new Dictionary<string, int>
         {
             { "Gems", 0 }, { "MapCurrent", 1 }, { "IconIndex", -1 }, { "LevelPlayer", 0 }, { "ExpExtraPlayer", 0 },
-            { "MoneyPurchasePlayer", 0 },
+            { "MoneyPurchasePlayer", 0 }, { "HeroUsed", 0 }, { "PetUsed", 0 },
         };
         for (int map = 1; map <= StaticData.maxMap; map++)
         {
@@ -25,11 +26,13 @@ public static class KeyPrefs
         {
             keys.Add("LevelHero" + type, 1);
             keys.Add("UnlockHero" + type, 0);
+            for (int skill = 0; skill < 3; skill++) keys.Add("LevelSkillHero" + type + skill, 0);
         }
         foreach (TypePet type in Enum.GetValues(typeof(TypePet)))
         {
             keys.Add("LevelPet" + type, 1);
             keys.Add("UnlockPet" + type, 0);
+            for (int skill = 1; skill <= 3; skill++) keys.Add("LevelSkillPet" + type + skill, 0);
         }
         foreach (TypeItem type in Enum.GetValues(typeof(TypeItem))) keys.Add("OwnItem" + type, 0);
         return keys;
@@ -42,6 +45,6 @@ public static class KeyPrefs
 
     public static Dictionary<string, float> GetDictionaryKeyFloat()
     {
-        return new Dictionary<string, float>();
+        return new Dictionary<string, float> { { "VolumeSound", 1 }, { "VolumeMusic", 1 } };
     }
 }

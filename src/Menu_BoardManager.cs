@@ -15,6 +15,11 @@ public class Menu_BoardManager : MonoBehaviour
     /// Runes open once the player has gone past this map.
     /// </summary>
     [SerializeField] private int mapOpenRune = 3;
+    // The hero, profile, flag and rank boards (issue 5).
+    [SerializeField] private BoardHero boardHero;
+    [SerializeField] private BoardProfileOther[] boardProfiles;
+    [SerializeField] private BoardNational boardNational;
+    [SerializeField] private BoardRank boardRank;
 
     private void Awake()
     {
@@ -28,6 +33,12 @@ public class Menu_BoardManager : MonoBehaviour
     {
         boardQuestKillEnemies.CheckOpen();
         boardQuest.RunCache();
+        boardHero.RunCache();
+        foreach (BoardProfileOther boardProfile in boardProfiles) boardProfile.RunCache();
+        boardNational.RunCache();
+        boardRank.Init();
+        // The player's profile is published for the others whenever it changed.
+        ProfilePlayer.Upload();
     }
 
     /// <summary>

@@ -123,4 +123,38 @@ public static class StaticData
     public static int GetLevelPet(TypePet type) { return SavePrefs.GetInt("LevelPet" + type, 1); }
     public static bool IsUnlockPet(TypePet type) { return SavePrefs.GetInt("UnlockPet" + type, 0) == 1; }
     public static int GetOwnItem(TypeItem type) { return SavePrefs.GetInt("OwnItem" + type, 0); }
+
+    // Heroes and pets in use, skill levels and skill points (issue 5).
+    public static TypeHero heroUsed { get { return (TypeHero)SavePrefs.GetInt("HeroUsed", 0); } }
+
+    /// <summary>
+    /// The pet that goes into battle; it shows only once unlocked.
+    /// </summary>
+    public static TypePet petUsed
+    {
+        get { return (TypePet)SavePrefs.GetInt("PetUsed", 0); }
+        set { SavePrefs.SetInt("PetUsed", (int)value); }
+    }
+
+    /// <summary>
+    /// A hero skill's level, skills 0..2.
+    /// </summary>
+    public static int GetLevelSkillHero(TypeHero type, int skillIndex) { return SavePrefs.GetInt("LevelSkillHero" + type + skillIndex, 0); }
+    public static void SetLevelPet(TypePet type, int level) { SavePrefs.SetInt("LevelPet" + type, level); }
+    public static void SetUnlockPet(TypePet type, bool unlock) { SavePrefs.SetInt("UnlockPet" + type, unlock ? 1 : 0); }
+
+    /// <summary>
+    /// A pet skill's level, skills 1..3.
+    /// </summary>
+    public static int GetLevelSkillPet(TypePet type, int skill) { return SavePrefs.GetInt("LevelSkillPet" + type + skill, 0); }
+    public static void SetLevelSkillPet(TypePet type, int skill, int level) { SavePrefs.SetInt("LevelSkillPet" + type + skill, level); }
+
+    /// <summary>
+    /// Each pet level gives a skill point and each skill level spends one: level 3 with skills 1, 1, 0
+    /// leaves 1; resetting the skills gives them back.
+    /// </summary>
+    public static int GetPointUpgradeSkillPet(TypePet type)
+    {
+        return GetLevelPet(type) - GetLevelSkillPet(type, 1) - GetLevelSkillPet(type, 2) - GetLevelSkillPet(type, 3);
+    }
 }

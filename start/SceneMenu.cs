@@ -15,9 +15,7 @@ public static partial class Scenes
         var boards = Add<Menu_BoardManager>(menu);
         var confirm = Confirm(null);
         var notice = Notice(null);
-        var national = Add<BoardNational>(Obj("BoardNational", null, 0, 0, -3, false));
-        Set(national, "sprites", Sprites());
-        Set(national, "iconDefault", UnityEngine.Sprite.Named("flagDefault"));
+        var national = BoardNational();
         var crests = new GameObject[4];
         for (int i = 0; i < crests.Length; i++)
         {
@@ -29,7 +27,8 @@ public static partial class Scenes
         var selectMap = BoardSelectMap();
         var quest = BoardQuest(notice);
         var killEnemies = BoardQuestKillEnemies();
-        var profile = BoardProfile(national, crests);
+        var profile = BoardProfile(national, crests, confirm, notice);
+        var other = BoardProfileOther(national, crests);
         var shop = MenuBoard("BoardShop", -2);
         var settings = MenuBoard("BoardSettings", -2);
         var language = BoardLanguage(confirm);
@@ -75,13 +74,18 @@ public static partial class Scenes
         Set(gems, "gemsText", Text(Obj("Count", gemIcon.transform, 0.8f, 0)));
         Set(killEnemies, "end", gemIcon.transform);
         Add<ExpPlayerCatchEvent>(ExpBar(header.transform, -1.5f, crests).gameObject);
-        Button("ButtonHero", header.transform, 2.5f, 0, 1.2f, 1, MenuBoard("BoardHero", -2), "SetActive", true);
+        var hero = BoardHero(header.transform);
+        var rank = BoardRank(header.transform, other);
         Button("ButtonPet", header.transform, 4, 0, 1.2f, 1, MenuBoard("BoardPet", -2), "SetActive", true);
         Button("ButtonShop", header.transform, 5.5f, 0, 1.2f, 1, boards, "OpenBoardShop");
         var questButton = Button("ButtonQuest", header.transform, 7, 0, 1.2f, 1, quest.gameObject, "SetActive", true);
         OnTap(questButton.GetComponent<ButtonEvent>(), quest, "OnOpenBoardQuest");
         Set(quest, "noticeObj", Sprite(Obj("Notice", questButton.transform, 0.4f, 0.4f), "redDot").gameObject);
         Button("ButtonSettings", header.transform, 8.3f, 0, 1.2f, 1, settings, "SetActive", true);
+        Set(boards, "boardHero", hero);
+        Set(boards, "boardProfiles", new BoardProfileOther[] { profile, other });
+        Set(boards, "boardNational", national);
+        Set(boards, "boardRank", rank);
 
         // settings
         var board = Add<BoardSettings>(settings);
@@ -152,8 +156,7 @@ public static partial class Scenes
         var t = board.transform;
         Add<BoardSelectMap_Control>(board);
         var setup = Add<BoardSelectMap_Setup>(board);
-        var tactics = MenuBoard("BoardTacticsRoom", -3);
-        Set(Add<BoardSelectMap_Handle>(board), "boardTacticsRoom", Add<BoardTacticsRoom>(tactics));
+        Set(Add<BoardSelectMap_Handle>(board), "boardTacticsRoom", BoardTacticsRoom());
         Set(setup, "mapPreview", Sprite(Obj("Preview", t, -4, 0.5f), "mapPreview"));
         Set(setup, "titleText", Text(Obj("Title", t, 0, 3.5f)));
         var description = Obj("Description", t, 3.5f, -1.5f);
@@ -240,25 +243,6 @@ public static partial class Scenes
         Set(quest, "iconGem", UnityEngine.Sprite.Named("gem"));
         Set(quest, "start", reward.transform);
         return quest;
-    }
-
-    /// <summary>What the Backup button's ShowBoard shows; the profile issue completes the board.</summary>
-    static BoardProfile BoardProfile(BoardNational national, GameObject[] crests)
-    {
-        var board = MenuBoard("BoardProfile", -3);
-        var t = board.transform;
-        var profile = Add<BoardProfile>(board);
-        Set(profile, "textId", Text(Obj("Id", t, -4, 3.5f)));
-        Set(profile, "textVersion", Text(Obj("Version", t, 3, 3.5f)));
-        var scene = Obj("Scene", t);
-        Set(profile, "scene", scene);
-        Set(profile, "nameText", Text(Obj("Name", scene.transform, -4, 2.5f)));
-        Set(profile, "iconNational", Sprite(Obj("Flag", scene.transform, -6, 2.5f), ""));
-        Set(profile, "boardNational", national);
-        string[] counts = { "countMap", "countStartNormal", "countStarHard", "countStarVeryHard", "progressExp" };
-        for (int i = 0; i < counts.Length; i++) Set(profile, counts[i], Text(Obj(counts[i], scene.transform, -6 + 2.5f * i, 1.5f)));
-        Set(profile, "expPlayer", ExpBar(scene.transform, 4, crests));
-        return profile;
     }
 
     static GameObject BoardLanguage(BoardConfirm confirm)

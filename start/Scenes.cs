@@ -106,6 +106,7 @@ public static partial class Scenes
         Add<FirebaseDatabaseManager>(Obj("FirebaseDatabaseManager"));
         Add<FirebaseStorageManager>(Obj("FirebaseStorageManager"));
         Add<FirebaseCloudMessageManager>(Obj("FirebaseCloudMessageManager"));
+        Add<FacebookScript>(Obj("FacebookScript"));
     }
 
     static void BuildGameData()

@@ -1,9 +1,12 @@
 namespace pet
 {
     /// <summary>
-    /// The pets, 0.. with no gaps; their names come with the pet issue.
+    /// The pets, 0.. with no gaps; each name is its PetDatabase asset's.
     /// </summary>
     public enum TypePet
     {
+        Dog,
+        Dragon,
+        Machine,
     }
 }

@@ -38,6 +38,9 @@ namespace Facebook.Unity
 
         public static bool IsInitialized { get; private set; }
 
+        /// <summary>A new start of the player: not initialized, logged out.</summary>
+        internal static void Reset() { userId = userName = null; IsInitialized = false; }
+
         /// <summary>The session is not kept between runs: a run starts logged out.</summary>
         public static bool IsLoggedIn
         {

@@ -335,6 +335,7 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Resources.Clear();
             Social.Reset();
+            Facebook.Unity.FB.Reset();
         }
     }
 }

@@ -18,7 +18,8 @@ namespace UnityEngine
 
     /// <summary>
     /// Each asset is Resources/&lt;path&gt;.json: {"$type": "ClassName", "field": value, ...}. A reference to another asset
-    /// is its path, a sprite or clip is its name, a prefab is the name the start registered it under.
+    /// is its path, a sprite or clip is its name, a prefab is the name the start registered it under. A file
+    /// holding only a path string ("Pets/Dog") is that asset found under its own path as well.
     /// </summary>
     public static class Resources
     {
@@ -51,7 +52,10 @@ namespace UnityEngine
             {
                 string file = Path.Combine(Root, path + ".json");
                 if (!File.Exists(file)) return null;
-                var json = JObject.Parse(File.ReadAllText(file));
+                var token = JToken.Parse(File.ReadAllText(file));
+                // A file holding only another asset's path is that asset under a second path.
+                if (token.Type == JTokenType.String) return Load((string)token, type);
+                var json = (JObject)token;
                 var assetType = FindType((string)json["$type"]);
                 if (assetType == null) return null;
                 asset = ScriptableObject.CreateInstance(assetType);
@@ -71,7 +75,7 @@ namespace UnityEngine
                 .Select(f => Path.GetFullPath(f).Substring(root.Length + 1).Replace('\\', '/'))
                 .OrderBy(p => p, StringComparer.Ordinal)
                 .Select(p => Load(p.Substring(0, p.Length - 5), typeof(T)) as T)
-                .Where(a => a != null).ToArray();
+                .Where(a => a != null).Distinct().ToArray();
         }
 
         internal static void Clear() { cache.Clear(); }
