@@ -61,9 +61,9 @@ public static class StaticData
     /// </summary>
     public static int maxMap { get { return Resources.LoadAll<MapDatabase>("").Length; } }
 
-    public const string linkFB = "https://fanpage.example/king-of-defense";
-    public const string linkGame = "https://store.example/apps/king-of-defense";
-    public const string linkMoreGame = "https://store.example/developer/king-of-defense-team";
+    public const string linkFB = "https://fanpage.example/game";
+    public const string linkGame = "https://store.example/apps/game";
+    public const string linkMoreGame = "https://store.example/developer";
 
     internal static string KeyStar(int map, int level) { return "StarMap" + map + "Level" + level; }
     internal static string KeyLevelMap(int map) { return "LevelMap" + map; }
