@@ -9,6 +9,10 @@ public static class GameSetup
     /// </summary>
     public static int level = 1;
     public static GameMode gameMode = GameMode.normal;
+    /// <summary>
+    /// The rune board the hero takes into battle, 1..StaticData.countBoardRune.
+    /// </summary>
+    public static int boardRuneIndex = 1;
 
     /// <summary>
     /// The kills the kill-enemy quest asks on this map at this level: map 2 at level 3 asks 50.

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using hero;
 using item;
 using pet;
+using rune;
+using UnityEngine;
 
 /// <summary>
 /// Every key StaticData saves, with the default it reads it with; the cloud backup carries these.
@@ -32,6 +34,11 @@ public static class KeyPrefs
             keys.Add("UnlockPet" + type, 0);
         }
         foreach (TypeItem type in Enum.GetValues(typeof(TypeItem))) keys.Add("OwnItem" + type, 0);
+        foreach (RuneData rune in Resources.LoadAll<RuneData>(""))
+        {
+            keys.Add(StaticData.KeyOwnRune(rune.name), 0);
+            for (int board = 1; board <= StaticData.countBoardRune; board++) keys.Add(StaticData.KeyRuneBoxes(rune.name, board), 0);
+        }
         return keys;
     }
 

@@ -33,6 +33,14 @@ public class MenuManager : MonoBehaviour
         onGemsChanged(Gems);
     }
 
+    /// <summary>
+    /// onPurchased gets the product's id once the store has been paid.
+    /// </summary>
+    public static void BuyProduct(string productId, Action<string> onPurchased)
+    {
+        Purchaser.Instance.BuyProductID(productId, onPurchased);
+    }
+
     private void Start()
     {
         AddEventOnChangeGems(ShowGems);

@@ -10,7 +10,7 @@ public class Menu_BoardManager : MonoBehaviour
     [SerializeField] private BoardSelectMap_Control boardSelectMap;
     [SerializeField] private BoardQuest boardQuest;
     [SerializeField] private BoardQuestKillEnemies boardQuestKillEnemies;
-    [SerializeField] private GameObject boardShop;
+    [SerializeField] private BoardShop boardShop;
     /// <summary>
     /// Runes open once the player has gone past this map.
     /// </summary>
@@ -28,6 +28,7 @@ public class Menu_BoardManager : MonoBehaviour
     {
         boardQuestKillEnemies.CheckOpen();
         boardQuest.RunCache();
+        boardShop.RuneCache();
     }
 
     /// <summary>
@@ -44,7 +45,7 @@ public class Menu_BoardManager : MonoBehaviour
 
     public void OpenBoardShop()
     {
-        boardShop.SetActive(true);
+        boardShop.gameObject.SetActive(true);
     }
 
     public bool IsOpenRune()

@@ -123,4 +123,20 @@ public static class StaticData
     public static int GetLevelPet(TypePet type) { return SavePrefs.GetInt("LevelPet" + type, 1); }
     public static bool IsUnlockPet(TypePet type) { return SavePrefs.GetInt("UnlockPet" + type, 0) == 1; }
     public static int GetOwnItem(TypeItem type) { return SavePrefs.GetInt("OwnItem" + type, 0); }
+
+    // shop and runes
+    public static void SetOwnItem(TypeItem type, int count) { SavePrefs.SetInt("OwnItem" + type, count); }
+
+    /// <summary>
+    /// The rune boards a player can fill, each with its own placement.
+    /// </summary>
+    public const int countBoardRune = 3;
+    internal static string KeyOwnRune(string rune) { return "Own" + rune; }
+    public static int GetOwnRune(string rune) { return SavePrefs.GetInt(KeyOwnRune(rune), 0); }
+    public static void SetOwnRune(string rune, int count) { SavePrefs.SetInt(KeyOwnRune(rune), count); }
+
+    /// <summary>
+    /// The boxes a rune fills on a rune board, one bit per box index.
+    /// </summary>
+    internal static string KeyRuneBoxes(string rune, int board) { return rune + "Board" + board; }
 }

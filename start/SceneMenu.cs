@@ -30,7 +30,7 @@ public static partial class Scenes
         var quest = BoardQuest(notice);
         var killEnemies = BoardQuestKillEnemies();
         var profile = BoardProfile(national, crests);
-        var shop = MenuBoard("BoardShop", -2);
+        var shop = BoardShop(notice);
         var settings = MenuBoard("BoardSettings", -2);
         var language = BoardLanguage(confirm);
         var feedback = BoardNoticeFeedback();

@@ -1,9 +1,12 @@
 namespace item
 {
     /// <summary>
-    /// The battle items, 0.. with no gaps; their names come with the shop issue.
+    /// The battle items, 0.. with no gaps; each has its ItemData asset "Items/Item" + name.
     /// </summary>
     public enum TypeItem
     {
+        bomb,
+        freeze,
+        heal
     }
 }

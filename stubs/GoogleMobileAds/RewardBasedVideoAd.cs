@@ -64,6 +64,8 @@ namespace GoogleMobileAds.Api
             });
         }
 
+        internal static void Reset() { instance = null; }
+
         public bool IsLoaded()
         {
             return loaded;
@@ -74,6 +76,7 @@ namespace GoogleMobileAds.Api
         {
             if (!loaded) return;
             loaded = false;
+            Engine.Print("video ad: Google Mobile Ads");
             Engine.Post(() =>
             {
                 if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);

@@ -335,6 +335,7 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Resources.Clear();
             Social.Reset();
+            Store.Billing.Reset(); Advertisements.Advertisement.Reset(); GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
         }
     }
 }

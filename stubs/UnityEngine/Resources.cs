@@ -18,7 +18,8 @@ namespace UnityEngine
 
     /// <summary>
     /// Each asset is Resources/&lt;path&gt;.json: {"$type": "ClassName", "field": value, ...}. A reference to another asset
-    /// is its path, a sprite or clip is its name, a prefab is the name the start registered it under.
+    /// is its path, a sprite or clip is its name, a prefab is the name the start registered it under. A file holding
+    /// only a string, another asset's path, is that asset.
     /// </summary>
     public static class Resources
     {
@@ -51,7 +52,9 @@ namespace UnityEngine
             {
                 string file = Path.Combine(Root, path + ".json");
                 if (!File.Exists(file)) return null;
-                var json = JObject.Parse(File.ReadAllText(file));
+                var token = JToken.Parse(File.ReadAllText(file));
+                if (token.Type == JTokenType.String) return Load((string)token, type);
+                var json = (JObject)token;
                 var assetType = FindType((string)json["$type"]);
                 if (assetType == null) return null;
                 asset = ScriptableObject.CreateInstance(assetType);
