@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface ICharacter_Attack
+{
+    GameObject opponent { get; }
+    bool hasOpponent { get; }
+    bool canMove { get; }
+}

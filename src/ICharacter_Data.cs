@@ -1,0 +1,4 @@
+public interface ICharacter_Data
+{
+    CharacterData characterData { get; }
+}

@@ -1,0 +1,8 @@
+using item;
+using UnityEngine;
+
+public class ItemData : ScriptableObject
+{
+    public TypeItem typeItem;
+    public Sprite icon;
+}
