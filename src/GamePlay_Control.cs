@@ -128,6 +128,7 @@ public class GamePlay_Control : MonoBehaviour
     private IEnumerator WaveControl()
     {
         var waves = mapPlayData.waves;
+        waveText.text = "0/" + waves.Length;
         for (int wave = 0; wave < waves.Length; wave++)
         {
             ShowNextWave(waves[wave]);

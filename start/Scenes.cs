@@ -104,6 +104,7 @@ public static partial class Scenes
             return pack;
         }).ToArray());
         Add<FirebaseDatabaseManager>(Obj("FirebaseDatabaseManager"));
+        Set(Add<Ads.AdsUnity>(Obj("AdsUnity")), "gameId", "1234567");
     }
 
     static void BuildGameData()
@@ -170,11 +171,6 @@ public static partial class Scenes
     }
 
     static void BuildGameMenu()
-    {
-        Common();
-    }
-
-    static void BuildGamePlay()
     {
         Common();
     }
