@@ -1,0 +1,156 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests : Game
+{
+    /// <summary>A new player's first battle (map 1), as GameData opens it, with GameSetup as given.</summary>
+    void Battle(int level = 1, GameMode mode = GameMode.normal)
+    {
+        GameSetup.level = level;
+        GameSetup.gameMode = mode;
+        Boot();
+        Run("wait 3", "tap Accept", "wait 1.5");
+        Assert.Equal("GamePlay", Scene);
+    }
+
+    static GamePlay_Control Play { get { return GamePlay_Control.Instance; } }
+    static Enemy_Control[] Alive { get { return Object.FindObjectsOfType<Enemy_Control>().Where(e => e.isLife()).ToArray(); } }
+
+    /// <summary>Kills every enemy on the map through its own damage path.</summary>
+    static void KillAll() { foreach (var e in Alive) e.GetComponent<ICharacter>().Hit(1000, null, 0); }
+
+    [Fact]
+    public void MapStartsWithGoldLivesAndNextWaveThenEnemiesWalkTheirLanes()
+    {
+        Battle();
+        Assert.Equal("250", Find<TMPro.TextMeshPro>("HUD/Money").text);
+        Assert.Equal("20", Find<TMPro.TextMeshPro>("HUD/Healthy").text);
+        Assert.Contains("Count \"x3\"", Run("show"));
+        int called = 0;
+        Play.onCallWave += w => called = w;
+        Run("tap CallWave", "wait 2.5");
+        Assert.Equal(1, called);
+        Assert.Null(Host.Find("InfoWave"));
+        var goblins = Alive;
+        Assert.Equal(3, goblins.Length);
+        Assert.Equal(3, goblins.Select(g => g.transform.position.y).Distinct().Count());
+        Assert.All(goblins, g => Assert.Equal(g.ListPoint[0].y, g.transform.position.y, 1));
+        Assert.Equal(3, Play.countAllEnemiesInMap);
+    }
+
+    [Fact]
+    public void EnemyAtTheEndCostsALifeAndAKillPaysItsGold()
+    {
+        Battle();
+        Run("tap CallWave", "wait 1");
+        var first = Alive[0];
+        first.GetComponent<ICharacter>().Hit(10, null, 0);
+        Assert.Equal(20, first.Hp);
+        first.GetComponent<ICharacter>().Hit(20, null, 0);
+        Assert.Equal(255, Play.Money);
+        Run("wait 2");
+        Assert.False(first.gameObject.activeSelf);
+        Run("wait 14");
+        Assert.Equal(18, Play.Healthy);
+        Assert.Equal(0, Play.countAllEnemiesInMap);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void NoLivesLeftLosesAndMapGoesBackToTheMenu()
+    {
+        Battle();
+        Play.Healthy = 1;
+        Run("tap CallWave", "wait 15");
+        Assert.NotNull(Host.Find("BoardLose"));
+        Assert.Equal(0, Time.timeScale);
+        Run("tap BoardLose/Map", "wait 2");
+        Assert.Equal("GameMenu", Scene);
+    }
+
+    [Fact]
+    public void WinShowsStarsOfTheLevelAndSavesRewardsAndTheVideoBonus()
+    {
+        Battle(level: 2);
+        Run("tap CallWave", "wait 4");
+        KillAll();
+        Run("tap CallWave", "wait 8");
+        KillAll();
+        Run("wait 3");
+        var shown = Run("show");
+        Assert.Contains("Star2 [starNormal]", shown);
+        Assert.Contains("CountGems \"x20\"", shown);
+        Assert.Equal(3, StaticData.GetStarOfMap(1, 2));
+        Assert.Equal(20, StaticData.Gems);
+        Assert.Equal(2, StaticData.GetOwnItem(item.TypeItem.bomb));
+        Assert.Equal(2, StaticData.mapCurrent);
+        Assert.Contains("video ad", Run("tap Chest", "wait 0.1"));
+        Assert.Equal(3, StaticData.GetOwnItem(item.TypeItem.freeze));
+        Assert.NotNull(Host.Find("BonusReward"));
+        Assert.Contains("share: Share Image", Run("tap Share", "wait 0.1"));
+    }
+
+    [Fact]
+    public void WithoutAReadyVideoTheChestDoesNothing()
+    {
+        Battle();
+        Object.Destroy(Ads.AdsUnity.Instance.gameObject);
+        Play.WinGame();
+        Run("wait 2");
+        Assert.DoesNotContain("video ad", Run("tap Chest", "wait 0.1"));
+        Assert.Equal(0, StaticData.GetOwnItem(item.TypeItem.freeze));
+        Assert.NotNull(Host.Find("LockReward"));
+    }
+
+    [Fact]
+    public void QuestModeSavesKillsAndEndsWithTheQuestBoard()
+    {
+        GameSetup.countKillEnemies = 3;
+        Battle(mode: GameMode.questKillEnemies);
+        Run("tap CallWave", "wait 2.5");
+        KillAll();
+        Assert.Equal(3, SavePrefs.GetInt("CountKillEnemiesInQuestMap1"));
+        Play.Healthy = 0;
+        Assert.Null(Host.Find("BoardLose"));
+        Assert.Equal("Mission completed", Find<TMPro.TextMeshPro>("BoardQuestEnd/Notice").text);
+
+        Battle(mode: GameMode.questKillEnemies);
+        GameSetup.countKillEnemies = 4;
+        Play.Healthy = 0;
+        Assert.Equal("Mission failed", Find<TMPro.TextMeshPro>("BoardQuestEnd/Notice").text);
+        Run("tap BoardQuestEnd/Map", "wait 2");
+        Assert.Equal("GameMenu", Scene);
+        GameSetup.gameMode = GameMode.normal;
+    }
+
+    [Fact]
+    public void SettingsAskBeforeReplayAndHome()
+    {
+        Battle();
+        Play.Money = 100;
+        Run("tap Settings", "tap BoardSettingsInGame/Replay");
+        Assert.Equal("Play this map again?", Find<TMPro.TextMeshPro>("BoardConfirm/Message").text);
+        Run("tap No", "wait 2");
+        Assert.Equal(100, Play.Money);
+        Run("tap BoardSettingsInGame/Replay", "tap Yes", "wait 2");
+        Assert.Equal(250, Play.Money);
+        Assert.Contains("open url: mailto:", Run("tap Settings", "tap Contact"));
+        Run("tap BoardSettingsInGame/Sound");
+        Assert.Equal(0, AudioManager.VolumeSound);
+        Assert.NotNull(Host.Find("MuteSound"));
+        Run("tap Home", "tap Yes", "wait 2");
+        Assert.Equal("GameMenu", Scene);
+    }
+
+    [Fact]
+    public void SpeedButtonDoublesAndRestoresTheBattleSpeed()
+    {
+        Battle();
+        Run("tap Speed");
+        Assert.Equal(2, Time.timeScale);
+        Assert.Equal("x2", Find<TMPro.TextMeshPro>("Speed").text);
+        Run("tap Speed");
+        Assert.Equal(1, Time.timeScale);
+    }
+}
