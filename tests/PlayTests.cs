@@ -73,10 +73,11 @@ public class PlayTests : Game
     public void WinShowsStarsOfTheLevelAndSavesRewardsAndTheVideoBonus()
     {
         Battle(level: 2);
-        Run("tap CallWave", "wait 4");
-        KillAll();
-        Run("tap CallWave", "wait 8");
-        KillAll();
+        for (int wave = 0; wave < 3; wave++)
+        {
+            Run("tap CallWave");
+            for (int i = 0; i < 4; i++) { Run("wait 3.5"); KillAll(); }
+        }
         Run("wait 3");
         var shown = Run("show");
         Assert.Contains("Star2 [starNormal]", shown);
