@@ -61,6 +61,7 @@ public class GamePlay_Control : MonoBehaviour
         Healthy = mapPlayData.healthy;
         speedGame = 1;
         gameState = GamePlay_GameState.GameState.play;
+        CustomAnalytics.LogEventPlayMap(GameSetup.map, GameSetup.level, GameSetup.gameMode);
         StartCoroutine(WaveControl());
     }
 

@@ -154,4 +154,56 @@ public class PlayTests : Game
         Run("tap Speed");
         Assert.Equal(1, Time.timeScale);
     }
+
+    [Fact]
+    public void AttackEventHitsTheOpponentAndTheEnemyWaitsWhileFighting()
+    {
+        Battle();
+        Run("tap CallWave", "wait 0.5");
+        var goblin = Alive[0];
+        var wolf = Play.CreateEnemy(1);
+        wolf.GetComponent<ICharacter>().Init();
+        wolf.layer = 4;
+        wolf.transform.position = goblin.transform.position + new Vector3(0.3f, 0, 0);
+        Host.Set(goblin.GetComponent<Enemy_Attack>(), "layerOpponent", (LayerMask)(1 << 4));
+        Run("wait 0.6");
+        Assert.Same(wolf, goblin.opponent);
+        var stand = goblin.transform.position;
+        Run("wait 0.5");
+        Assert.Equal(18, wolf.GetComponent<ICharacter>().Hp);
+        Assert.Equal(stand, goblin.transform.position);
+        wolf.GetComponent<ICharacter>().Hit(100, null, 0);
+        Run("wait 1");
+        Assert.False(goblin.hasOpponent);
+        Assert.NotEqual(stand, goblin.transform.position);
+    }
+
+    [Fact]
+    public void StunStopsAndSlowSlowsTheWalk()
+    {
+        Battle();
+        Run("tap CallWave", "wait 0.1");
+        var goblin = Alive[0];
+        goblin.Stun(1);
+        var stand = goblin.transform.position;
+        Run("wait 0.9");
+        Assert.Equal(stand, goblin.transform.position);
+        Run("wait 0.2");
+        var from = goblin.transform.position.x;
+        goblin.Slow(2, 0.5f);
+        Run("wait 1");
+        Assert.Equal(0.75f, goblin.transform.position.x - from, 1);
+    }
+
+    [Fact]
+    public void CountTimeShowsTheTimeLeftThenTimesOut()
+    {
+        Battle();
+        bool timeOut = false;
+        Play.CountTime(System.TimeSpan.FromSeconds(3), () => timeOut = true);
+        Run("wait 0.1");
+        Assert.Equal("00:03", Find<TMPro.TextMeshPro>("HUD/Time").text);
+        Run("wait 3");
+        Assert.True(timeOut);
+    }
 }
