@@ -1,5 +1,5 @@
 /// <summary>
-/// How the next battle is played: the map's waves, or the kill-enemy quest on that map.
+/// Which kind of battle GameSetup starts: a normal map or a kill-enemy quest.
 /// </summary>
 public enum GameMode
 {

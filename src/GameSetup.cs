@@ -4,15 +4,14 @@
 public static class GameSetup
 {
     public static int map = 1;
-
     /// <summary>
-    /// The difficulty, 1 to 3.
+    /// The difficulty 1..3 in normal mode, the quest's level in questKillEnemies mode.
     /// </summary>
     public static int level = 1;
     public static GameMode gameMode = GameMode.normal;
 
     /// <summary>
-    /// The kills the quest on this map asks for.
+    /// The kills the kill-enemy quest asks on this map at this level: map 2 at level 3 asks 50.
     /// </summary>
-    public static int countKillEnemies = 50;
+    public static int countKillEnemies { get { return 10 * (map + level); } }
 }

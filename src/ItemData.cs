@@ -1,8 +1,11 @@
-using item;
 using UnityEngine;
 
+/// <summary>
+/// A battle item's data (Resources "Items/...").
+/// </summary>
 public class ItemData : ScriptableObject
 {
-    public TypeItem typeItem;
+    public item.TypeItem typeItem;
+    public Sprite iconInGame;
     public Sprite icon;
 }

@@ -1,3 +1,5 @@
+using item;
+
 /// <summary>
 /// The player's saved progress, read and written through SavePrefs.
 /// </summary>
@@ -27,26 +29,14 @@ public static class StaticData
         set { SavePrefs.SetInt("Gems", value); }
     }
 
+    internal static string KeyStar(int map, int level) { return "StarMap" + map + "Level" + level; }
+
     /// <summary>
-    /// Stars won on a map at a level (difficulty), 0 to 3.
+    /// Stars 0..3 won on a map at a difficulty (1 normal, 2 hard, 3 very hard).
     /// </summary>
-    public static int GetStarOfMap(int map, int level)
-    {
-        return SavePrefs.GetInt("StarMap" + map + "Level" + level, 0);
-    }
+    public static int GetStarOfMap(int map, int level) { return SavePrefs.GetInt(KeyStar(map, level), 0); }
+    public static void SetStarOfMap(int map, int level, int star) { SavePrefs.SetInt(KeyStar(map, level), star); }
 
-    public static void SetStarOfMap(int map, int level, int star)
-    {
-        SavePrefs.SetInt("StarMap" + map + "Level" + level, star);
-    }
-
-    public static int GetOwnItem(item.TypeItem typeItem)
-    {
-        return SavePrefs.GetInt("OwnItem" + typeItem, 0);
-    }
-
-    public static void SetOwnItem(item.TypeItem typeItem, int count)
-    {
-        SavePrefs.SetInt("OwnItem" + typeItem, count);
-    }
+    public static int GetOwnItem(TypeItem type) { return SavePrefs.GetInt("OwnItem" + type, 0); }
+    public static void SetOwnItem(TypeItem type, int count) { SavePrefs.SetInt("OwnItem" + type, count); }
 }

@@ -107,19 +107,20 @@ public class PlayTests : Game
     [Fact]
     public void QuestModeSavesKillsAndEndsWithTheQuestBoard()
     {
-        GameSetup.countKillEnemies = 3;
         Battle(mode: GameMode.questKillEnemies);
         Run("tap CallWave", "wait 2.5");
         KillAll();
         Assert.Equal(3, SavePrefs.GetInt("CountKillEnemiesInQuestMap1"));
         Play.Healthy = 0;
         Assert.Null(Host.Find("BoardLose"));
-        Assert.Equal("Mission completed", Find<TMPro.TextMeshPro>("BoardQuestEnd/Notice").text);
+        Assert.Equal("Mission failed", Find<TMPro.TextMeshPro>("BoardQuestEnd/Notice").text);
 
         Battle(mode: GameMode.questKillEnemies);
-        GameSetup.countKillEnemies = 4;
+        SavePrefs.SetInt("CountKillEnemiesInQuestMap1", GameSetup.countKillEnemies - 1);
+        Run("tap CallWave", "wait 0.1");
+        KillAll();
         Play.Healthy = 0;
-        Assert.Equal("Mission failed", Find<TMPro.TextMeshPro>("BoardQuestEnd/Notice").text);
+        Assert.Equal("Mission completed", Find<TMPro.TextMeshPro>("BoardQuestEnd/Notice").text);
         Run("tap BoardQuestEnd/Map", "wait 2");
         Assert.Equal("GameMenu", Scene);
         GameSetup.gameMode = GameMode.normal;

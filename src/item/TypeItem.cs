@@ -1,7 +1,7 @@
 namespace item
 {
     /// <summary>
-    /// The consumable items; each has its ItemData asset "Item" + name.
+    /// The battle items, 0.. with no gaps; each has its ItemData "Item" + name.
     /// </summary>
     public enum TypeItem
     {
