@@ -1,6 +1,6 @@
 /*
- * Runs a battle. Start loads the map's data from GameSetup (map, level, mode): start gold, lives
- * and waves. Each wave comes when its time is up or when the call-wave button is pressed, and the
+ * Runs a battle. Start loads the map's data from GameSetup (map, level, mode): the map object,
+ * start gold, lives and waves. Each wave comes when its time is up or when the call-wave button is pressed, and the
  * info board shows the next wave meanwhile. After the last wave is called and every enemy is gone,
  * the map is won; with no lives left it is lost. In the kill-enemy quest mode the kills are saved
  * and the quest's end board shows instead of the win and lose boards.
@@ -57,6 +57,7 @@ public class GamePlay_Control : MonoBehaviour
     private void Start()
     {
         mapPlayData = Resources.Load<MapPlayData>("MapPlay/Map" + GameSetup.map);
+        Instantiate(mapPlayData.map);
         Money = mapPlayData.money;
         Healthy = mapPlayData.healthy;
         speedGame = 1;

@@ -1,4 +1,4 @@
-// The battle scene "GamePlay": the map and its roads, the HUD, the wave info, the boards, and the enemy prefabs.
+// The battle scene "GamePlay": the maps and their roads, the HUD, the wave info, the boards, and the enemy prefabs.
 using System.Linq;
 using map;
 using showInfoWave;
@@ -20,7 +20,7 @@ public static partial class Scenes
         Set(Add<CameraManager>(ui.gameObject), "tagCamera", "ui");
         Set(Object.FindObjectOfType<UIButton.ButtonEventSystem>(), "listCamera", new[] { ui, cam }.ToList());
 
-        BuildMap();
+        for (int map = 1; map <= Maps.Length; map++) Resources.RegisterPrefab("Map" + map, Engine.MakePrefab(BuildMap(map)));
         var effects = Obj("CallEffect");
         Set(Add<CallEffect>(effects), "effects", Enumerable.Range(0, 47).Select(i =>
         {
@@ -40,7 +40,7 @@ public static partial class Scenes
         Set(play, "timeText", Text(Obj("Time", hud.transform, 0, 4.5f, 0, false)));
         var speed = Button("Speed", hud.transform, 6.5f, 4.5f, 1, 0.8f, play, "SwitchSpeed");
         Set(play, "speedText", Text(speed, "x1"));
-        var callWave = Button("CallWave", null, -8, 2, 1, 1, play, "CallWave");
+        var callWave = Button("CallWave", null, -8, 0, 1, 1, play, "CallWave");
         Sprite(callWave, "callWave");
         callWave.SetActive(false);
         Set(play, "buttonCallWave", callWave);
@@ -63,15 +63,23 @@ public static partial class Scenes
         Set(play, "boardQuestKillEnemies_EndGame", questEnd);
     }
 
-    /// <summary>The map: a ground road and a fly road (points left to right), three tower plots and the hero's start point.</summary>
-    static void BuildMap()
+    /// <summary>Each map's ground roads (x y pairs, left to right) and tower plots; every map has the same fly road.</summary>
+    static readonly float[][][] Maps = {
+        new[] { new[] { -9f, 2, -4, 2, -1, -1, 4, -1, 9.5f, -1 }, new[] { -3f, 0.5f, 1, 0.5f, 5, -2.5f } },
+        new[] { new[] { -9f, 3, -2, 3, 1, 0, 9.5f, 0 }, new[] { -9f, -3, -2, -3, 1, 0, 9.5f, 0 }, new[] { -2f, 1.5f, -2, -1.5f, 4, 1.2f } },
+        new[] { new[] { -9f, -3, 3, -3, 3, 0, -3, 0, -3, 3, 9.5f, 3 }, new[] { 0f, -1.5f, 0, 1.5f, 6, 1.5f } },
+    };
+
+    /// <summary>A map object: its roads, tower plots and the hero's start point (Map_Control, Map_Sub).</summary>
+    static GameObject BuildMap(int index)
     {
-        var map = Obj("Map");
-        Sprite(map, "map1");
+        var shape = Maps[index - 1];
+        var map = Obj("Map" + index);
+        Sprite(map, "map" + index);
         var roads = Obj("Roads", map.transform);
-        RoadObj(roads.transform, "Road", TypeCharacterMove.walk, new[] { -9f, 2, -4, 2, -1, -1, 4, -1, 9.5f, -1 });
-        RoadObj(roads.transform, "RoadFly", TypeCharacterMove.fly, new[] { -9f, 3.5f, 9.5f, 0 });
-        float[] plots = { -3, 0.5f, 1, 0.5f, 5, -2.5f };
+        for (int i = 0; i < shape.Length - 1; i++) RoadObj(roads.transform, "Road" + i, TypeCharacterMove.walk, shape[i]);
+        RoadObj(roads.transform, "RoadFly", TypeCharacterMove.fly, new[] { -9f, 4, 9.5f, 4 });
+        float[] plots = shape[shape.Length - 1];
         for (int i = 0; i < plots.Length; i += 2)
         {
             var plot = Obj("TowerLand" + i / 2, map.transform, plots[i], plots[i + 1]);
@@ -84,6 +92,7 @@ public static partial class Scenes
         Set(control, "allRoad", roads);
         Set(control, "posInitHero", Obj("HeroStart", map.transform, 2, 0).transform);
         Add<Map_Sub>(map);
+        return map;
     }
 
     static void RoadObj(Transform parent, string name, TypeCharacterMove type, float[] xy)

@@ -40,6 +40,18 @@ public class PlayTests : Game
     }
 
     [Fact]
+    public void ReplayStartsTheMapGameSetupNamesWithItsRoads()
+    {
+        Battle();
+        GameSetup.map = 2;
+        Play.Replay();
+        Run("wait 2", "tap CallWave", "wait 5.5");
+        Assert.NotNull(Host.Find("Map2(Clone)"));
+        Assert.Equal(300, Play.Money);
+        Assert.Equal(new[] { 0, 1 }, Alive.Select(e => e.IndexRoad).Distinct().OrderBy(r => r));
+    }
+
+    [Fact]
     public void EnemyAtTheEndCostsALifeAndAKillPaysItsGold()
     {
         Battle();
@@ -54,7 +66,7 @@ public class PlayTests : Game
         Run("wait 14");
         Assert.Equal(18, Play.Healthy);
         Assert.Equal(0, Play.countAllEnemiesInMap);
-        Assert.Empty(Engine.exceptions);
+        Assert.True(Engine.exceptions.Count == 0, string.Join("\n", Engine.exceptions));
     }
 
     [Fact]

@@ -5,11 +5,12 @@ using UnityEngine;
 namespace map
 {
     /// <summary>
-    /// A map's battle (Resources "MapPlay/Map&lt;n&gt;"): start gold and lives, the waves in order,
-    /// and the reward of each level (difficulty).
+    /// A map's battle (Resources "MapPlay/Map&lt;n&gt;"): the map object, start gold and lives, the
+    /// waves in order, and the reward of each level (difficulty).
     /// </summary>
     public class MapPlayData : ScriptableObject
     {
+        public GameObject map;
         public int money;
         public int healthy;
         public Wave[] waves;

@@ -325,6 +325,8 @@ namespace UnityEngine
         /// <summary>Clears every object and clock, as a fresh start of the player (tests use it).</summary>
         public static void Reset()
         {
+            // The previous run's objects go as when its player ends (OnDestroy clears their statics).
+            foreach (var go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
             objects.Clear(); destroyQueue.Clear(); invokes.Clear(); startQueue.Clear(); timed.Clear(); posted.Clear(); loads.Clear();
             exceptions.Clear();
             pendingLoad = null; quitRequested = false; fixedAccumulator = 0; building = 0; buildingScene = null;
