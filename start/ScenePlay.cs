@@ -47,7 +47,10 @@ public static partial class Scenes
         Set(play, "infoWave", InfoWave(cam.transform));
 
         var settings = SettingsInGame();
-        Sprite(Button("Settings", hud.transform, 8, 4.5f, 1, 0.8f, settings, "SetActive", true), "buttonSettings");
+        var open = Button("Settings", hud.transform, 8, 4.5f, 1, 0.8f, settings, "SetActive", true);
+        Sprite(open, "buttonSettings");
+        OnTap(open.GetComponent<UIButton.ButtonEvent>(), play, "set_speedGame", 0f);
+        OnTap(settings.transform.Find("Close").GetComponent<UIButton.ButtonEvent>(), play, "set_speedGame", 1f);
         Set(play, "boardWin", Win(play));
         var lose = Obj("BoardLose", null, 0, 0, -3, false);
         Sprite(lose, "boardLose");
@@ -120,7 +123,7 @@ public static partial class Scenes
         return Add<InfoWave_Control>(info);
     }
 
-    /// <summary>The pause board: replay and home ask first; sound, music, contact.</summary>
+    /// <summary>The pause board (opening it pauses the battle, Close resumes): replay and home ask first; sound, music, contact.</summary>
     static GameObject SettingsInGame()
     {
         var board = Obj("BoardSettingsInGame", null, 0, 0, -4, false);

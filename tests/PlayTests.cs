@@ -143,6 +143,10 @@ public class PlayTests : Game
     {
         Battle();
         Play.Money = 100;
+        Run("tap Settings");
+        Assert.Equal(0, Time.timeScale);
+        Run("tap Close");
+        Assert.Equal(1, Time.timeScale);
         Run("tap Settings", "tap BoardSettingsInGame/Replay");
         Assert.Equal("Play this map again?", Find<TMPro.TextMeshPro>("BoardConfirm/Message").text);
         Run("tap No", "wait 2");
