@@ -1,8 +1,8 @@
 /*
  * Runs a battle. Start loads the map's data from GameSetup (map, level, mode): the map object,
- * start gold, lives and waves. Each wave comes when its time is up or when the call-wave button is pressed, and the
- * info board shows the next wave meanwhile. After the last wave is called and every enemy is gone,
- * the map is won; with no lives left it is lost. In the kill-enemy quest mode the kills are saved
+ * start gold, lives and waves. Each wave comes when its time is up or when the call-wave button is
+ * pressed, and the info board shows the next wave meanwhile. After the last wave is called and
+ * every enemy is gone, the map is won; with no lives left it is lost. In the kill-enemy quest mode the kills are saved
  * and the quest's end board shows instead of the win and lose boards.
  */
 using System;
