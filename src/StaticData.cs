@@ -72,6 +72,7 @@ public static class StaticData
     /// Stars 0..3 won on a map at a difficulty (1 normal, 2 hard, 3 very hard).
     /// </summary>
     public static int GetStarOfMap(int map, int level) { return SavePrefs.GetInt(KeyStar(map, level), 0); }
+    public static void SetStarOfMap(int map, int level, int star) { SavePrefs.SetInt(KeyStar(map, level), star); }
 
     /// <summary>
     /// The total stars of one difficulty over all maps.

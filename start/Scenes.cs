@@ -173,9 +173,4 @@ public static partial class Scenes
         Set(behaviour, "anim", Animator(intro, clips));
         Set(behaviour, "text", Text(Obj("Story", intro.transform, 0, -3), "..."));
     }
-
-    static void BuildGamePlay()
-    {
-        Common();
-    }
 }
