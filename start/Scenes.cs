@@ -106,6 +106,7 @@ public static partial class Scenes
         Add<FirebaseDatabaseManager>(Obj("FirebaseDatabaseManager"));
         Add<FirebaseStorageManager>(Obj("FirebaseStorageManager"));
         Add<FirebaseCloudMessageManager>(Obj("FirebaseCloudMessageManager"));
+        Add<GameDebug>(Obj("GameDebug"));
         Set(Set(Add<GoogleMobileAdsScript>(Obj("GoogleMobileAdsScript")), "appId_Android", "app-id"), "rewardVideoID_Android", "rewarded-video");
         Set(Add<Ads.AdsUnity>(Obj("AdsUnity")), "gameId", "game-id");
     }

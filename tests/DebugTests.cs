@@ -8,6 +8,26 @@ using Xunit;
 public class DebugTests : Game
 {
     [Fact]
+    public void GameDebugOnlyInTestBuildListsLogAndEditsMoney()
+    {
+        Boot();
+        Assert.DoesNotContain("gui button: Show", Run("wait 3", "show"));
+        System.Environment.SetEnvironmentVariable("GAME_COMPANY", "Test");
+        Boot();
+        Run("wait 3", "gui Show", "gui Log", "gui Log", "tap Accept", "wait 2");
+        System.Environment.SetEnvironmentVariable("GAME_COMPANY", null);
+        Debug.LogWarning("low gold");
+        string shown = Run("type abc", "show");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(shown, ">Log event<"));
+        Assert.Contains("gui button: <color=#FFEB04FF>low gold</color>", shown);
+        Assert.Contains("gui field: 0", shown);
+        Assert.Contains("gui field: 250", Run("type 250", "show"));
+        Assert.Equal(250, GamePlay_Control.Instance.Money);
+        Assert.Contains("at LogEventTest.OnGUI", Run("gui Log event", "show"));
+        Assert.DoesNotContain("Log event", Run("gui Clear", "show"));
+    }
+
+    [Fact]
     public void LogGameShowsFpsOnceASecond()
     {
         Boot();
