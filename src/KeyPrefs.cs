@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using hero;
 using item;
 using pet;
+using rune;
+using UnityEngine;
 
 /// <summary>
 /// Every key StaticData saves (and the sound volumes), with the default it reads it with; the cloud
@@ -35,6 +37,11 @@ public static class KeyPrefs
             for (int skill = 1; skill <= 3; skill++) keys.Add("LevelSkillPet" + type + skill, 0);
         }
         foreach (TypeItem type in Enum.GetValues(typeof(TypeItem))) keys.Add("OwnItem" + type, 0);
+        foreach (RuneData rune in Resources.LoadAll<RuneData>(""))
+        {
+            keys.Add(StaticData.KeyOwnRune(rune.name), 0);
+            for (int board = 1; board <= StaticData.countBoardRune; board++) keys.Add(StaticData.KeyRuneBoxes(rune.name, board), 0);
+        }
         return keys;
     }
 

@@ -61,9 +61,9 @@ public static class StaticData
     /// </summary>
     public static int maxMap { get { return Resources.LoadAll<MapDatabase>("").Length; } }
 
-    public const string linkFB = "https://fanpage.example/king-of-defense";
-    public const string linkGame = "https://store.example/apps/king-of-defense";
-    public const string linkMoreGame = "https://store.example/developer/king-of-defense-team";
+    public const string linkFB = "https://fanpage.example/game";
+    public const string linkGame = "https://store.example/apps/game";
+    public const string linkMoreGame = "https://store.example/developer";
 
     internal static string KeyStar(int map, int level) { return "StarMap" + map + "Level" + level; }
     internal static string KeyLevelMap(int map) { return "LevelMap" + map; }
@@ -72,6 +72,7 @@ public static class StaticData
     /// Stars 0..3 won on a map at a difficulty (1 normal, 2 hard, 3 very hard).
     /// </summary>
     public static int GetStarOfMap(int map, int level) { return SavePrefs.GetInt(KeyStar(map, level), 0); }
+    public static void SetStarOfMap(int map, int level, int star) { SavePrefs.SetInt(KeyStar(map, level), star); }
 
     /// <summary>
     /// The total stars of one difficulty over all maps.
@@ -123,6 +124,22 @@ public static class StaticData
     public static int GetLevelPet(TypePet type) { return SavePrefs.GetInt("LevelPet" + type, 1); }
     public static bool IsUnlockPet(TypePet type) { return SavePrefs.GetInt("UnlockPet" + type, 0) == 1; }
     public static int GetOwnItem(TypeItem type) { return SavePrefs.GetInt("OwnItem" + type, 0); }
+
+    // shop and runes
+    public static void SetOwnItem(TypeItem type, int count) { SavePrefs.SetInt("OwnItem" + type, count); }
+
+    /// <summary>
+    /// The rune boards a player can fill, each with its own placement.
+    /// </summary>
+    public const int countBoardRune = 3;
+    internal static string KeyOwnRune(string rune) { return "Own" + rune; }
+    public static int GetOwnRune(string rune) { return SavePrefs.GetInt(KeyOwnRune(rune), 0); }
+    public static void SetOwnRune(string rune, int count) { SavePrefs.SetInt(KeyOwnRune(rune), count); }
+
+    /// <summary>
+    /// The boxes a rune fills on a rune board, one bit per box index.
+    /// </summary>
+    internal static string KeyRuneBoxes(string rune, int board) { return rune + "Board" + board; }
 
     // Heroes and pets in use, skill levels and skill points (issue 5).
     public static TypeHero heroUsed { get { return (TypeHero)SavePrefs.GetInt("HeroUsed", 0); } }

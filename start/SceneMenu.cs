@@ -29,7 +29,7 @@ public static partial class Scenes
         var killEnemies = BoardQuestKillEnemies();
         var profile = BoardProfile(national, crests, confirm, notice);
         var other = BoardProfileOther(national, crests);
-        var shop = MenuBoard("BoardShop", -2);
+        var shop = BoardShop(notice);
         var settings = MenuBoard("BoardSettings", -2);
         var language = BoardLanguage(confirm);
         var feedback = BoardNoticeFeedback();

@@ -106,6 +106,9 @@ public static partial class Scenes
         Add<FirebaseDatabaseManager>(Obj("FirebaseDatabaseManager"));
         Add<FirebaseStorageManager>(Obj("FirebaseStorageManager"));
         Add<FirebaseCloudMessageManager>(Obj("FirebaseCloudMessageManager"));
+        Add<GameDebug>(Obj("GameDebug"));
+        Set(Set(Add<GoogleMobileAdsScript>(Obj("GoogleMobileAdsScript")), "appId_Android", "app-id"), "rewardVideoID_Android", "rewarded-video");
+        Set(Add<Ads.AdsUnity>(Obj("AdsUnity")), "gameId", "game-id");
         Add<FacebookScript>(Obj("FacebookScript"));
     }
 
@@ -171,10 +174,5 @@ public static partial class Scenes
         var behaviour = Add<Intro>(intro);
         Set(behaviour, "anim", Animator(intro, clips));
         Set(behaviour, "text", Text(Obj("Story", intro.transform, 0, -3), "..."));
-    }
-
-    static void BuildGamePlay()
-    {
-        Common();
     }
 }

@@ -18,8 +18,8 @@ namespace UnityEngine
 
     /// <summary>
     /// Each asset is Resources/&lt;path&gt;.json: {"$type": "ClassName", "field": value, ...}. A reference to another asset
-    /// is its path, a sprite or clip is its name, a prefab is the name the start registered it under. A file
-    /// holding only a path string ("Pets/Dog") is that asset found under its own path as well.
+    /// is its path, a sprite or clip is its name, a prefab is the name the start registered it under. A file holding
+    /// only a string, another asset's path, is that asset.
     /// </summary>
     public static class Resources
     {
@@ -53,7 +53,6 @@ namespace UnityEngine
                 string file = Path.Combine(Root, path + ".json");
                 if (!File.Exists(file)) return null;
                 var token = JToken.Parse(File.ReadAllText(file));
-                // A file holding only another asset's path is that asset under a second path.
                 if (token.Type == JTokenType.String) return Load((string)token, type);
                 var json = (JObject)token;
                 var assetType = FindType((string)json["$type"]);
