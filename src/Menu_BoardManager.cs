@@ -15,7 +15,8 @@ public class Menu_BoardManager : MonoBehaviour
     /// Runes open once the player has gone past this map.
     /// </summary>
     [SerializeField] private int mapOpenRune = 3;
-    // The hero, profile, flag and rank boards (issue 5).
+    // The pet, hero, profile, flag and rank boards (issue 5).
+    [SerializeField] private BoardPet_Control boardPet;
     [SerializeField] private BoardHero boardHero;
     [SerializeField] private BoardProfileOther[] boardProfiles;
     [SerializeField] private BoardNational boardNational;
@@ -34,6 +35,7 @@ public class Menu_BoardManager : MonoBehaviour
         boardQuestKillEnemies.CheckOpen();
         boardQuest.RunCache();
         boardShop.RuneCache();
+        boardPet.RunCache();
         boardHero.RunCache();
         foreach (BoardProfileOther boardProfile in boardProfiles) boardProfile.RunCache();
         boardNational.RunCache();

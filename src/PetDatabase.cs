@@ -18,7 +18,7 @@ public class PetDatabase : ScriptableObject
     public int price;
     public bool buyInApp;
     public string productId;
-    [SerializeField] private int gemUpgradePerLevel;
+    [SerializeField] private int priceUpgrade;
     [SerializeField] private string[] nameSkills, describeSkills;
 
     public bool isUnlock
@@ -43,11 +43,11 @@ public class PetDatabase : ScriptableObject
     }
 
     /// <summary>
-    /// The gems the next level costs, less the VIP discount: 50 a level at level 3 is 150, 135 at VIP2.
+    /// The gems a level costs, less the VIP discount: 150 is 135 from VIP2.
     /// </summary>
     public int gemUpgrade
     {
-        get { return Mathf.RoundToInt(gemUpgradePerLevel * level * (1 - Vip.vipCurrent.reducePriceUpgradePet / 100)); }
+        get { return Mathf.RoundToInt(priceUpgrade * (1 - Vip.vipCurrent.reducePriceUpgradePet / 100)); }
     }
 
     public int GetLevelSkill(int skill) { return StaticData.GetLevelSkillPet(typePet, skill); }

@@ -76,12 +76,13 @@ public static partial class Scenes
         Add<ExpPlayerCatchEvent>(ExpBar(header.transform, -1.5f, crests).gameObject);
         var hero = BoardHero(header.transform);
         var rank = BoardRank(header.transform, other);
-        Button("ButtonPet", header.transform, 4, 0, 1.2f, 1, MenuBoard("BoardPet", -2), "SetActive", true);
+        var pet = BoardPet(header.transform, shop);
         Button("ButtonShop", header.transform, 5.5f, 0, 1.2f, 1, boards, "OpenBoardShop");
         var questButton = Button("ButtonQuest", header.transform, 7, 0, 1.2f, 1, quest.gameObject, "SetActive", true);
         OnTap(questButton.GetComponent<ButtonEvent>(), quest, "OnOpenBoardQuest");
         Set(quest, "noticeObj", Sprite(Obj("Notice", questButton.transform, 0.4f, 0.4f), "redDot").gameObject);
         Button("ButtonSettings", header.transform, 8.3f, 0, 1.2f, 1, settings, "SetActive", true);
+        Set(boards, "boardPet", pet);
         Set(boards, "boardHero", hero);
         Set(boards, "boardProfiles", new BoardProfileOther[] { profile, other });
         Set(boards, "boardNational", national);

@@ -138,6 +138,67 @@ public static partial class Scenes
         return hero;
     }
 
+    /// <summary>The pet board (list, the pet picked, its skills, buy/select/reset/upgrade) and the header button showing the pet in use.</summary>
+    static BoardPet_Control BoardPet(Transform header, BoardShop shop)
+    {
+        var board = MenuBoard("BoardPet", -1.5f);
+        var t = board.transform;
+        var control = Add<BoardPet_Control>(board);
+        var items = new PetItem[4];
+        for (int i = 0; i < items.Length; i++)
+        {
+            var slot = Button("Pet" + (i + 1), t, -7 + 2 * (i % 2), 2.5f - 2 * (i / 2), 1.8f, 1.8f, null, null);
+            items[i] = Add<PetItem>(slot);
+            OnTap(slot.GetComponent<ButtonEvent>(), control, "SelectPet", items[i]);
+            Set(items[i], "icon", Sprite(Obj("Icon", slot.transform), "petEmpty"));
+            var level = Obj("Level", slot.transform, 0.5f, -0.5f, -0.1f);
+            Set(Set(items[i], "levelText", Text(level)), "levelObj", level);
+            Set(items[i], "lockObj", Sprite(Obj("Lock", slot.transform, 0, 0, -0.1f), "lock").gameObject);
+            Set(items[i], "selectedObj", Sprite(Obj("Selected", slot.transform, 0, 0, 0.1f), "petSelected").gameObject);
+        }
+        Set(Add<BoardPet_SetupListPet>(board), "petItems", items);
+
+        var show = Add<BoardPet_ShowPet>(board);
+        var avatar = Sprite(Obj("Avatar", t, -1.5f, 1.5f), "");
+        Set(show, "iconAvatar", avatar);
+        Set(show, "nameText", Text(Obj("Name", t, -2, 3.8f)));
+        Set(show, "levelText", Text(Obj("Level", t, 0, 3.8f)));
+        Set(show, "priceText", Text(Obj("Price", t, -2, -2)));
+        var handle = Add<BoardPet_Handle>(board);
+        for (int i = 1; i <= 3; i++)
+        {
+            var row = Obj("Skill" + i, t, 2, 3 - 1.5f * i + 1.5f);
+            Set(show, "iconSkill" + i, Sprite(Obj("Icon", row.transform), ""));
+            Set(show, "nameTextSkill" + i, Text(Obj("Name", row.transform, 2, 0.4f)));
+            var nodes = new GameObject[12];
+            for (int n = 0; n < nodes.Length; n++) nodes[n] = Sprite(Obj("Node" + (n + 1), row.transform, 1 + 0.3f * n, -0.2f), "node").gameObject;
+            Set(show, "nodes" + i, nodes);
+            var plus = Button("Plus" + i, row.transform, 5.3f, 0, 0.8f, 0.8f, handle, "PlusLevelSkill", i);
+            Sprite(plus, "plus");
+            Set(show, "buttonUpgradeSkill" + i, Set(Add<ButtonAvatar>(plus), "sprites", Sprites("plus", "plusDisabled")));
+            Text(Button("Info" + i, row.transform, -0.8f, 0, 0.6f, 0.6f, handle, "ShowInfoSkill", i), "i");
+        }
+        Set(show, "pointUpgradeSkillText", Text(Obj("Points", t, 5, -1.5f)));
+
+        var ui = Add<BoardPet_SetupUI>(board);
+        Set(ui, "buttonBuy", Text(Button("Buy", t, -3, -3.5f, 2, 0.8f, handle, "UnlockPet"), "buy").gameObject);
+        Set(ui, "iconGemsBuyPet", Sprite(Obj("Gem", t, -3, -2), "gem").gameObject);
+        Set(ui, "buttonSelect", Text(Button("Select", t, 0, -3.5f, 2, 0.8f, handle, "SelectPet"), "select").gameObject);
+        Set(ui, "selected", Text(Obj("InUse", t, 0, -3.5f), "in use").gameObject);
+        Set(ui, "buttonResetSkill", Text(Button("ResetSkill", t, 5, -3.5f, 2, 0.8f, handle, "ResetSkill"), "reset").gameObject);
+        var upgrade = Button("Upgrade", t, 2.5f, -3.5f, 2.5f, 0.8f, handle, "UpgradeLevel");
+        Set(ui, "iconButtonUpgradeLevelPet", Sprite(upgrade, "upgradeButton"));
+        Set(ui, "priceText", Text(upgrade));
+
+        var button = Button("ButtonPet", header, 4, 0, 1.2f, 1, board, "SetActive", true);
+        OnTap(button.GetComponent<ButtonEvent>(), control, "OnOpenBoard");
+        Set(handle, "buttonPet_SetAvatar", Set(Add<ButtonPet_SetAvatar>(button), "icon", Sprite(Obj("Icon", button.transform), "petNone")));
+        Set(handle, "boardShop", shop);
+        Set(handle, "iconFlash", Add<Flash>(avatar.gameObject));
+        Set(handle, "popupShowInfo_Skill", SkillPopup<PopupShowInfo_Skill>("PopupSkillPet"));
+        return control;
+    }
+
     /// <summary>A skill's info: title, text, icon, the arrow under skill 1..3 and the property; any tap closes it.</summary>
     static T SkillPopup<T>(string name) where T : PopupShowInfo_Skill
     {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Newtonsoft.Json.Linq;
+using pet;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -145,5 +146,52 @@ public class ProfileTests : Game
         Run("tap Facebook", "wait 0.5");
         Assert.Equal("fb7", FacebookScript.Instance.localUser.id);
         Environment.SetEnvironmentVariable("FACEBOOK_ACCOUNT", null);
+    }
+
+    [Fact]
+    public void PetBuyWithGemsElseShopStorePetOnlyWhenPaid()
+    {
+        Menu(null, "Gems", 350);
+        Run("tap ButtonPet", "tap Pet2");
+        Assert.True(Text("BoardPet/Name") == "Dragon" && Text("BoardPet/Price") == "300" && Text("Skill1/Name") == "Fire breath");
+        Run("tap Buy");
+        Assert.True(StaticData.Gems == 50 && StaticData.IsUnlockPet(TypePet.Dragon) && Sprite("ButtonPet/Icon") == "petDragon");
+        Assert.Contains("store: pet_machine unpaid", Run("tap Pet3", "tap Buy", "wait 0.5"));
+        Assert.True(Text("BoardPet/Price") == "$0.99" && !StaticData.IsUnlockPet(TypePet.Machine));
+        Store.Billing.paid = true;
+        Run("tap Buy", "wait 0.5");
+        Assert.True(StaticData.IsUnlockPet(TypePet.Machine) && StaticData.petUsed == TypePet.Machine);
+        Run("tap Pet1", "tap Buy");
+        Assert.True(Host.Find("PageGems") != null && StaticData.Gems == 50 && !StaticData.IsUnlockPet(TypePet.Dog));
+    }
+
+    [Fact]
+    public void PetUpgradeUnlessMaxLockedOrTooFewGems()
+    {
+        Menu(null, "Gems", 400, "UnlockPetDog", 1, "UnlockPetDragon", 1, "LevelPetDragon", 12);
+        Run("tap ButtonPet", "tap Pet1", "tap Upgrade");
+        Assert.True(Text("Pet1/Level") == "2" && StaticData.Gems == 300);
+        Run("tap Pet2", "tap Upgrade");
+        Assert.True(Text("BoardPet/Upgrade") == "Max level" && StaticData.GetLevelPet(TypePet.Dragon) == 12 && StaticData.Gems == 300);
+        Assert.Contains("sound: BoardPet_UpgradePetFail", Run("tap Pet3", "tap Upgrade", "tap Plus1"));
+        Assert.True(StaticData.GetLevelPet(TypePet.Machine) == 1 && StaticData.GetLevelSkillPet(TypePet.Machine, 1) == 0);
+        StaticData.Gems = 50;
+        Run("tap Pet1", "tap Upgrade");
+        Assert.True(Host.Find("PageGems") != null && StaticData.GetLevelPet(TypePet.Dog) == 2);
+    }
+
+    [Fact]
+    public void PetSkillPointsResetAndBattlePetKept()
+    {
+        Menu(null, "UnlockPetDog", 1, "UnlockPetDragon", 1, "PetUsed", 1, "LevelPetDog", 3);
+        Run("tap ButtonPet", "tap Pet1", "tap Plus1", "tap Plus1", "tap Plus2", "tap Plus3");
+        Assert.True(Text("Points") == "0" && Host.Find("Skill1/Node2") != null && Host.Find("Skill1/Node3") == null);
+        Assert.Equal(0, StaticData.GetLevelSkillPet(TypePet.Dog, 3));
+        Run("tap Info2");
+        Assert.Equal("Howl", Text("PopupSkillPet/Title"));
+        Run("tap", "tap ResetSkill", "tap Select");
+        Assert.Equal("3", Text("Points"));
+        Menu(null);
+        Assert.Equal("petDog", Sprite("ButtonPet/Icon"));
     }
 }
