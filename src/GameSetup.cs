@@ -18,4 +18,10 @@ public static class GameSetup
     /// The kills the kill-enemy quest asks on this map at this level: map 2 at level 3 asks 50.
     /// </summary>
     public static int countKillEnemies { get { return 10 * (map + level); } }
+
+    /// <summary>
+    /// The build bar's tower slots that can be taken (by towerIndex): the first three always, the
+    /// fourth once map 2 is open.
+    /// </summary>
+    public static bool[] openTowers { get { return new[] { true, true, true, StaticData.mapCurrent >= 2 }; } }
 }

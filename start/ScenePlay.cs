@@ -45,6 +45,7 @@ public static partial class Scenes
         callWave.SetActive(false);
         Set(play, "buttonCallWave", callWave);
         Set(play, "infoWave", InfoWave(cam.transform));
+        BuildBar(cam);
 
         var settings = SettingsInGame();
         var open = Button("Settings", hud.transform, 8, 4.5f, 1, 0.8f, settings, "SetActive", true);
@@ -89,7 +90,7 @@ public static partial class Scenes
             plot.layer = LayerMask.NameToLayer("TowerLand");
             plot.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 0.8f);
             Sprite(plot, "towerLand");
-            Add<towerLand.TowerLand>(plot);
+            TowerLand(plot, shape);
         }
         var control = Add<Map_Control>(map);
         Set(control, "allRoad", roads);
@@ -184,6 +185,7 @@ public static partial class Scenes
     static GameObject Enemy(string name)
     {
         var go = Obj(name);
+        go.layer = LayerMask.NameToLayer("Enemy");
         go.AddComponent<CircleCollider2D>().radius = 0.3f;
         var data = ScriptableObject.CreateInstance<SkeletonDataAsset>();
         var skeleton = data.GetSkeletonData(true);
@@ -205,7 +207,7 @@ public static partial class Scenes
         var bar = Obj("Bar", blood.transform);
         Sprite(bar, "blood");
         Set(Set(Add<Character_Display>(go), "blood", blood), "bar", bar.transform);
-        Set(Set(Add<Enemy_Attack>(go), "stateAttackOpponent", "attack"), "eventAttackOpponent", "attack");
+        Set(Set(Set(Add<Enemy_Attack>(go), "stateAttackOpponent", "attack"), "eventAttackOpponent", "attack"), "layerOpponent", (LayerMask)LayerMask.GetMask("Army"));
         Add<Enemy_WaitAttack>(go);
         Add<Enemy_Sub>(go);
         Sprite(go, name.ToLower());

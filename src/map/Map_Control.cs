@@ -7,10 +7,12 @@ namespace map
     {
         public void HintBuildTower(tower.TypeTower typeTower, bool hint)
         {
+            foreach (var towerLand in ListTowerLand) towerLand.HintBuildTower(typeTower, hint);
         }
 
         public void HintHellFire(bool hint)
         {
+            foreach (var towerLand in ListTowerLand) towerLand.HintHellFire(hint);
         }
     }
 }

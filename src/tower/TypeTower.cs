@@ -2,6 +2,9 @@ namespace tower
 {
     public enum TypeTower
     {
-        towerWizart
+        towerWizart,
+        towerArcher,
+        towerSoldier,
+        towerCannon
     }
 }

@@ -26,6 +26,8 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Object> named = new Dictionary<string, Object>();
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        /// <summary>An asset read before the start built a prefab it names is not kept: it is read again later.</summary>
+        static bool missingPrefab;
 
         /// <summary>GAME_RESOURCES, else the nearest Resources/ folder above the running program.</summary>
         static string Root
@@ -60,7 +62,11 @@ namespace UnityEngine
                 asset = ScriptableObject.CreateInstance(assetType);
                 asset.name = Path.GetFileName(path);
                 cache[path] = asset;
+                bool outer = missingPrefab;
+                missingPrefab = false;
                 Fill(asset, json);
+                if (missingPrefab) cache.Remove(path);
+                missingPrefab |= outer;
             }
             return type.IsInstanceOfType(asset) ? asset : null;
         }
@@ -137,8 +143,11 @@ namespace UnityEngine
             }
             string name = (string)token;
             if (typeof(ScriptableObject).IsAssignableFrom(type)) return Load(name, type);
-            if (type == typeof(GameObject)) return prefabs.TryGetValue(name, out GameObject go) ? go : null;
-            if (typeof(Component).IsAssignableFrom(type)) return prefabs.TryGetValue(name, out GameObject p) ? p.GetComponent(type) : null;
+            if (typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type))
+            {
+                if (!prefabs.TryGetValue(name, out GameObject go)) { missingPrefab = true; return null; }
+                return type == typeof(GameObject) ? (Object)go : go.GetComponent(type);
+            }
             string key = type.Name + ":" + name;
             if (!named.TryGetValue(key, out Object o))
             {

@@ -1,0 +1,6 @@
+/// <summary>
+/// A projectile a tower or unit fires.
+/// </summary>
+public interface IWeapon
+{
+}
