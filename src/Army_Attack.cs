@@ -42,7 +42,8 @@ public class Army_Attack : Character_Attack
         {
             if (!hasOpponent || !AcceptMultiOpponent(opponent))
             {
-                ResetParam();
+                hasOpponent = false;
+                opponent = null;
                 if (canAttack) FindOpponent();
             }
             if (hasOpponent && canAttack)

@@ -135,5 +135,6 @@ public class TowerTests : Game
         Assert.True(soldiers[0].isStrong);
         soldiers[0].GetComponent<ICharacter>().Hit(50, null, 0);
         Assert.Equal(140, soldiers[0].Hp);
+        Assert.True(Engine.exceptions.Count == 0, string.Join("\n", Engine.exceptions));
     }
 }
