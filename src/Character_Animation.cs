@@ -48,6 +48,15 @@ public class Character_Animation : MonoBehaviour
         return skeletonAnimation.Skeleton.Data.FindAnimation(animationName).Duration;
     }
 
+    public void SetSlotColor(string slotName, Color color)
+    {
+        var slot = skeletonAnimation.Skeleton.FindSlot(slotName);
+        slot.R = color.r;
+        slot.G = color.g;
+        slot.B = color.b;
+        slot.A = color.a;
+    }
+
     public void SetSkill(string skinName)
     {
         skeletonAnimation.Skeleton.SetSkin(skinName);

@@ -1,6 +1,7 @@
 /*
  * An enemy: walks its road lane point by point at its speed (slowed when slowed), stops while it
- * cannot move, and calls back at the lane's end. Move sets the road state the spawners read.
+ * cannot move (idle while stunned; a kind's own action plays its own animation), and calls back at
+ * the lane's end. Move sets the road state the spawners read.
  */
 using System;
 using System.Collections.Generic;
@@ -60,7 +61,7 @@ public class Enemy_Control : Character_Control
         if (!isMove) return;
         if (!canMove)
         {
-            if (isLife() && !isAttacking) CallAnimation(stateIdle, true);
+            if (isLife() && Affected) CallAnimation(stateIdle, true);
             return;
         }
         CallAnimation(stateRun, true, ratioSpeed);
@@ -77,6 +78,11 @@ public class Enemy_Control : Character_Control
             }
         }
     }
+
+    /// <summary>
+    /// Tints one Spine slot (a shield flashing red).
+    /// </summary>
+    public void SetSlotColor(string slot, Color color) => character_Animation.SetSlotColor(slot, color);
 
     public override void Die()
     {

@@ -30,7 +30,7 @@ public static partial class Scenes
         }).ToArray());
 
         var play = Add<GamePlay_Control>(Obj("GamePlay"));
-        Set(play, "enemySources", Enemies.Select(Enemy).ToArray());
+        Set(play, "enemySources", Enemies.Concat(EnemyKinds).Select(Enemy).ToArray());
         var hud = Obj("HUD", null, 0, 0, -1);
         Sprite(Obj("Gold", hud.transform, -8, 4.5f), "iconGold");
         Set(play, "moneyText", Text(Obj("Money", hud.transform, -7, 4.5f)));
@@ -91,6 +91,7 @@ public static partial class Scenes
             Sprite(plot, "towerLand");
             Add<towerLand.TowerLand>(plot);
         }
+        MapUnits(index, map.transform);
         var control = Add<Map_Control>(map);
         Set(control, "allRoad", roads);
         Set(control, "posInitHero", Obj("HeroStart", map.transform, 2, 0).transform);
@@ -180,10 +181,12 @@ public static partial class Scenes
         return win;
     }
 
-    /// <summary>An enemy prefab: Spine idle, run, attack (event "attack") and die; a blood bar; its EnemyData from Resources.</summary>
+    /// <summary>An enemy prefab: Spine idle, run, attack (event "attack") and die; a blood bar; its EnemyData from Resources; its kind's parts.</summary>
     static GameObject Enemy(string name)
     {
+        var kind = KindOf(name);
         var go = Obj(name);
+        go.layer = LayerMask.NameToLayer("Enemy");
         go.AddComponent<CircleCollider2D>().radius = 0.3f;
         var data = ScriptableObject.CreateInstance<SkeletonDataAsset>();
         var skeleton = data.GetSkeletonData(true);
@@ -194,20 +197,21 @@ public static partial class Scenes
         var spine = Add<SkeletonAnimation>(go);
         spine.skeletonDataAsset = data;
         Set(Add<Character_Animation>(go), "skeletonAnimation", spine);
-        var control = Add<Enemy_Control>(go);
+        var control = (Enemy_Control)go.AddComponent(kind.control);
         Set(Set(control, "stateRun", "run"), "stateIdle", "idle");
         Set(control, "centerBody", Obj("Center", go.transform, 0, 0.3f).transform);
         Set(Add<Enemy_Data>(go), "data", Resources.Load<EnemyData>("Enemies/" + name));
-        Add<Enemy_Receive>(go);
+        go.AddComponent(kind.receive);
         Set(Add<CharacterOneHp_Die>(go), "stateDie", "die");
         var blood = Obj("Blood", go.transform, 0, 0.8f);
         Sprite(blood, "bloodBG");
         var bar = Obj("Bar", blood.transform);
         Sprite(bar, "blood");
         Set(Set(Add<Character_Display>(go), "blood", blood), "bar", bar.transform);
-        Set(Set(Add<Enemy_Attack>(go), "stateAttackOpponent", "attack"), "eventAttackOpponent", "attack");
-        Add<Enemy_WaitAttack>(go);
+        Set(Set(Set(go.AddComponent(kind.attack), "stateAttackOpponent", "attack"), "eventAttackOpponent", "attack"), "layerOpponent", (LayerMask)LayerMask.GetMask("Army"));
+        go.AddComponent(kind.wait);
         Add<Enemy_Sub>(go);
+        kind.build(go, skeleton);
         Sprite(go, name.ToLower());
         return Engine.MakePrefab(go);
     }

@@ -10,6 +10,7 @@ namespace Spine
     /// counted from that entry's start, keyed events fire when the track time passes them, a
     /// looping entry raises Complete at the end of each loop and a non-looping one once at its end.
     /// Listeners are called in order, the entry's before the state's, after each change or update.
+    /// An entry SetAnimation interrupts runs one frame more (a mix of 0 s), so it completes if it reaches its end then.
     /// </summary>
     public class AnimationState
     {
@@ -55,7 +56,8 @@ namespace Spine
         {
             TrackEntry current = Expand(trackIndex);
             if (current != null) current.next = null;
-            TrackEntry entry = new TrackEntry(animation, loop);
+            // An entry never applied is not mixed from: the one it interrupted stays.
+            TrackEntry entry = new TrackEntry(animation, loop) { mixingFrom = current != null && current.nextTrackLast == -1 ? current.mixingFrom : current };
             SetCurrent(trackIndex, entry);
             Drain();
             return entry;
@@ -128,6 +130,13 @@ namespace Spine
             {
                 TrackEntry current = tracks[i];
                 if (current == null) continue;
+                TrackEntry from = current.mixingFrom;
+                if (from != null)
+                {
+                    from.animationLast = from.nextAnimationLast;
+                    from.trackLast = from.nextTrackLast;
+                    from.TrackTime += delta * from.TimeScale;
+                }
                 current.animationLast = current.nextAnimationLast;
                 current.trackLast = current.nextTrackLast;
 
@@ -165,7 +174,10 @@ namespace Spine
             for (int i = 0; i < tracks.Count; i++)
             {
                 TrackEntry current = tracks[i];
-                if (current == null || current.Delay > 0) continue;
+                if (current == null) continue;
+                if (current.mixingFrom != null) QueueEvents(current.mixingFrom, current.mixingFrom.AnimationTime);
+                current.mixingFrom = null;
+                if (current.Delay > 0) continue;
                 applied = true;
                 float animationTime = current.AnimationTime;
                 CollectEvents(current.Animation, current.animationLast, animationTime, current.Loop);
@@ -289,7 +301,7 @@ namespace Spine
         public event AnimationState.TrackEntryDelegate Start, End, Complete;
         public event AnimationState.TrackEntryEventDelegate Event;
 
-        internal TrackEntry next;
+        internal TrackEntry next, mixingFrom;
         internal float animationLast = -1, nextAnimationLast = -1, trackLast = -1, nextTrackLast = -1;
 
         internal TrackEntry(Animation animation, bool loop)

@@ -1,4 +1,4 @@
-// Stands in for the Spine runtime's skeleton data (Spine.SkeletonData, Animation, EventData, Event, Skin, Skeleton).
+// Stands in for the Spine runtime's skeleton data (Spine.SkeletonData, Animation, EventData, Event, Skin, SlotData, Slot, Skeleton).
 using System.Collections.Generic;
 
 namespace Spine
@@ -7,6 +7,13 @@ namespace Spine
     public class SkeletonData
     {
         public List<Animation> Animations = new List<Animation>();
+        public List<SlotData> Slots = new List<SlotData>();
+
+        /// <summary>Host side: adds a slot (a part's tint).</summary>
+        public void AddSlot(string name)
+        {
+            Slots.Add(new SlotData(name));
+        }
 
         /// <summary>Host side: adds an animation and returns it so its events can be added.</summary>
         public Animation AddAnimation(string name, float duration)
@@ -84,12 +91,35 @@ namespace Spine
         public string Name { get; private set; }
     }
 
-    /// <summary>The posed instance of a skeleton; only its data and its skin are kept.</summary>
+    public class SlotData
+    {
+        public SlotData(string name) { Name = name; }
+        public string Name { get; private set; }
+    }
+
+    /// <summary>A slot of a posed skeleton: only its tint.</summary>
+    public class Slot
+    {
+        public Slot(SlotData data) { Data = data; R = G = B = A = 1; }
+        public SlotData Data { get; private set; }
+        public float R { get; set; }
+        public float G { get; set; }
+        public float B { get; set; }
+        public float A { get; set; }
+    }
+
+    /// <summary>The posed instance of a skeleton; only its data, its slots' tints and its skin are kept.</summary>
     public class Skeleton
     {
-        public Skeleton(SkeletonData data) { Data = data; }
+        public Skeleton(SkeletonData data) { Data = data; Slots = data.Slots.ConvertAll(s => new Slot(s)); }
         public SkeletonData Data { get; private set; }
         public Skin Skin { get; private set; }
+        public List<Slot> Slots { get; private set; }
+
+        public Slot FindSlot(string slotName)
+        {
+            return Slots.Find(s => s.Data.Name == slotName);
+        }
 
         /// <summary>Attachments are art, so the skin is only recorded.</summary>
         public void SetSkin(string skinName)

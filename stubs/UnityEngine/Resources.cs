@@ -26,6 +26,8 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Object> named = new Dictionary<string, Object>();
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        /// <summary>Loaded assets' fields naming a prefab not registered yet (a scene builds it later); RegisterPrefab fills them.</summary>
+        static readonly List<KeyValuePair<string, Action<GameObject>>> pending = new List<KeyValuePair<string, Action<GameObject>>>();
 
         /// <summary>GAME_RESOURCES, else the nearest Resources/ folder above the running program.</summary>
         static string Root
@@ -42,7 +44,11 @@ namespace UnityEngine
         }
 
         /// <summary>Host: a built prefab that assets may name.</summary>
-        public static void RegisterPrefab(string name, GameObject prefab) { prefabs[name] = prefab; }
+        public static void RegisterPrefab(string name, GameObject prefab)
+        {
+            prefabs[name] = prefab;
+            foreach (var p in pending.Where(p => p.Key == name).ToList()) { p.Value(prefab); pending.Remove(p); }
+        }
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type type)
@@ -77,7 +83,7 @@ namespace UnityEngine
                 .Where(a => a != null).ToArray();
         }
 
-        internal static void Clear() { cache.Clear(); }
+        internal static void Clear() { cache.Clear(); pending.Clear(); }
 
         static Type FindType(string name)
         {
@@ -96,7 +102,11 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
-                    if (json.TryGetValue(f.Name, out JToken token)) f.SetValue(target, Convert(token, f.FieldType));
+                    if (!json.TryGetValue(f.Name, out JToken token)) continue;
+                    f.SetValue(target, Convert(token, f.FieldType));
+                    var field = f;
+                    if (f.FieldType == typeof(GameObject) && token.Type == JTokenType.String && !prefabs.ContainsKey((string)token))
+                        pending.Add(new KeyValuePair<string, Action<GameObject>>((string)token, go => field.SetValue(target, go)));
                 }
         }
 

@@ -1,0 +1,7 @@
+/// <summary>
+/// A dragon boss part's stats; timeAttack is the time between its attacks.
+/// </summary>
+public class BossDragonData : CharacterData
+{
+    public float timeAttack;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A tower built on a plot.
+/// </summary>
+public interface ITower
+{
+}
