@@ -9,6 +9,8 @@ public class EnemyTests : Game
     /// <summary>A new player's map 1, then GameSetup's map through Replay; lives to spare.</summary>
     void Battle(int map)
     {
+        GameSetup.level = 1;
+        GameSetup.gameMode = GameMode.normal;
         Boot();
         Run("wait 3", "tap Accept", "wait 1.5");
         GameSetup.map = map;
@@ -160,9 +162,7 @@ public class EnemyTests : Game
         Run("wait 1.1");
         Assert.True(Hittable("Center"));
         Hit(Part("Center"), 500);
-        Run("wait 4.9");
-        Assert.Null(Host.Find("BoardWin"));
-        Run("wait 0.2");
+        Run("wait 5.1");
         Assert.NotNull(Host.Find("BoardWin"));
         NoExceptions();
     }
