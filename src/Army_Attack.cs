@@ -14,7 +14,9 @@ public class Army_Attack : Character_Attack
 
     protected Army_Control army_Control;
 
-    protected virtual bool canAttack => army_Control.isLife() && !army_Control.Affected;
+    private bool allowAttack = true;
+
+    protected virtual bool canAttack => allowAttack && army_Control.isLife() && !army_Control.Affected;
     protected virtual float timeAttack => army_Control.armyData.timeAttack;
     protected virtual Vector3 posCheckAttack => transform.position;
     protected float ranger => army_Control.armyData.ranger;
@@ -27,6 +29,17 @@ public class Army_Attack : Character_Attack
 
     protected virtual void Start()
     {
+    }
+
+    /// <summary>
+    /// Off while the unit is ordered elsewhere: it drops its opponent and stops waiting for a walk.
+    /// </summary>
+    public void SetCanAttack(bool canAttack)
+    {
+        allowAttack = canAttack;
+        if (canAttack) return;
+        moveToAttack = true;
+        ResetParam();
     }
 
     private void OnEnable()

@@ -36,6 +36,13 @@ public class Army_Control : Character_Control
     public Vector3 posStand { get; set; }
 
     /// <summary>
+    /// The player may order it (walk, cast): alive, not stunned, not busy.
+    /// </summary>
+    public bool canControl => canMove;
+
+    public void SetCanAttack(bool canAttack) => ((Army_Attack)character_Attack).SetCanAttack(canAttack);
+
+    /// <summary>
     /// Walks to destination; onMoveTo gets true on arrival. Returns the point walked to.
     /// </summary>
     public virtual Vector3 MoveTo(Vector3 destination, Action<bool> onMoveTo)

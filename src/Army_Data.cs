@@ -1,9 +1,13 @@
+using UnityEngine;
+
 /// <summary>
 /// The stats of a unit on the player's side. Setting Level loads that level's data through
 /// SetDataWithLevel, which each kind of unit supplies.
 /// </summary>
 public class Army_Data : Character_Data
 {
+    [SerializeField] protected ArmyData[] data;
+
     private int level;
 
     public ArmyData armyData { get; set; }
@@ -30,13 +34,20 @@ public class Army_Data : Character_Data
     }
 
     /// <summary>
-    /// Starts a life; a subclass sets the level here, which loads the data.
+    /// Starts a life at the level set (at least 1) when the unit has its own data by level; a
+    /// subclass may set the level here instead, which loads the data.
     /// </summary>
     public virtual void Init()
     {
+        if (data != null && data.Length > 0) Level = Mathf.Max(level, 1);
     }
 
+    /// <summary>
+    /// The level's own copy of data (the last one above them).
+    /// </summary>
     public virtual void SetDataWithLevel(int level)
     {
+        armyData = (ArmyData)data[Mathf.Min(level, data.Length) - 1].Clone();
+        speedMoveMaster = armyData.speedMove;
     }
 }

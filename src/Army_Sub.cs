@@ -13,5 +13,7 @@ public class Army_Sub : Character_Sub
         army_Control = GetComponent<Army_Control>();
     }
 
+    public bool canControl => army_Control.canControl;
+
     public Vector3 posStand { get => army_Control.posStand; set => army_Control.posStand = value; }
 }

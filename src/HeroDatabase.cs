@@ -11,4 +11,8 @@ public class HeroDatabase : ScriptableObject
     public string nameHero, story;
     public string[] nameSkills, describeSkills, describeIntrinsics;
     public Sprite[] iconLargeSkills;
+    /// <summary>
+    /// What a skill button drags onto the map (none: the skill is cast at once).
+    /// </summary>
+    public GameObject objSkill1, objSkill2;
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// A pet on the map; pet.Pet_Sub forwards it to the pet's controller.
+/// </summary>
+public interface IPet : ICharacter
+{
+}
