@@ -29,6 +29,9 @@ public class GamePlay_Control : MonoBehaviour
     [SerializeField] private BoardWin boardWin;
     [SerializeField] private GameObject boardLose;
     [SerializeField] private BoardQuestKillEnemies_EndGame boardQuestKillEnemies_EndGame;
+    [SerializeField] private GameObject[] heroSources;
+    [SerializeField] private GameObject[] petSources;
+    [SerializeField] private AdditionSkillHero[] additionSkillHeroes;
 
     private MapPlayData mapPlayData;
     private List<GameObject>[] listEnemy;
@@ -60,6 +63,7 @@ public class GamePlay_Control : MonoBehaviour
         Instantiate(mapPlayData.map);
         Money = mapPlayData.money;
         Healthy = mapPlayData.healthy;
+        CreateHero();
         speedGame = 1;
         gameState = GamePlay_GameState.GameState.play;
         CustomAnalytics.LogEventPlayMap(GameSetup.map, GameSetup.level, GameSetup.gameMode);
@@ -207,6 +211,47 @@ public class GamePlay_Control : MonoBehaviour
             if (GameSetup.gameMode == GameMode.questKillEnemies) countKillEnemies++;
         });
         return obj;
+    }
+
+    /// <summary>
+    /// The hero in use at the map's hero point, its skills on the skill buttons, and the pet in use
+    /// (when owned) beside it, following it.
+    /// </summary>
+    private void CreateHero()
+    {
+        var hero = Instantiate(heroSources[(int)StaticData.heroUsed]);
+        InitHero(hero);
+        foreach (var addition in additionSkillHeroes)
+        {
+            addition.SetHero(hero.GetComponent<IHero>(), Resources.Load<HeroDatabase>("Heroes/" + StaticData.heroUsed));
+        }
+        if (!StaticData.IsUnlockPet(StaticData.petUsed)) return;
+        var pet = Instantiate(petSources[(int)StaticData.petUsed]);
+        pet.transform.position = hero.transform.position + new Vector3(0.5f, 0, 0);
+        pet.GetComponent<ICharacter>().Init();
+        pet.GetComponent<IPet_Host>().Sethost(hero);
+    }
+
+    /// <summary>
+    /// A life of the hero at the map's hero point; when it is removed after its death it comes back
+    /// after its revive time.
+    /// </summary>
+    private void InitHero(GameObject hero)
+    {
+        var iHero = hero.GetComponent<IHero>();
+        var pos = this.map_Sub().PosIntHero.position;
+        pos.z = pos.y;
+        hero.transform.position = pos;
+        hero.SetActive(true);
+        iHero.Init();
+        iHero.posStand = pos;
+        iHero.AddActionOnDestroy(() => StartCoroutine(RebornHero(hero)));
+    }
+
+    private IEnumerator RebornHero(GameObject hero)
+    {
+        yield return new WaitForSeconds(hero.GetComponent<IHero>().heroData.timeReborn);
+        InitHero(hero);
     }
 
     private string keyKillEnemies => "CountKillEnemiesInQuestMap" + GameSetup.map;

@@ -46,6 +46,7 @@ public static partial class Scenes
         Set(play, "buttonCallWave", callWave);
         Set(play, "infoWave", InfoWave(cam.transform));
         BuildBar(cam);
+        BuildHeroes(play, ui);
 
         var settings = SettingsInGame();
         var open = Button("Settings", hud.transform, 8, 4.5f, 1, 0.8f, settings, "SetActive", true);

@@ -12,6 +12,7 @@ public class PlayTests : Game
         Boot();
         Run("wait 3", "tap Accept", "wait 1.5");
         Assert.Equal("GamePlay", Scene);
+        Object.FindObjectOfType<hero.Hero_Control>().gameObject.SetActive(false);
     }
 
     static GamePlay_Control Play { get { return GamePlay_Control.Instance; } }
