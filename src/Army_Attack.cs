@@ -104,7 +104,7 @@ public class Army_Attack : Character_Attack
         return opponent.activeInHierarchy
             && opponent.CompareLayer(layerOpponent)
             && iBody.isLife()
-            && Vector3.Distance(posCheckAttack, opponent.transform.position) <= army_Control.armyData.distanceCheckAttack + iBody.sizeBody / 2
+            && Vector2.Distance(posCheckAttack, opponent.transform.position) <= army_Control.armyData.distanceCheckAttack + iBody.sizeBody / 2
             && isInListCanAttack(opponent);
     }
 

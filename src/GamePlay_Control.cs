@@ -228,7 +228,8 @@ public class GamePlay_Control : MonoBehaviour
         if (!StaticData.IsUnlockPet(StaticData.petUsed)) return;
         var pet = Instantiate(petSources[(int)StaticData.petUsed]);
         pet.transform.position = hero.transform.position + new Vector3(0.5f, 0, 0);
-        pet.GetComponent<ICharacter>().Init();
+        pet.GetComponent<IPet>().Init();
+        pet.GetComponent<IPet>().posStand = pet.transform.position;
         pet.GetComponent<IPet_Host>().Sethost(hero);
     }
 

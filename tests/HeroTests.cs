@@ -1,0 +1,140 @@
+using System.Linq;
+using hero;
+using UnityEngine;
+using Xunit;
+
+public class HeroTests : Game
+{
+    static GamePlay_Control Play { get { return GamePlay_Control.Instance; } }
+    static Hero_Control Hero { get { return Object.FindObjectOfType<Hero_Control>(); } }
+
+    /// <summary>Map 1 (hero point 2 0, a wall at 0 -3) for a player with these saved ints; waves only when asked.</summary>
+    void Battle(bool waves, params object[] prefs)
+    {
+        for (int i = 0; i < prefs.Length; i += 2) PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
+        Boot();
+        Run("wait 3", "tap Accept", "wait 1.5");
+        if (!waves) Play.StopAllCoroutines();
+    }
+
+    static Enemy_Control Goblin(float x, float y)
+    {
+        var goblin = Play.CreateEnemy(0);
+        goblin.GetComponent<ICharacter>().Init();
+        goblin.transform.position = new Vector3(x, y, 0);
+        return goblin.GetComponent<Enemy_Control>();
+    }
+
+    void Until(System.Func<bool> done, float seconds)
+    {
+        for (float t = 0; t < seconds && !done(); t += 0.2f) Run("wait 0.2");
+        Assert.True(done());
+    }
+
+    static string Count(int skill) { return Host.Find("Skill" + skill + "/Count").GetComponent<TMPro.TextMeshPro>().text; }
+
+    [Theory, InlineData(0), InlineData(1), InlineData(2)]
+    public void EachHeroFightsTheFirstWaveOnItsRoadAndTheKillsPayGold(int hero)
+    {
+        Battle(true, "HeroUsed", hero);
+        Run("tap CallWave");
+        Until(() => Play.Money >= 265, 40);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void DeadHeroRevivesAtTheHeroPointAfterItsTime()
+    {
+        Battle(false);
+        var hero = Hero;
+        hero.MoveTo(new Vector3(-1, 1, 1), null);
+        Run("wait 1");
+        hero.Hit(5000, null);
+        Run("wait 9");
+        Assert.False(hero.gameObject.activeSelf);
+        Run("wait 3");
+        Assert.True(hero.gameObject.activeSelf);
+        Assert.Equal(1000, hero.Hp);
+        Assert.Equal(new Vector3(2, 0, 0), hero.transform.position);
+    }
+
+    [Fact]
+    public void KnightTapsHisShieldOnlyWithAChargeAndTheButtonReloads()
+    {
+        Battle(false);
+        Run("tap Skill1");
+        Assert.False(Hero.IsUseSkill);
+        Run("wait 10");
+        Assert.Equal("1", Count(1));
+        Run("tap Skill1", "wait 0.4");
+        Assert.Equal("0", Count(1));
+        Hero.Hit(300, null);
+        Assert.Equal(1000, Hero.Hp);
+        Assert.NotNull(Host.Find("Knight(Clone)/Shield"));
+        Run("wait 10");
+        Assert.Equal("1", Count(1));
+    }
+
+    [Fact]
+    public void WizardStrikeDroppedOnTheWallShowsNoAndElsewhereMovesHimThere()
+    {
+        Battle(false, "HeroUsed", 1);
+        Run("wait 10", "drag Skill1 0 -3");
+        Assert.NotNull(Host.Find("Effect0(Clone)"));
+        Assert.Equal("1", Count(1));
+        var goblin = Goblin(-3, 1);
+        Run("drag Skill1 -3 0.5", "wait 4");
+        Assert.Equal("0", Count(1));
+        Assert.True(Vector2.Distance(Hero.transform.position, new Vector2(-3, 0.5f)) < 0.1f);
+        Assert.False(goblin.isLife());
+    }
+
+    [Fact]
+    public void FireHeroSummonsTwoBearsThatGoAfterTwentySeconds()
+    {
+        Battle(false, "HeroUsed", 2);
+        Run("wait 10", "drag Skill2 -3 0.5", "wait 1");
+        Assert.Equal(2, Object.FindObjectsOfType<soldier.Teddy_Control>().Count(t => t.isLife()));
+        Run("wait 20");
+        Assert.DoesNotContain(Object.FindObjectsOfType<soldier.Teddy_Control>(), t => t.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SummonedGunnerFightsAtItsLevelAndExpiresAfterItsLife()
+    {
+        Battle(false);
+        var bomb = Object.Instantiate(Scenes.SummonedSoldier("SoldierBomb"));
+        bomb.GetComponent<soldier.SoldierBomb_Init>().Init(new Vector3(-5, -2, 0), 2);
+        var goblin = Goblin(-4, -2);
+        Until(() => !goblin.isLife(), 5);
+        Assert.Equal(450, bomb.GetComponent<soldier.Soldier_Control>().MaxHp);
+        Run("wait 40");
+        Assert.False(bomb.activeSelf);
+    }
+
+    [Fact]
+    public void MachinePetFollowsTheHeroAndItsSecondAttackPaysFifty()
+    {
+        Battle(false, "PetUsed", 2, "UnlockPetMachine", 1);
+        var pet = Object.FindObjectOfType<pet.PetMachine_Attack>();
+        Assert.Equal(new Vector3(2.5f, 0, 0), pet.transform.position);
+        Host.Set(Host.Set(pet, "seedAttack1", 0), "seedAttack3", 0);
+        Hero.GetComponent<IHero>().posStand = new Vector3(-3, 1, 1);
+        Run("wait 5");
+        Assert.True(Vector2.Distance(pet.transform.position, new Vector2(-2.5f, 1)) < 0.1f);
+        int money = Play.Money;
+        Goblin(-1.8f, 1);
+        Run("wait 1");
+        Assert.Equal(money + 50, Play.Money);
+        Assert.NotNull(Host.Find("PetMachine(Clone)/Coin"));
+    }
+
+    [Fact]
+    public void RunesOnTheCurrentBoardAddToTheHerosStats()
+    {
+        Battle(false, "RuneAttack1Board1", 3, "RuneDefense1Board1", 1, "RuneSkill1Board2", 1);
+        Assert.Equal(60, Hero.heroData.damage);
+        Assert.Equal(1100, Hero.MaxHp);
+        Assert.Equal(5, Hero.heroData.timeReloadSkill1);
+    }
+}
