@@ -214,10 +214,11 @@ public static partial class Scenes
         Add<Soldier_Sub>(go);
     }
 
-    /// <summary>The summoned soldiers SoldierBomb_Init places (40 s of life with a bar): "SoldierGirlDefense" (melee) or "SoldierBomb" (gun). No src code summons them.</summary>
+    /// <summary>The summoned soldiers SoldierBomb_Init places (40 s of life with a bar), inactive as a pool's source: "SoldierGirlDefense" (melee) or "SoldierBomb" (gun). No src code summons them.</summary>
     public static GameObject SummonedSoldier(string name)
     {
         var go = Unit(name, "init:0.4 attack:0.6@attack:0.3");
+        go.SetActive(false);
         Summoned(go);
         Add<Soldier_Control>(go);
         Set(Add<SoldierBomb_Init>(go), "stateInit", "init");

@@ -73,6 +73,7 @@ public class HeroTests : Game
         Assert.NotNull(Host.Find("Knight(Clone)/Shield"));
         Run("wait 10");
         Assert.Equal("1", Count(1));
+        Assert.Empty(Engine.exceptions);
     }
 
     [Fact]
@@ -87,6 +88,7 @@ public class HeroTests : Game
         Assert.Equal("0", Count(1));
         Assert.True(Vector2.Distance(Hero.transform.position, new Vector2(-3, 0.5f)) < 0.1f);
         Assert.False(goblin.isLife());
+        Assert.Empty(Engine.exceptions);
     }
 
     [Fact]
@@ -97,6 +99,7 @@ public class HeroTests : Game
         Assert.Equal(2, Object.FindObjectsOfType<soldier.Teddy_Control>().Count(t => t.isLife()));
         Run("wait 20");
         Assert.DoesNotContain(Object.FindObjectsOfType<soldier.Teddy_Control>(), t => t.gameObject.activeSelf);
+        Assert.Empty(Engine.exceptions);
     }
 
     [Fact]
@@ -104,12 +107,14 @@ public class HeroTests : Game
     {
         Battle(false);
         var bomb = Object.Instantiate(Scenes.SummonedSoldier("SoldierBomb"));
+        bomb.SetActive(true);
         bomb.GetComponent<soldier.SoldierBomb_Init>().Init(new Vector3(-5, -2, 0), 2);
         var goblin = Goblin(-4, -2);
         Until(() => !goblin.isLife(), 5);
         Assert.Equal(450, bomb.GetComponent<soldier.Soldier_Control>().MaxHp);
         Run("wait 40");
         Assert.False(bomb.activeSelf);
+        Assert.Empty(Engine.exceptions);
     }
 
     [Fact]
@@ -127,6 +132,7 @@ public class HeroTests : Game
         Run("wait 1");
         Assert.Equal(money + 50, Play.Money);
         Assert.NotNull(Host.Find("PetMachine(Clone)/Coin"));
+        Assert.Empty(Engine.exceptions);
     }
 
     [Fact]
