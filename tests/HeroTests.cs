@@ -59,6 +59,23 @@ public class HeroTests : Game
     }
 
     [Fact]
+    public void HeroWalksAroundTheWallToAPointBehindIt()
+    {
+        Battle(false);
+        bool arrived = false, inWall = false;
+        Hero.transform.position = new Vector3(0, -2, 0);
+        Hero.SetCanAttack(false);
+        Hero.MoveTo(new Vector3(0, -3.8f, 0), ok => arrived = ok);
+        for (int i = 0; i < 40 && !arrived; i++)
+        {
+            Run("wait 0.1");
+            inWall |= Physics2D.OverlapPoint(Hero.transform.position, LayerMask.GetMask("Wall"));
+        }
+        Assert.True(arrived);
+        Assert.False(inWall);
+    }
+
+    [Fact]
     public void KnightTapsHisShieldOnlyWithAChargeAndTheButtonReloads()
     {
         Battle(false);
