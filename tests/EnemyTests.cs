@@ -16,6 +16,7 @@ public class EnemyTests : Game
         GameSetup.map = map;
         if (map > 1) { Play.Replay(); Run("wait 2"); }
         Play.Healthy = 1000;
+        Object.FindObjectOfType<hero.Hero_Control>().gameObject.SetActive(false);
     }
 
     /// <summary>An enemy standing at x y; walking its lane from point 0 of road 0 if lane >= 0.</summary>
