@@ -54,10 +54,7 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string state;
-        internal float time, stateLength;
         public bool IsName(string name) { return state == name; }
-        public float length { get { return stateLength; } }
-        public float normalizedTime { get { return stateLength > 0 ? time / stateLength : 1; } }
     }
 
     public class Animator : Behaviour
@@ -66,7 +63,6 @@ namespace UnityEngine
         public AnimatorUpdateMode updateMode { get; set; }
         public float speed { get; set; } = 1;
         readonly HashSet<string> setTriggers = new HashSet<string>();
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         AnimatorClipState current;
         float time;
         bool firedEnd;
@@ -87,19 +83,10 @@ namespace UnityEngine
         }
 
         public void Play(string stateName) { Enter(stateName); }
-        public void Play(string stateName, int layer) { Enter(stateName); }
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            Enter(stateName);
-            if (current != null) time = normalizedTime * current.length;
-        }
         public void SetTrigger(string name) { setTriggers.Add(name); }
-        public void ResetTrigger(string name) { setTriggers.Remove(name); }
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
-            return new AnimatorStateInfo { state = current == null ? null : current.name, time = time, stateLength = current == null ? 0 : current.length };
+            return new AnimatorStateInfo { state = current == null ? null : current.name };
         }
 
         internal override void EngineTick()

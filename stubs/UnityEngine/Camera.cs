@@ -13,7 +13,7 @@ namespace UnityEngine
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public static Camera main
         {
-            get { return allCameras.FirstOrDefault(c => c.CompareTag("MainCamera")); }
+            get { return allCameras.FirstOrDefault(c => c.tag == "MainCamera"); }
         }
         public static Camera[] allCameras
         {

@@ -19,7 +19,7 @@ namespace UnityEngine
 
         internal static int building;
         internal static SceneData buildingScene;
-        internal static readonly SceneData dontDestroyScene = new SceneData("DontDestroyOnLoad", -1) { isLoaded = true };
+        internal static readonly SceneData dontDestroyScene = new SceneData("DontDestroyOnLoad") { isLoaded = true };
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<GameObject> objects = new List<GameObject>();
@@ -28,7 +28,6 @@ namespace UnityEngine
         static List<Action> posted = new List<Action>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
-        static readonly List<string> sceneOrder = new List<string>();
         static string pendingLoad;
         static float fixedAccumulator;
 
@@ -42,14 +41,9 @@ namespace UnityEngine
         internal static void Post(float atTime, Action action) { timed.Add(new KeyValuePair<float, Action>(atTime, action)); }
 
         // ---------------------------------------------------------------- scenes
-        /// <summary>Registers a scene by name; build creates its objects as the scene file would. Build index = order.</summary>
-        public static void RegisterScene(string name, Action build)
-        {
-            if (!sceneBuilders.ContainsKey(name)) sceneOrder.Add(name);
-            sceneBuilders[name] = build;
-        }
+        /// <summary>Registers a scene by name; build creates its objects as the scene file would.</summary>
+        public static void RegisterScene(string name, Action build) { sceneBuilders[name] = build; }
         internal static bool HasScene(string name) { return sceneBuilders.ContainsKey(name); }
-        internal static string SceneName(int index) { return sceneOrder[index]; }
         internal static void RequestLoad(string name)
         {
             if (!sceneBuilders.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
@@ -62,7 +56,7 @@ namespace UnityEngine
             var old = SceneManager.activeData;
             foreach (var go in objects.Where(g => g.sceneData == old && g.transform.parent == null).ToList()) DestroyNow(go);
             old.isLoaded = false;
-            var scene = new SceneData(name, sceneOrder.IndexOf(name));
+            var scene = new SceneData(name);
             SceneManager.activeData = scene;
             building++;
             buildingScene = scene;

@@ -55,8 +55,6 @@ namespace UnityEngine.Events
     {
         event UnityAction listeners;
         public void AddListener(UnityAction call) { listeners += call; }
-        public void RemoveListener(UnityAction call) { listeners -= call; }
-        public void RemoveAllListeners() { listeners = null; }
         public void Invoke()
         {
             InvokePersistent();

@@ -17,10 +17,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool register)
         {
             this.name = name;
@@ -83,8 +79,6 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -98,17 +92,7 @@ namespace UnityEngine
             list.AddRange(go.GetComponents<T>());
             foreach (Transform child in go.transform) Collect(child.gameObject, includeInactive, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value)
         {
             foreach (var c in components.ToArray())
@@ -118,15 +102,6 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             return Engine.LiveObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return Engine.LiveObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.LiveObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
     }
 
@@ -142,13 +117,8 @@ namespace UnityEngine
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public bool CompareTag(string t) { return owner.CompareTag(t); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -164,7 +134,6 @@ namespace UnityEngine
                 if (gameObject != null) Engine.Refresh(gameObject);
             }
         }
-        public bool isActiveAndEnabled { get { return enabledField && gameObject.activeInHierarchy; } }
 
         // lifecycle state kept by the engine
         internal bool awoken, started, running;

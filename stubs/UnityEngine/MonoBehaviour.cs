@@ -39,7 +39,6 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Invocation { target = target, method = methodName, at = Time.time + time });
         }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
 
         public static void print(object message) { Debug.Log(message); }
     }

@@ -10,9 +10,8 @@ namespace UnityEngine.SceneManagement
     internal class SceneData
     {
         public readonly string name;
-        public readonly int buildIndex;
         public bool isLoaded;
-        public SceneData(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+        public SceneData(string name) { this.name = name; }
     }
 
     public struct Scene
@@ -20,24 +19,16 @@ namespace UnityEngine.SceneManagement
         readonly SceneData data;
         internal Scene(SceneData data) { this.data = data; }
         public string name { get { return data == null ? null : data.name; } }
-        public int buildIndex { get { return data == null ? -1 : data.buildIndex; } }
         public bool isLoaded { get { return data != null && data.isLoaded; } }
-        public bool IsValid() { return data != null; }
-        public GameObject[] GetRootGameObjects()
-        {
-            var d = data;
-            return Engine.LiveObjects().Where(g => g.sceneData == d && g.transform.parent == null).ToArray();
-        }
     }
 
     public static class SceneManager
     {
-        internal static SceneData activeData = new SceneData("", -1);
+        internal static SceneData activeData = new SceneData("");
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene() { return new Scene(activeData); }
         public static void LoadScene(string sceneName) { Engine.RequestLoad(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { Engine.RequestLoad(Engine.SceneName(sceneBuildIndex)); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
@@ -57,7 +48,7 @@ namespace UnityEngine.SceneManagement
                 try { h(scene, LoadSceneMode.Single); } catch (Exception e) { Debug.LogException(e); }
             }
         }
-        internal static void Reset() { activeData = new SceneData("", -1); sceneLoaded = null; }
+        internal static void Reset() { activeData = new SceneData(""); sceneLoaded = null; }
     }
 }
 
@@ -70,7 +61,6 @@ namespace UnityEngine
         public bool allowSceneActivation { get; set; } = true;
         public float progress { get; private set; }
         public bool isDone { get; private set; }
-        public int priority { get; set; }
         internal AsyncOperation(string sceneName) { this.sceneName = sceneName; }
         internal void Advance() { progress = Mathf.Min(0.9f, progress + 0.225f); }
         internal void Finish() { progress = 1; isDone = true; }
