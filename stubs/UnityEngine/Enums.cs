@@ -44,7 +44,6 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }

@@ -46,7 +46,6 @@ namespace UnityEngine
         }
         internal void SetActiveSilently(bool value) { active = value; }
 
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)

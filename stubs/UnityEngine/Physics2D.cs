@@ -7,7 +7,6 @@ namespace UnityEngine
     public abstract class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger;
 
         public Bounds bounds
         {
@@ -109,7 +108,6 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const int AllLayers = -1;
         public const int DefaultRaycastLayers = ~(1 << 2);
 
         /// <summary>Enabled colliders of active objects in the mask, nearest z first, the newest first among equals.</summary>
