@@ -13,13 +13,18 @@ public class Army_ActionIdle : MonoBehaviour
     [SerializeField] private float timeAction = 6;
 
     private Army_Control army_Control;
+    private Character_Animation character_Animation;
 
     protected virtual void Awake()
     {
         army_Control = GetComponent<Army_Control>();
+        character_Animation = GetComponent<Character_Animation>();
     }
 
-    protected virtual bool canAction => army_Control.isLife() && !army_Control.hasOpponent && transform.position == army_Control.posStand;
+    /// <summary>
+    /// Only a unit idling at its stand point, so no other clip (a teleport's end) is cut off.
+    /// </summary>
+    protected virtual bool canAction => army_Control.isLife() && !army_Control.hasOpponent && transform.position == army_Control.posStand && character_Animation.currentAnimation == stateIdle;
 
     private void OnEnable()
     {

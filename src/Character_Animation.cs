@@ -14,6 +14,11 @@ public class Character_Animation : MonoBehaviour
     /// </summary>
     public Color mainColor { get; set; } = Color.white;
 
+    /// <summary>
+    /// The animation playing on track 0, or null.
+    /// </summary>
+    public string currentAnimation => skeletonAnimation.AnimationState.GetCurrent(0)?.Animation.Name;
+
     public void CallAnimation(string animationName, bool loop, float timeScale = 1, bool force = false)
     {
         var current = skeletonAnimation.AnimationState.GetCurrent(0);

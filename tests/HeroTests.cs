@@ -109,6 +109,20 @@ public class HeroTests : Game
     }
 
     [Fact]
+    public void WizardTeleportLandingWhenAnIdleActionIsDueStillStrikes()
+    {
+        Battle(false, "HeroUsed", 1);
+        var animation = Hero.GetComponent<Character_Animation>();
+        Until(() => animation.currentAnimation == "action", 7);
+        while (animation.currentAnimation == "action") Run("wait 0.02");
+        // The next idle action is due 5 s after this one ended; the wizard lands at his point 0.4 s
+        // after the drop and plays his teleport's end then.
+        Run("wait 4.3", "drag Skill1 -3 -1", "wait 1");
+        Assert.Equal("0", Count(1));
+        Assert.True(Vector2.Distance(Hero.transform.position, new Vector2(-3, -1)) < 0.1f);
+    }
+
+    [Fact]
     public void FireHeroSummonsTwoBearsThatGoAfterTwentySeconds()
     {
         Battle(false, "HeroUsed", 2);
