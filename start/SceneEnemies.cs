@@ -79,17 +79,7 @@ public static partial class Scenes
         if (map == 3) DragonBoss(parent);
     }
 
-    /// <summary>A Spine skeleton on go with its Character_Animation; the animations are (name, length) pairs.</summary>
-    static SkeletonData Skeleton(GameObject go, out SkeletonAnimation spine, params object[] animations)
-    {
-        var data = ScriptableObject.CreateInstance<SkeletonDataAsset>();
-        spine = Add<SkeletonAnimation>(go);
-        spine.skeletonDataAsset = data;
-        var skeleton = data.GetSkeletonData(true);
-        for (int i = 0; i < animations.Length; i += 2) skeleton.AddAnimation((string)animations[i], Convert.ToSingle(animations[i + 1]));
-        return skeleton;
-    }
-
+    /// <summary>The blood bar over go at height y, with its display T.</summary>
     static T Blood<T>(GameObject go, float y) where T : Character_Display
     {
         var blood = Obj("Blood", go.transform, 0, y);
@@ -107,11 +97,7 @@ public static partial class Scenes
         var go = Obj("GoldenBird", map, 5, -2);
         go.AddComponent<CircleCollider2D>().radius = 0.5f;
         Sprite(go, "goldenBird");
-        SkeletonAnimation spine;
-        var s = Skeleton(go, out spine, "sleep", 1, "awake", 1.5f, "idle", 1, "readyAttack", 1, "attack", 0.6f, "die", 1);
-        s.FindAnimation("awake").AddEvent("bubble", 0.2f);
-        s.FindAnimation("attack").AddEvent("attack", 0.4f);
-        Set(Add<Character_Animation>(go), "skeletonAnimation", spine);
+        Skeleton(go, "sleep:1 awake:1.5@bubble:0.2 idle:1 readyAttack:1 attack:0.6@attack:0.4 die:1");
         Set(Add<GoldenBird_Data>(go), "data", Resources.Load<CharacterData>("Bosses/GoldenBird"));
         Add<Character_Receive>(go);
         Set(Add<GoldenBird_Die>(go), "stateDie", "die");
@@ -140,13 +126,7 @@ public static partial class Scenes
     {
         var go = Obj("DragonBoss", map, 6.5f, -1.5f);
         Sprite(go, "dragonBoss");
-        SkeletonAnimation spine;
-        var s = Skeleton(go, out spine, "hide", 1, "up", 2, "idle", 1, "down", 2, "callChild", 1, "die", 2, "lossLeg", 1, "hit", 0.5f,
-            "attackLeftLeg", 1, "attackRightLeg", 1, "attackCenter", 1.2f);
-        s.FindAnimation("up").AddEvent("up", 1);
-        s.FindAnimation("die").AddEvent("die", 1);
-        foreach (var attack in s.Animations.Where(a => a.Name.StartsWith("attack"))) attack.AddEvent("attack", 0.5f);
-        Set(Add<Character_Animation>(go), "skeletonAnimation", spine);
+        var spine = Skeleton(go, "hide:1 up:2@up:1 idle:1 down:2 callChild:1 die:2@die:1 lossLeg:1 hit:0.5 attackLeftLeg:1@attack:0.5 attackRightLeg:1@attack:0.5 attackCenter:1.2@attack:0.5");
         var control = Add<DragonBoss_Control>(go);
         var legLeft = BossPart(go, spine, control, "LegLeft", -1, BodyType.legLeft, "attackLeftLeg", "Bosses/DragonLeg");
         var legRight = BossPart(go, spine, control, "LegRight", 1, BodyType.legRight, "attackRightLeg", "Bosses/DragonLeg");

@@ -73,11 +73,7 @@ public static partial class Scenes
         go.AddComponent<CircleCollider2D>().radius = 0.3f;
         Sprite(go, name.Substring(0, 1).ToLower() + name.Substring(1));
         Skeleton(go, "idle:1 run:0.6 die:0.5 " + animations);
-        var blood = Obj("Blood", go.transform, 0, 0.8f);
-        Sprite(blood, "bloodBG");
-        var bar = Obj("Bar", blood.transform);
-        Sprite(bar, "blood");
-        Set(Set(Add<Character_Display>(go), "blood", blood), "bar", bar.transform);
+        Blood<Character_Display>(go, 0.8f);
         Set(Add<CharacterOneHp_Die>(go), "stateDie", "die");
         if (receive) Add<Character_Receive>(go);
         return go;
