@@ -12,6 +12,7 @@ public class Army_Movement : MonoBehaviour
     [SerializeField, SpineAnimation] protected string stateIdle;
 
     protected Army_Control army_Control;
+    private Army_Data army_Data;
     protected NavAgent nav;
     private Vector3 destination;
     private int waypoint;
@@ -20,6 +21,7 @@ public class Army_Movement : MonoBehaviour
     protected virtual void Awake()
     {
         army_Control = GetComponent<Army_Control>();
+        army_Data = GetComponent<Army_Data>();
         nav = new NavAgent(transform);
     }
 
@@ -29,7 +31,7 @@ public class Army_Movement : MonoBehaviour
 
     public float SpeedMove => army_Control.armyData.speedMove * army_Control.ratioSpeed;
 
-    public float speedMoveMaster => army_Control.armyData.speedMove;
+    public float speedMoveMaster => army_Data.speedMoveMaster;
 
     public virtual Vector3 MoveTo(Vector3 destination)
     {

@@ -1,23 +1,11 @@
-using System.Collections.Generic;
 using Facebook.Unity;
 
 public partial class FacebookScript
 {
     /// <summary>
-    /// The player's friends from "me/friends"; a failed request keeps the previous list.
+    /// The answer to "me/friends"; no board of the game shows the friends, so nothing is kept.
     /// </summary>
-    private List<FBUSer> friends = new List<FBUSer>();
-
     private void OnLoadFriends(IGraphResult result)
     {
-        if (result.Error == null)
-        {
-            friends = new List<FBUSer>();
-            foreach (object data in (List<object>)result.ResultDictionary["data"])
-            {
-                Dictionary<string, object> friend = (Dictionary<string, object>)data;
-                friends.Add(new FBUSer { playerName = friend["name"].ToString(), id = friend["id"].ToString() });
-            }
-        }
     }
 }

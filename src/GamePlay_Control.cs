@@ -37,7 +37,6 @@ public class GamePlay_Control : MonoBehaviour
     private List<GameObject>[] listEnemy;
     private int money;
     private int healthy;
-    private float speed = 1;
     private bool callWave;
     private bool isEnd;
     private Action<int> onChangeMoney;
@@ -106,12 +105,8 @@ public class GamePlay_Control : MonoBehaviour
     /// </summary>
     public float speedGame
     {
-        get => speed;
-        set
-        {
-            speed = value;
-            Time.timeScale = value;
-        }
+        get => Time.timeScale;
+        set => Time.timeScale = value;
     }
 
     /// <summary>

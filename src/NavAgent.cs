@@ -37,19 +37,12 @@ public class NavAgent
         }
         for (int i = 0; i < nodes.Count; i++)
             for (int j = 0; j < nodes.Count; j++)
-                if (i != j && Visible(nodes[i].pos, nodes[j].pos, layerWall)) nodes[i].links.Add(j);
+                if (i != j && !StaticFunc.HasBlocked(nodes[i].pos, nodes[j].pos, layerWall, out _)) nodes[i].links.Add(j);
         Vector2[] found = null;
         AStar.CalculatePath(nodes[0], nodes[1], nodes, p => found = p);
         path = found ?? new Vector2[] { transform.position, destination };
         distanceMove = found == null ? -1 : 0;
         for (int i = 1; found != null && i < found.Length; i++) distanceMove += Vector2.Distance(found[i - 1], found[i]);
         endPoint = destination;
-    }
-
-    private static bool Visible(Vector2 a, Vector2 b, int layerWall)
-    {
-        for (float t = 0; t <= 1; t += 0.05f / Mathf.Max(Vector2.Distance(a, b), 0.05f))
-            if (Physics2D.OverlapPoint(a + (b - a) * t, layerWall)) return false;
-        return !Physics2D.OverlapPoint(b, layerWall);
     }
 }

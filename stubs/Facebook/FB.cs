@@ -83,7 +83,7 @@ namespace Facebook.Unity
             userName = null;
         }
 
-        /// <summary>Graph requests: "me..." answers id and name, "me/friends" an empty list.</summary>
+        /// <summary>Graph requests: "me" answers id and name.</summary>
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
             Engine.Post(() =>
@@ -91,11 +91,6 @@ namespace Facebook.Unity
                 Result result = new Result();
                 string path = query.Split('?')[0].Trim('/');
                 if (!IsLoggedIn) result.Error = "Not logged in";
-                else if (path == "me/friends")
-                {
-                    result.ResultDictionary["data"] = new List<object>();
-                    result.ResultDictionary["summary"] = new Dictionary<string, object> { { "total_count", 0L } };
-                }
                 else if (path == "me")
                 {
                     result.ResultDictionary["id"] = userId;
