@@ -6,10 +6,10 @@ namespace Spine
 {
     /// <summary>
     /// Plays animations on tracks as the Spine runtime does, without mixing: SetAnimation replaces
-    /// a track's entry (End on the old one), AddAnimation queues after the last entry with a delay
-    /// counted from that entry's start, keyed events fire when the track time passes them, a
-    /// looping entry raises Complete at the end of each loop and a non-looping one once at its end.
-    /// Listeners are called in order, the entry's before the state's, after each change or update.
+    /// a track's entry, AddAnimation queues after the last entry with a delay counted from that
+    /// entry's start, keyed events fire when the track time passes them, a looping entry raises
+    /// Complete at the end of each loop and a non-looping one once at its end. Listeners are
+    /// called in order after each change or update.
     /// An entry SetAnimation interrupts runs one frame more (a mix of 0 s), so it completes if it reaches its end then.
     /// </summary>
     public class AnimationState
@@ -17,10 +17,10 @@ namespace Spine
         public delegate void TrackEntryDelegate(TrackEntry trackEntry);
         public delegate void TrackEntryEventDelegate(TrackEntry trackEntry, Event e);
 
-        public event TrackEntryDelegate Start, End, Complete;
+        public event TrackEntryDelegate Start, Complete;
         public event TrackEntryEventDelegate Event;
 
-        private enum Kind { Start, End, Complete, Event }
+        private enum Kind { Start, Complete, Event }
         private struct Queued
         {
             public Kind kind;
@@ -37,10 +37,7 @@ namespace Spine
         public AnimationState(SkeletonData data)
         {
             this.data = data;
-            TimeScale = 1;
         }
-
-        public float TimeScale { get; set; }
 
         public TrackEntry GetCurrent(int trackIndex)
         {
@@ -103,29 +100,20 @@ namespace Spine
             return entry;
         }
 
-        public void ClearTrack(int trackIndex)
-        {
-            TrackEntry current = GetCurrent(trackIndex);
-            if (current == null) return;
-            current.next = null;
-            tracks[trackIndex] = null;
-            Enqueue(Kind.End, current, null);
-            Drain();
-        }
-
+        /// <summary>Empties every track, dropping the queued entries.</summary>
         public void ClearTracks()
         {
-            bool wasDraining = draining;
-            draining = true;
-            for (int i = 0; i < tracks.Count; i++) ClearTrack(i);
-            draining = wasDraining;
-            Drain();
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                if (tracks[i] == null) continue;
+                tracks[i].next = null;
+                tracks[i] = null;
+            }
         }
 
         /// <summary>Advances the track times (and starts queued entries whose delay has passed).</summary>
         public void Update(float delta)
         {
-            delta *= TimeScale;
             for (int i = 0; i < tracks.Count; i++)
             {
                 TrackEntry current = tracks[i];
@@ -204,9 +192,8 @@ namespace Spine
 
         private void SetCurrent(int index, TrackEntry entry)
         {
-            TrackEntry from = Expand(index);
+            Expand(index);
             tracks[index] = entry;
-            if (from != null) Enqueue(Kind.End, from, null);
             Enqueue(Kind.Start, entry, null);
         }
 
@@ -274,19 +261,12 @@ namespace Spine
                 switch (q.kind)
                 {
                     case Kind.Start:
-                        q.entry.OnStart();
                         if (Start != null) Start(q.entry);
                         break;
-                    case Kind.End:
-                        q.entry.OnEnd();
-                        if (End != null) End(q.entry);
-                        break;
                     case Kind.Complete:
-                        q.entry.OnComplete();
                         if (Complete != null) Complete(q.entry);
                         break;
                     case Kind.Event:
-                        q.entry.OnEvent(q.e);
                         if (Event != null) Event(q.entry, q.e);
                         break;
                 }
@@ -298,9 +278,6 @@ namespace Spine
 
     public class TrackEntry
     {
-        public event AnimationState.TrackEntryDelegate Start, End, Complete;
-        public event AnimationState.TrackEntryEventDelegate Event;
-
         internal TrackEntry next, mixingFrom;
         internal float animationLast = -1, nextAnimationLast = -1, trackLast = -1, nextTrackLast = -1;
 
@@ -328,10 +305,5 @@ namespace Spine
                 return Math.Min(TrackTime, duration);
             }
         }
-
-        internal void OnStart() { if (Start != null) Start(this); }
-        internal void OnEnd() { if (End != null) End(this); }
-        internal void OnComplete() { if (Complete != null) Complete(this); }
-        internal void OnEvent(Event e) { if (Event != null) Event(this, e); }
     }
 }

@@ -51,9 +51,6 @@ namespace Spine.Unity
 
     public class SkeletonAnimation : SkeletonRenderer
     {
-        /// <summary>Playback speed of the whole skeleton.</summary>
-        public float timeScale = 1;
-
         [NonSerialized] private Spine.AnimationState state;
 
         public Spine.AnimationState AnimationState
@@ -74,7 +71,7 @@ namespace Spine.Unity
         private void Update()
         {
             Initialize();
-            state.Update(Time.deltaTime * timeScale);
+            state.Update(Time.deltaTime);
             state.Apply(Skeleton);
         }
     }

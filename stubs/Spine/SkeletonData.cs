@@ -48,10 +48,9 @@ namespace Spine
         public float Duration { get; set; }
 
         /// <summary>Host side: keys an event at a time of this animation.</summary>
-        public Animation AddEvent(string name, float time, int intValue = 0, float floatValue = 0, string stringValue = null)
+        public Animation AddEvent(string name, float time)
         {
-            EventData data = new EventData(name) { Int = intValue, Float = floatValue, String = stringValue };
-            Event e = new Event(time, data);
+            Event e = new Event(time, new EventData(name));
             int i = Events.Count;
             while (i > 0 && Events[i - 1].Time > time) i--;
             Events.Insert(i, e);
@@ -63,9 +62,6 @@ namespace Spine
     {
         public EventData(string name) { Name = name; }
         public string Name { get; private set; }
-        public int Int { get; set; }
-        public float Float { get; set; }
-        public string String { get; set; }
     }
 
     public class Event
@@ -74,15 +70,9 @@ namespace Spine
         {
             Time = time;
             Data = data;
-            Int = data.Int;
-            Float = data.Float;
-            String = data.String;
         }
         public EventData Data { get; private set; }
         public float Time { get; private set; }
-        public int Int { get; set; }
-        public float Float { get; set; }
-        public string String { get; set; }
     }
 
     public class Skin

@@ -9,9 +9,6 @@ namespace UnityEngine
         public float time;
         public string functionName;
         public int intParameter;
-        public float floatParameter;
-        public string stringParameter;
-        public Object objectReferenceParameter;
     }
 
     /// <summary>One state of a controller: its clip's length, the state that follows it (or a loop) and its events.</summary>
@@ -61,7 +58,6 @@ namespace UnityEngine
     {
         public RuntimeAnimatorController runtimeAnimatorController;
         public AnimatorUpdateMode updateMode { get; set; }
-        public float speed { get; set; } = 1;
         readonly HashSet<string> setTriggers = new HashSet<string>();
         AnimatorClipState current;
         float time;
@@ -104,7 +100,7 @@ namespace UnityEngine
                 }
             }
             if (current == null) return;
-            float dt = (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * speed;
+            float dt = updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime;
             float from = time;
             time += dt;
             var state = current;

@@ -33,8 +33,6 @@ namespace UnityEngine
 
         internal class Invocation { public MonoBehaviour target; public string method; public float at; }
 
-        public static float time { get { return Time.time; } }
-
         public static void Print(string line) { Out.WriteLine(line); }
         /// <summary>Runs the action on the main thread at the start of the next frame.</summary>
         public static void Post(Action action) { posted.Add(action); }
@@ -43,10 +41,13 @@ namespace UnityEngine
         // ---------------------------------------------------------------- scenes
         /// <summary>Registers a scene by name; build creates its objects as the scene file would.</summary>
         public static void RegisterScene(string name, Action build) { sceneBuilders[name] = build; }
-        internal static bool HasScene(string name) { return sceneBuilders.ContainsKey(name); }
-        internal static void RequestLoad(string name)
+        internal static void CheckScene(string name)
         {
             if (!sceneBuilders.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+        }
+        internal static void RequestLoad(string name)
+        {
+            CheckScene(name);
             pendingLoad = name;
         }
 
@@ -191,13 +192,8 @@ namespace UnityEngine
         {
             if (arg == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
             if (type.IsInstanceOfType(arg)) return arg;
-            if (arg is AnimationEvent ev)
-            {
-                if (type == typeof(int)) return ev.intParameter;
-                if (type == typeof(float)) return ev.floatParameter;
-                if (type == typeof(string)) return ev.stringParameter;
-                return ev.objectReferenceParameter;
-            }
+            // A clip event passes its int; the start gives no other argument.
+            if (arg is AnimationEvent ev) return type == typeof(int) ? ev.intParameter : ConvertArg(null, type);
             return Convert.ChangeType(arg, type);
         }
 

@@ -15,7 +15,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool register)
         {
@@ -26,7 +25,6 @@ namespace UnityEngine
             if (register) Engine.SetScene(this, Engine.building > 0 && Engine.buildingScene != null ? Engine.buildingScene : SceneManagement.SceneManager.activeData);
         }
 
-        public SceneManagement.Scene scene { get { return new SceneManagement.Scene(sceneData); } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
@@ -78,29 +76,24 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        /// <summary>Components of the active objects of this hierarchy, this object first.</summary>
+        public T[] GetComponentsInChildren<T>()
         {
             var list = new List<T>();
-            Collect(this, includeInactive, list);
+            Collect(this, list);
             return list.ToArray();
         }
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+        static void Collect<T>(GameObject go, List<T> list)
         {
-            if (!includeInactive && !go.activeInHierarchy) return;
+            if (!go.activeInHierarchy) return;
             list.AddRange(go.GetComponents<T>());
-            foreach (Transform child in go.transform) Collect(child.gameObject, includeInactive, list);
+            foreach (Transform child in go.transform) Collect(child.gameObject, list);
         }
 
         public void SendMessage(string methodName, object value)
         {
             foreach (var c in components.ToArray())
                 if (c is MonoBehaviour mb && !mb.destroyed) Engine.CallMessage(mb, methodName, value);
-        }
-
-        public static GameObject Find(string name)
-        {
-            return Engine.LiveObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         }
     }
 
@@ -114,10 +107,8 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component

@@ -36,9 +36,8 @@ namespace UnityEngine
         {
             if (IsNull(obj)) return;
             if (t <= 0) Engine.destroyQueue.Add(obj);
-            else Engine.Post(Engine.time + t, () => Destroy(obj));
+            else Engine.Post(Time.time + t, () => Destroy(obj));
         }
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
@@ -50,17 +49,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Instantiate(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T clone = (T)Instantiate((Object)original, parent, false);
-            Transform t = clone is GameObject g ? g.transform : (clone as Component).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
-        }
-        public static Object Instantiate(Object original) { return Instantiate(original, null, false); }
 
         static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
         {

@@ -102,8 +102,6 @@ namespace UnityEngine
         public Collider2D collider { get; set; }
         public Vector2 point { get; set; }
         public float distance { get; set; }
-        public Transform transform { get { return collider ? collider.transform : null; } }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider; }
     }
 
     public static class Physics2D
@@ -118,47 +116,31 @@ namespace UnityEngine
                 .OrderBy(c => c.transform.position.z).ThenByDescending(c => c.GetInstanceID()).ToList();
         }
 
-        public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, DefaultRaycastLayers); }
         public static Collider2D OverlapPoint(Vector2 point, int layerMask) { return OverlapPointAll(point, layerMask).FirstOrDefault(); }
         public static Collider2D[] OverlapPointAll(Vector2 point) { return OverlapPointAll(point, DefaultRaycastLayers); }
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask)
         {
             return Colliders(layerMask).Where(c => c.OverlapPoint(point)).ToArray();
         }
-        public static int OverlapPointNonAlloc(Vector2 point, Collider2D[] results) { return OverlapPointNonAlloc(point, results, DefaultRaycastLayers); }
         public static int OverlapPointNonAlloc(Vector2 point, Collider2D[] results, int layerMask) { return Fill(OverlapPointAll(point, layerMask), results); }
 
-        public static Collider2D OverlapCircle(Vector2 point, float radius) { return OverlapCircle(point, radius, DefaultRaycastLayers); }
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) { return OverlapCircleAll(point, radius, layerMask).FirstOrDefault(); }
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) { return OverlapCircleAll(point, radius, DefaultRaycastLayers); }
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask)
         {
             return Colliders(layerMask).Where(c => c.LocalDistance(c.Local(point)) <= c.LocalRadius(radius)).ToArray();
         }
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            return Cast(origin, direction, distance, layerMask).FirstOrDefault();
+            return Cast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers).FirstOrDefault();
         }
         public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance)
         {
-            var hits = Cast(origin, direction, distance, DefaultRaycastLayers).ToArray();
-            int n = Mathf.Min(hits.Length, results.Length);
-            for (int i = 0; i < n; i++) results[i] = hits[i];
-            return n;
-        }
-        public static int LinecastNonAlloc(Vector2 start, Vector2 end, RaycastHit2D[] results)
-        {
-            return LinecastNonAlloc(start, end, results, DefaultRaycastLayers);
+            return Fill(Cast(origin, direction, distance, DefaultRaycastLayers).ToArray(), results);
         }
         public static int LinecastNonAlloc(Vector2 start, Vector2 end, RaycastHit2D[] results, int layerMask)
         {
-            var hits = Cast(start, end - start, Vector2.Distance(start, end), layerMask).ToArray();
-            int n = Mathf.Min(hits.Length, results.Length);
-            for (int i = 0; i < n; i++) results[i] = hits[i];
-            return n;
+            return Fill(Cast(start, end - start, Vector2.Distance(start, end), layerMask).ToArray(), results);
         }
 
         /// <summary>A zero direction is a point query; otherwise the segment is walked in small steps.</summary>
@@ -181,7 +163,7 @@ namespace UnityEngine
             return hits.OrderBy(h => h.distance);
         }
 
-        static int Fill(Collider2D[] found, Collider2D[] results)
+        static int Fill<T>(T[] found, T[] results)
         {
             int n = Mathf.Min(found.Length, results.Length);
             for (int i = 0; i < n; i++) results[i] = found[i];

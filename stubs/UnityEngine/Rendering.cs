@@ -123,7 +123,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; played?.Invoke(this, clip, volume); }
-        public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1); }
         public void PlayOneShot(AudioClip c, float volumeScale) { played?.Invoke(this, c, volume * volumeScale); }
     }
 }

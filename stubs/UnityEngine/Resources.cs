@@ -101,7 +101,7 @@ namespace UnityEngine
             for (var t = target.GetType(); t != null && t != typeof(ScriptableObject) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+                    if (!Cloner.Serialized(f)) continue;
                     if (json.TryGetValue(f.Name, out JToken token)) f.SetValue(target, Convert(token, f.FieldType));
                 }
         }

@@ -20,12 +20,10 @@ namespace UnityEngine
         {
             public bool authenticated { get; private set; }
             public string id { get; private set; }
-            public string userName { get; private set; }
 
             public LocalUser()
             {
                 id = "";
-                userName = "";
             }
 
             /// <summary>Answers on the next frame: true with GAME_ACCOUNT set, false without.</summary>
@@ -38,7 +36,6 @@ namespace UnityEngine
                     {
                         int colon = account.IndexOf(':');
                         id = colon < 0 ? account : account.Substring(0, colon);
-                        userName = colon < 0 ? account : account.Substring(colon + 1);
                         authenticated = true;
                     }
                     if (callback != null) callback(authenticated);
@@ -55,6 +52,5 @@ namespace UnityEngine.SocialPlatforms
         void Authenticate(Action<bool> callback);
         bool authenticated { get; }
         string id { get; }
-        string userName { get; }
     }
 }

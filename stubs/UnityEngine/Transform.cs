@@ -33,13 +33,11 @@ namespace UnityEngine
             get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
             set { localRotation = parentT == null ? value : Inverse(parentT.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
+        public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
         public Vector3 lossyScale
         {
             get { return parentT == null ? localScale : Mul(parentT.lossyScale, localScale); }
         }
-        public Vector3 right { get { return rotation * new Vector3(1, 0, 0); } }
-        public Vector3 up { get { return rotation * new Vector3(0, 1, 0); } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
