@@ -26,7 +26,7 @@ public static partial class Scenes
         {
             s.AddAnimation("heal", 0.5f).AddEvent("heal", 0.25f);
             var heal = Set(Set(Set(go.GetComponent<EnemyHeal_Attack>(), "stateAttack", "heal"), "stateIdle", "idle"), "eventAttack", "heal");
-            Set(heal, "layerOpponent", (LayerMask)LayerMask.GetMask("Enemy"));
+            Set(heal, "layerOpponent", EnemyLayer);
         } } },
         { "Shield", new Kind { receive = typeof(EnemyShield_Receive), build = (go, s) =>
         {
@@ -103,9 +103,7 @@ public static partial class Scenes
         Set(Add<GoldenBird_Die>(go), "stateDie", "die");
         Blood<Character_Display>(go, 1);
         Set(Add<GoldenBird_Activation>(go), "blood", go.transform.Find("Blood").gameObject);
-        var circle = Obj("Ranger", go.transform, 0, 0, 0.1f, false);
-        Sprite(circle, "ranger");
-        Set(Add<Character_ShowRanger>(go), "circle", circle);
+        Ranger(go);
         var laser = Obj("Laser");
         Sprite(laser, "laser");
         Set(Add<StraightMove>(laser), "speedMove", 12f);

@@ -93,7 +93,7 @@ public static partial class Scenes
         var go = skill1.gameObject;
         Add<TControl>(go);
         var data = Set(Set(Add<Hero_Data>(go), "stateIdle", "idle"), "typeHero", type);
-        Set(Set(data, "voice", new[] { "Hero" + type + "_Voice" }), "data", new ArmyData[] { Resources.Load<HeroData>(type + "/Level1") });
+        Set(data, "data", new ArmyData[] { Resources.Load<HeroData>(type + "/Level1") });
         Set(data, "skillHero", new SkillHero { hero_Skill1 = skill1, hero_Skill2 = skill2 });
         foreach (var skill in new[] { skill1, skill2 })
         {
@@ -165,7 +165,7 @@ public static partial class Scenes
     {
         var go = Unit("Pet" + name, "attack1:0.6@attack:0.3 attack2:0.6@attack:0.3 attack3:0.6@attack:0.3");
         Set(Add<Army_Data>(go), "data", new[] { UnitData(500, 20, name == "Dog" ? 0.3f : 1.2f, 1.5f, 1, 2) });
-        Set(Add<Pet_Data>(go), "voices", new[] { "Pet" + name + "_Attack1" });
+        Add<Pet_Data>(go);
         Set(Add<Pet_OnInit>(go), "stateIdle", "idle");
         Add<PetMachine_Control>(go);
         Add<Pet_Host>(go);

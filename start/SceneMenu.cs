@@ -15,6 +15,7 @@ public static partial class Scenes
         var boards = Add<Menu_BoardManager>(menu);
         var confirm = Confirm(null);
         var notice = Notice(null);
+        var processing = Processing(null);
         var national = BoardNational();
         var crests = new GameObject[4];
         for (int i = 0; i < crests.Length; i++)
@@ -27,7 +28,7 @@ public static partial class Scenes
         var selectMap = BoardSelectMap();
         var quest = BoardQuest(notice);
         var killEnemies = BoardQuestKillEnemies();
-        var profile = BoardProfile(national, crests, confirm, notice);
+        var profile = BoardProfile(national, crests, confirm, notice, processing);
         var other = BoardProfileOther(national, crests);
         var shop = BoardShop(notice);
         var settings = MenuBoard("BoardSettings", -2);
@@ -101,7 +102,7 @@ public static partial class Scenes
         Label(Button("Language", t, -4, -2, 2, 1, board, "GoToLanguage"), "language");
         Label(Button("Backup", t, -1.5f, -2, 2, 1, board, "GoToBackup"), "backup");
         Set(board, "boardConfirm", confirm);
-        Set(board, "boardProccessing", Processing(null));
+        Set(board, "boardProccessing", processing);
         Set(board, "boardProfile", profile);
         Set(board, "boardLanguage", language);
         Set(board, "boardNoticeFeedback", feedback);

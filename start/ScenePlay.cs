@@ -198,7 +198,7 @@ public static partial class Scenes
         go.AddComponent(kind.receive);
         Set(Add<CharacterOneHp_Die>(go), "stateDie", "die");
         Blood<Character_Display>(go, 0.8f);
-        Set(Set(Set(go.AddComponent(kind.attack), "stateAttackOpponent", "attack"), "eventAttackOpponent", "attack"), "layerOpponent", (LayerMask)LayerMask.GetMask("Army"));
+        Set(Set(Set(go.AddComponent(kind.attack), "stateAttackOpponent", "attack"), "eventAttackOpponent", "attack"), "layerOpponent", Army);
         go.AddComponent(kind.wait);
         Add<Enemy_Sub>(go);
         kind.build(go, skeleton);

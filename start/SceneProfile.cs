@@ -20,7 +20,7 @@ public static partial class Scenes
     }
 
     /// <summary>The player's own profile: ID, backup time, rename, flag, backup, recover and share.</summary>
-    static BoardProfile BoardProfile(BoardNational national, GameObject[] crests, BoardConfirm confirm, BoardNotice notice)
+    static BoardProfile BoardProfile(BoardNational national, GameObject[] crests, BoardConfirm confirm, BoardNotice notice, Board processing)
     {
         var board = MenuBoard("BoardProfile", -3);
         var t = board.transform;
@@ -28,7 +28,7 @@ public static partial class Scenes
         var scene = ProfileScene(profile, national, crests).transform;
         Set(profile, "textId", Text(Obj("Id", t, -4, 3.8f)));
         Set(profile, "textVersion", Text(Obj("Version", t, 3, 3.8f)));
-        Set(profile, "boardProcessing", Processing(null));
+        Set(profile, "boardProcessing", processing);
         Set(profile, "boardConfirm", confirm);
         Set(profile, "boardNotice", notice);
         Text(Button("Rename", scene, -3, 2.8f, 3, 0.8f, profile, "Rename"), "rename");

@@ -13,8 +13,6 @@ public static partial class Scenes
     static readonly string[] Slots = { "Archer", "Soldier", "Wizart", "Cannon" };
     static readonly TypeTower[] SlotTowers = { TypeTower.towerArcher, TypeTower.towerSoldier, TypeTower.towerWizart, TypeTower.towerCannon };
 
-    static int EnemyMask => LayerMask.GetMask("Enemy");
-
     /// <summary>GetObject and the build bar at the bottom: a slot per tower kind (icon, cost, lock, selection), then hell fire.</summary>
     static void BuildBar(Camera cam)
     {
@@ -83,7 +81,7 @@ public static partial class Scenes
         Sprite(go, name.Substring(0, 1).ToLower() + name.Substring(1));
         var tower = Set(Add<T>(go), "typeTower", type);
         Add<TowerAddition>(go);
-        if (tower is TowerShoot) Set(Set(tower, "layerOpponent", (LayerMask)EnemyMask), "posFire", Obj("Fire", go.transform, 0, 0.8f).transform);
+        if (tower is TowerShoot) Set(Set(tower, "layerOpponent", EnemyLayer), "posFire", Obj("Fire", go.transform, 0, 0.8f).transform);
         return Engine.MakePrefab(go);
     }
 
@@ -107,7 +105,7 @@ public static partial class Scenes
         bolt.State("Bolt", 0.3f).Event(0.3f, "OnEnd");
         Animator(lightning.gameObject, bolt);
         var balloon = Projectile<BoomAirBalloon>("BoomAirBalloon", "wizartBalloon", 8);
-        Set(balloon, "layerOpponent", (LayerMask)EnemyMask);
+        Set(balloon, "layerOpponent", EnemyLayer);
         Add<Effect>(balloon.gameObject);
         var fall = Controller("BoomAirBalloon");
         fall.State("Fall", 1).Event(1, "Off");
@@ -145,7 +143,7 @@ public static partial class Scenes
         Set(Set(display, "skins", Enumerable.Range(1, 5).Select(i => "level" + i).ToArray()), "selectedObj", Obj("Selected", go.transform, 0, -0.2f, 0.01f));
         var attack = Add<soldier.SoldierMelee_Attack>(go);
         Set(Set(Set(attack, "stateAttack", "attack"), "stateCritAttack", "crit"), "stateIdle", "idle");
-        Set(Set(Set(attack, "eventAttack", "hit"), "eventCrit", "crit"), "layerOpponent", (LayerMask)EnemyMask);
+        Set(Set(Set(attack, "eventAttack", "hit"), "eventCrit", "crit"), "layerOpponent", EnemyLayer);
         Set(attack, "listCanAttack", new[] { TypeCharacterMove.walk });
         Set(Set(Set(Add<soldier.SoldierMelee_Strong>(go), "stateStrong", "strong"), "stateStrongIdle", "strongIdle"), "stateIdle", "idle");
         Set(Set(Add<Army_Movement>(go), "stateRun", "run"), "stateIdle", "idle");

@@ -16,10 +16,10 @@ public static partial class Scenes
         "BoardShop_BuyItem", "BoardShop_BuyItemFail", "BoardDailyGift_Claim", "BoardTower_SoundBoard", "BoardWin_Bonus", "BoardWin_Star",
         "BossDragon_Apear", "BossDragon_Die", "BossDragon_LossLeg", "BossDragon_Stun", "DarkSkull",
         "Enemies_StealGemDie", "Enemy_Heal", "Enemy_SpawnChild", "HeroFireSkill1", "HeroFireSkill2",
-        "HeroKnight_Attack", "HeroKnight_Intrinsic1", "HeroKnight_Skill1", "HeroKnight_Skill2",
+        "HeroKnight_Attack1", "HeroKnight_Attack2", "HeroKnight_Attack3", "HeroKnight_Intrinsic1", "HeroKnight_Skill1", "HeroKnight_Skill2",
         "HeroWizartNormalAttack", "HeroWizartSkill1", "Laser", "LoadingClose", "LoadingOpen", "PetDog_Attack1",
-        "PetDog_Attack2", "PetDog_Attack3", "PetDragon_Attack1", "PetMachine_Attack2", "SoldierMelee_Voice",
-        "Soldier_Attack", "Soldier_Gun", "Soldier_PanHit", "StoneBird_Awake", "TowerCannon_BombExplosive",
+        "PetDog_Attack2", "PetDog_Attack3", "PetDragon_Attack1", "PetMachine_Attack2", "SoldierMelee_Voice1", "SoldierMelee_Voice2", "SoldierMelee_Voice3", "SoldierMelee_Voice4", "SoldierMelee_Voice5", "SoldierMelee_Voice6", "SoldierMelee_Voice7", "SoldierMelee_Voice8",
+        "Soldier_Attack1", "Soldier_Attack2", "Soldier_Attack3", "Soldier_Gun1", "Soldier_Gun2", "Soldier_Gun3", "Soldier_PanHit1", "Soldier_PanHit2", "StoneBird_Awake", "TowerCannon_BombExplosive",
         "TowerCannon_RocketExplosive",
     };
 
