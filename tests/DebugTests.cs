@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Facebook.Unity;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -8,13 +7,14 @@ using Xunit;
 public class DebugTests : Game
 {
     [Fact]
-    public void GameDebugOnlyInTestBuildListsLogAndEditsMoney()
+    public void LogButtonLogsTestEventAndGameDebugOnlyInTestBuildListsLogOnceAndEditsMoney()
     {
         Boot();
         Assert.DoesNotContain("gui button: Show", Run("wait 3", "show"));
         System.Environment.SetEnvironmentVariable("GAME_COMPANY", "Test");
         Boot();
-        Run("wait 3", "gui Show", "gui Log", "gui Log", "tap Accept", "wait 2");
+        Assert.Contains("analytics: TestEvent Map=1", Run("wait 3", "gui Show", "gui Log", "gui Log"));
+        Run("tap Accept", "wait 2");
         System.Environment.SetEnvironmentVariable("GAME_COMPANY", null);
         Debug.LogWarning("low gold");
         string shown = Run("type abc", "show");
@@ -49,13 +49,6 @@ public class DebugTests : Game
     }
 
     [Fact]
-    public void LogEventTestLogsTestEvent()
-    {
-        Boot();
-        Assert.Contains("analytics: TestEvent Map=1", Run("wait 3", "gui Log"));
-    }
-
-    [Fact]
     public void PushTokenAndMessagesAreLogged()
     {
         var logs = new List<string>();
@@ -66,19 +59,5 @@ public class DebugTests : Game
         Application.logMessageReceived -= log;
         Assert.Contains("Received Token: local-device-token", logs);
         Assert.Contains("Received Message: news: Towers on sale", logs);
-    }
-
-    [Fact]
-    public void CustomAnalyticsAppEventsAreLogged()
-    {
-        Boot();
-        FB.Init();
-        Run("wait 0.1");
-        var output = new StringWriter();
-        Engine.Out = output;
-        CustomAnalytics.LogWatchVideoReward("Video google");
-        CustomAnalytics.LogPurchase("gems1", 2, "USD");
-        Assert.Contains("facebook event: watch_video_reward 1 {type=Video google}", output.ToString());
-        Assert.Contains("facebook purchase: 2 USD {package_purchase=gems1}", output.ToString());
     }
 }

@@ -4,8 +4,6 @@ using Xunit;
 
 public class EnemyTests : Game
 {
-    static GamePlay_Control Play { get { return GamePlay_Control.Instance; } }
-
     /// <summary>A new player's map 1, then GameSetup's map through Replay; lives to spare.</summary>
     void Battle(int map)
     {
@@ -38,16 +36,19 @@ public class EnemyTests : Game
     }
 
     static void Hit(Component unit, float loss, GameObject attacker = null) { unit.GetComponent<ICharacter>().Hit(loss, attacker, 0); }
-    static void KillAll() { foreach (var e in Object.FindObjectsOfType<Enemy_Control>().Where(e => e.isLife())) Hit(e, 1000); }
     static DragonBossBodyPart_Control Part(string name) { return Host.Find("DragonBoss/" + name).GetComponent<DragonBossBodyPart_Control>(); }
     static bool Hittable(string part) { return Part(part).GetComponent<Collider2D>().enabled; }
     static void NoExceptions() { Assert.True(Engine.exceptions.Count == 0, string.Join("\n", Engine.exceptions)); }
 
     [Fact]
-    public void Map2WavesBringTheKindsAndFlyersTakeTheFlyRoad()
+    public void ReplayStartsMap2WithItsGoldAndRoadsItsWavesBringTheKindsAndFlyersTakeTheFlyRoad()
     {
         Battle(2);
-        Run("tap CallWave", "wait 9", "tap CallWave", "wait 19", "tap CallWave", "wait 6");
+        Run("tap CallWave", "wait 5.5");
+        Assert.NotNull(Host.Find("Map2(Clone)"));
+        Assert.Equal(300, Play.Money);
+        Assert.Equal(new[] { 0, 1 }, Alive.Select(e => e.IndexRoad).Distinct().OrderBy(r => r));
+        Run("wait 3.5", "tap CallWave", "wait 19", "tap CallWave", "wait 6");
         var enemies = Object.FindObjectsOfType<Enemy_Control>();
         Assert.Superset(new[] { "Healer", "Shield", "Locker", "Stealer", "OrangeDragon" }.ToHashSet(), enemies.Select(e => e.name.Replace("(Clone)", "")).ToHashSet());
         Assert.Equal(4, enemies.First(e => e.name.StartsWith("OrangeDragon")).transform.position.y, 0);

@@ -5,7 +5,6 @@ using Xunit;
 
 public class HeroTests : Game
 {
-    static GamePlay_Control Play { get { return GamePlay_Control.Instance; } }
     static Hero_Control Hero { get { return Object.FindObjectOfType<Hero_Control>(); } }
 
     /// <summary>Map 1 (hero point 2 0, a wall at 0 -3) for a player with these saved ints; waves only when asked.</summary>
@@ -15,20 +14,6 @@ public class HeroTests : Game
         Boot();
         Run("wait 3", "tap Accept", "wait 1.5");
         if (!waves) Play.StopAllCoroutines();
-    }
-
-    static Enemy_Control Goblin(float x, float y)
-    {
-        var goblin = Play.CreateEnemy(0);
-        goblin.GetComponent<ICharacter>().Init();
-        goblin.transform.position = new Vector3(x, y, 0);
-        return goblin.GetComponent<Enemy_Control>();
-    }
-
-    void Until(System.Func<bool> done, float seconds)
-    {
-        for (float t = 0; t < seconds && !done(); t += 0.2f) Run("wait 0.2");
-        Assert.True(done());
     }
 
     static string Count(int skill) { return Host.Find("Skill" + skill + "/Count").GetComponent<TMPro.TextMeshPro>().text; }

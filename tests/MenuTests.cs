@@ -1,4 +1,3 @@
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -14,9 +13,6 @@ public class MenuTests : Game
         Run("wait 4", "tap Start", "wait 2");
         Assert.Equal("GameMenu", Scene);
     }
-
-    static string Text(string path) { return Find<TextMeshPro>(path).text; }
-    static bool Shown(string path) { return Host.Find(path) != null; }
 
     [Fact]
     public void SelectMapLockedDifficultyThenPlay()
@@ -111,23 +107,15 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void LevelUpShowsVipNoticeOnce()
+    public void LevelUpCarriesExpOverLevelsAndShowsTheNewestVipNoticeOnce()
     {
-        Menu("ExpExtraPlayer", 98);
+        Menu("ExpExtraPlayer", 347);
         Run("tap ButtonQuest", "tap Claim");
-        Assert.Equal("<sprite=1> 1/200", Text("Header/Exp/Count"));
-        Assert.Equal("Unlock Vip1", Text("VipName"));
-        Assert.True(Shown("BoardNoticeVip/Crest/Crest1(Clone)"));
-        Menu();
-        Assert.False(Shown("BoardNoticeVip"));
-    }
-
-    [Fact]
-    public void ExpCarriesOverSeveralLevels()
-    {
-        Menu();
-        ExpPlayerStatic.AddExp(350);
         Assert.True(StaticData.GetLevelPlayer() == 2 && StaticData.GetExpExtraPlayer() == 50);
         Assert.Equal("<sprite=1> 50/300", Text("Header/Exp/Count"));
+        Assert.Equal("Unlock Vip2", Text("VipName"));
+        Assert.True(Shown("BoardNoticeVip/Crest/Crest2(Clone)"));
+        Menu();
+        Assert.False(Shown("BoardNoticeVip"));
     }
 }

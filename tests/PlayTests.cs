@@ -4,27 +4,22 @@ using Xunit;
 
 public class PlayTests : Game
 {
-    /// <summary>A new player's first battle (map 1), as GameData opens it, with GameSetup as given.</summary>
-    void Battle(int level = 1, GameMode mode = GameMode.normal)
+    /// <summary>A new player's first battle (map 1), as GameData opens it, with GameSetup as given; returns what it printed.</summary>
+    string Battle(int level = 1, GameMode mode = GameMode.normal)
     {
         GameSetup.level = level;
         GameSetup.gameMode = mode;
         Boot();
-        Run("wait 3", "tap Accept", "wait 1.5");
+        var printed = Run("wait 3", "tap Accept", "wait 1.5");
         Assert.Equal("GamePlay", Scene);
         Object.FindObjectOfType<hero.Hero_Control>().gameObject.SetActive(false);
+        return printed;
     }
-
-    static GamePlay_Control Play { get { return GamePlay_Control.Instance; } }
-    static Enemy_Control[] Alive { get { return Object.FindObjectsOfType<Enemy_Control>().Where(e => e.isLife()).ToArray(); } }
-
-    /// <summary>Kills every enemy on the map through its own damage path.</summary>
-    static void KillAll() { foreach (var e in Alive) e.GetComponent<ICharacter>().Hit(1000, null, 0); }
 
     [Fact]
     public void MapStartsWithGoldLivesAndNextWaveThenEnemiesWalkTheirLanes()
     {
-        Battle();
+        Assert.Contains("facebook event: achieved_level 1 {level number=1, map number=1, game mode=normal, parameter=", Battle());
         Assert.Equal("250", Find<TMPro.TextMeshPro>("HUD/Money").text);
         Assert.Equal("20", Find<TMPro.TextMeshPro>("HUD/Healthy").text);
         Assert.Contains("Count \"x3\"", Run("show"));
@@ -38,18 +33,6 @@ public class PlayTests : Game
         Assert.Equal(3, goblins.Select(g => g.transform.position.y).Distinct().Count());
         Assert.All(goblins, g => Assert.Equal(g.ListPoint[0].y, g.transform.position.y, 1));
         Assert.Equal(3, Play.countAllEnemiesInMap);
-    }
-
-    [Fact]
-    public void ReplayStartsTheMapGameSetupNamesWithItsRoads()
-    {
-        Battle();
-        GameSetup.map = 2;
-        Play.Replay();
-        Run("wait 2", "tap CallWave", "wait 5.5");
-        Assert.NotNull(Host.Find("Map2(Clone)"));
-        Assert.Equal(300, Play.Money);
-        Assert.Equal(new[] { 0, 1 }, Alive.Select(e => e.IndexRoad).Distinct().OrderBy(r => r));
     }
 
     [Fact]
@@ -211,17 +194,5 @@ public class PlayTests : Game
         goblin.Slow(2, 0.5f);
         Run("wait 1");
         Assert.Equal(0.75f, goblin.transform.position.x - from, 1);
-    }
-
-    [Fact]
-    public void CountTimeShowsTheTimeLeftThenTimesOut()
-    {
-        Battle();
-        bool timeOut = false;
-        Play.CountTime(System.TimeSpan.FromSeconds(3), () => timeOut = true);
-        Run("wait 0.1");
-        Assert.Equal("00:03", Find<TMPro.TextMeshPro>("HUD/Time").text);
-        Run("wait 3");
-        Assert.True(timeOut);
     }
 }

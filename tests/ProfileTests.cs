@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Newtonsoft.Json.Linq;
 using pet;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -19,7 +18,6 @@ public class ProfileTests : Game
         Run("wait 4", "tap Start", "wait 2");
     }
 
-    static string Text(string path) { return Find<TextMeshPro>(path).text; }
     static string Sprite(string path) { return Find<SpriteRenderer>(path).sprite.name; }
     static float Grey(string path) { return Find<SpriteRenderer>(path).material.GetFloat("_EffectAmount"); }
     string Db { get { return Path.Combine(dataDir, "firebase-db.json"); } }

@@ -1,5 +1,4 @@
 using rune;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -15,9 +14,6 @@ public class ShopTests : Game
         for (int i = 0; i < prefs.Length; i += 2) PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
         Run("wait 4", "tap Start", "wait 2", "tap ButtonShop");
     }
-
-    static string Text(string path) { return Find<TextMeshPro>(path).text; }
-    static bool Shown(string path) { return Host.Find(path) != null; }
 
     [Fact]
     public void TabsSwitchRuneTabShutUntilRunesOpen()
@@ -40,7 +36,9 @@ public class ShopTests : Game
         Store.Billing.paid = true;
         Assert.Contains("sound: BoardShop_BuyGems", Run("tap Pack100", "wait 1"));
         Assert.True(MenuManager.Gems == 105 && StaticData.GetExpExtraPlayer() == 20);
-        Assert.Contains("video ad: Unity Ads", Run("tap PackVideo", "wait 0.1"));
+        var watched = Run("tap PackVideo", "wait 0.1");
+        Assert.Contains("video ad: Unity Ads", watched);
+        Assert.Contains("facebook event: watch_video_reward 1 {type=Video unity}", watched);
         Assert.True(Shown("BonusEffect"));
         Run("wait 1");
         Assert.Equal("115", Text("Gems/Count"));
@@ -115,7 +113,7 @@ public class ShopTests : Game
         Time.timeScale = 1;
         Assert.Contains("video ad: Google Mobile Ads", Run("tap PackVideo"));
         Assert.Equal(0, MenuManager.Gems);
-        Run("wait 0.1");
+        Assert.Contains("facebook event: watch_video_reward 1 {type=Video google}", Run("wait 0.1"));
         Assert.Equal(10, MenuManager.Gems);
         Assert.True(!WatchAds.IsLoadedVideoGoogle() && GoogleMobileAds.Api.RewardBasedVideoAd.Instance.IsLoaded());
         Assert.Contains("video ad: Unity Ads", Run("tap PackVideo"));

@@ -6,8 +6,6 @@ using Xunit;
 
 public class TowerTests : Game
 {
-    static GamePlay_Control Play { get { return GamePlay_Control.Instance; } }
-
     /// <summary>A new player's first battle (map 1: plots at -3 0.5, 1 0.5 and 5 -2.5) with gold to spend; no waves unless asked.</summary>
     void Battle(int money = 1000, bool waves = false)
     {
@@ -18,22 +16,6 @@ public class TowerTests : Game
     }
 
     static Tower Built(TypeTower type) { return Object.FindObjectsOfType<Tower>().Single(t => t.gameObject.activeSelf && t.TypeTower == type); }
-
-    /// <summary>A goblin standing at x y (no road), alive.</summary>
-    static Enemy_Control Goblin(float x, float y)
-    {
-        var goblin = Play.CreateEnemy(0);
-        goblin.GetComponent<ICharacter>().Init();
-        goblin.transform.position = new Vector3(x, y, 0);
-        return goblin.GetComponent<Enemy_Control>();
-    }
-
-    /// <summary>Runs frames until done, at most seconds.</summary>
-    void Until(System.Func<bool> done, float seconds = 4)
-    {
-        for (float t = 0; t < seconds && !done(); t += 0.1f) Run("wait 0.1");
-        Assert.True(done());
-    }
 
     [Fact]
     public void DraggingASlotOntoAPlotBuildsItForItsCostAndAgainRaisesIt()
