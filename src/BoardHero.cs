@@ -14,13 +14,13 @@ public class BoardHero : MonoBehaviour
 
     /// <summary>
     /// Fills the slots in TypeHero order (slots past the heroes stay empty). A hero unlocked and not
-    /// announced yet is announced, one a visit.
+    /// announced yet is announced, one a visit; the hero in use is no news.
     /// </summary>
     public void RunCache()
     {
         HeroDatabase[] heroDatabases = Resources.LoadAll<HeroDatabase>("Heroes").OrderBy(x => x.typeHero).ToArray();
         for (int i = 0; i < heroItems.Length; i++) heroItems[i].Setup(i < heroDatabases.Length ? heroDatabases[i] : null);
-        HeroDatabase newHero = heroDatabases.FirstOrDefault(x => StaticData.IsUnlockHero(x.typeHero) && SavePrefs.GetInt("NoticeNewHero" + x.typeHero, 0) == 0);
+        HeroDatabase newHero = heroDatabases.FirstOrDefault(x => x.typeHero != StaticData.heroUsed && StaticData.IsUnlockHero(x.typeHero) && SavePrefs.GetInt("NoticeNewHero" + x.typeHero, 0) == 0);
         if (newHero)
         {
             SavePrefs.SetInt("NoticeNewHero" + newHero.typeHero, 1);

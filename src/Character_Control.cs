@@ -175,11 +175,12 @@ public class Character_Control : MonoBehaviour
 
     /// <summary>
     /// Removes the unit to its pool: the destroy callbacks run, every callback of this life is
-    /// dropped and the object is hidden.
+    /// dropped, the object is hidden and no longer alive (a shot still flying at it misses).
     /// </summary>
     public virtual void DestroyCharacter()
     {
         if (onDestroy != null) onDestroy();
+        hp = 0;
         onChangeHp = null;
         onDestroy = null;
         onHit = null;

@@ -120,7 +120,10 @@ public static class StaticData
     public static int GetExpForLevelPlayer(int level) { return 100 * (level + 1); }
 
     public static int GetLevelHero(TypeHero type) { return SavePrefs.GetInt("LevelHero" + type, 1); }
-    public static bool IsUnlockHero(TypeHero type) { return SavePrefs.GetInt("UnlockHero" + type, 0) == 1; }
+    /// <summary>
+    /// Bought, or the hero in use (a new player's Knight).
+    /// </summary>
+    public static bool IsUnlockHero(TypeHero type) { return type == heroUsed || SavePrefs.GetInt("UnlockHero" + type, 0) == 1; }
     public static int GetLevelPet(TypePet type) { return SavePrefs.GetInt("LevelPet" + type, 1); }
     public static bool IsUnlockPet(TypePet type) { return SavePrefs.GetInt("UnlockPet" + type, 0) == 1; }
     public static int GetOwnItem(TypeItem type) { return SavePrefs.GetInt("OwnItem" + type, 0); }
@@ -154,9 +157,9 @@ public static class StaticData
     }
 
     /// <summary>
-    /// A hero skill's level, skills 0..2.
+    /// A hero skill's level, skills 0..2; it starts at 1, as the hero's level does.
     /// </summary>
-    public static int GetLevelSkillHero(TypeHero type, int skillIndex) { return SavePrefs.GetInt("LevelSkillHero" + type + skillIndex, 0); }
+    public static int GetLevelSkillHero(TypeHero type, int skillIndex) { return SavePrefs.GetInt("LevelSkillHero" + type + skillIndex, 1); }
     public static void SetLevelPet(TypePet type, int level) { SavePrefs.SetInt("LevelPet" + type, level); }
     public static void SetUnlockPet(TypePet type, bool unlock) { SavePrefs.SetInt("UnlockPet" + type, unlock ? 1 : 0); }
 

@@ -108,6 +108,15 @@ public class HeroTests : Game
     }
 
     [Fact]
+    public void FireHerosBlastHurtsAtOnceAtTheFirstSkillLevel()
+    {
+        Battle(false, "HeroUsed", 2);
+        var goblin = Goblin(-3, 0.5f);
+        Run("wait 10", "drag Skill1 -3 0.5", "wait 1");
+        Assert.True(goblin.Hp < 30);
+    }
+
+    [Fact]
     public void FireHeroSummonsTwoBearsThatGoAfterTwentySeconds()
     {
         Battle(false, "HeroUsed", 2);
@@ -155,7 +164,7 @@ public class HeroTests : Game
     public void RunesOnTheCurrentBoardAddToTheHerosStats()
     {
         Battle(false, "RuneAttack1Board1", 3, "RuneDefense1Board1", 1, "RuneSkill1Board2", 1);
-        Assert.Equal(60, Hero.heroData.damage);
+        Assert.Equal(65, Hero.heroData.damage);
         Assert.Equal(1100, Hero.MaxHp);
         Assert.Equal(5, Hero.heroData.timeReloadSkill1);
     }

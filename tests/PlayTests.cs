@@ -45,10 +45,14 @@ public class PlayTests : Game
         Assert.Equal(20, first.Hp);
         first.GetComponent<ICharacter>().Hit(20, null, 0);
         Assert.Equal(255, Play.Money);
+        var gone = Alive[0];
         Run("wait 2");
         Assert.False(first.gameObject.activeSelf);
         Run("wait 14");
         Assert.Equal(18, Play.Healthy);
+        // A shot landing on an enemy that has left the map kills nothing.
+        gone.GetComponent<ICharacter>().Hit(30, null, 0);
+        Assert.Equal("run", gone.GetComponent<Character_Animation>().currentAnimation);
         Assert.Equal(0, Play.countAllEnemiesInMap);
         Assert.True(Engine.exceptions.Count == 0, string.Join("\n", Engine.exceptions));
     }

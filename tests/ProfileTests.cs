@@ -29,7 +29,7 @@ public class ProfileTests : Game
         Assert.Equal("An old wizard who reads the storm before it comes.", Text("BoardNoticeNewHero/Story"));
         Run("tap BoardNoticeNewHero/Close", "tap ButtonHero");
         Assert.Equal("heroKnight", Sprite("ButtonHero/Icon"));
-        Assert.True(Host.Find("Hero1/Selected") != null && Grey("Hero1/Icon") == 1 && Grey("Hero2/Icon") == 0);
+        Assert.True(Host.Find("Hero1/Selected") != null && Grey("Hero1/Icon") + Grey("Hero2/Icon") == 0 && Grey("Hero3/Icon") == 1);
         Assert.Equal("3", Text("Hero2/Level"));
         Assert.False(Find<SpriteRenderer>("Hero4/Icon").enabled);
         Run("tap Hero2", "tap Skill2");
@@ -69,6 +69,7 @@ public class ProfileTests : Game
         Assert.Equal("Backup done.", Text("BoardNotice/Describe"));
         var backup = JObject.Parse(File.ReadAllText(Db))["Backup"]["p1"];
         Assert.True((int)backup["KeyInt"]["MapCurrent"] == 2 && (string)backup["KeyString"]["PlayerID"] == "p1");
+        Assert.True((int)backup["KeyInt"]["AcceptGame"] == 1 && (int)backup["KeyInt"]["ClaimQuestQuest2"] == 0);
         Assert.Equal(1f, (float)backup["KeyFloat"]["VolumeMusic"]);
     }
 
