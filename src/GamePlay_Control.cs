@@ -101,12 +101,16 @@ public class GamePlay_Control : MonoBehaviour
     }
 
     /// <summary>
-    /// Time.timeScale of the battle.
+    /// Time.timeScale of the battle; the speed label shows it while the battle runs (a pause keeps it).
     /// </summary>
     public float speedGame
     {
         get => Time.timeScale;
-        set => Time.timeScale = value;
+        set
+        {
+            Time.timeScale = value;
+            if (value > 0) speedText.text = "x" + value;
+        }
     }
 
     /// <summary>
@@ -115,7 +119,6 @@ public class GamePlay_Control : MonoBehaviour
     public void SwitchSpeed()
     {
         speedGame = speedGame == 1 ? 2 : 1;
-        speedText.text = "x" + speedGame;
     }
 
     /// <summary>

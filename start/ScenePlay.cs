@@ -131,6 +131,7 @@ public static partial class Scenes
     {
         var board = Obj("BoardSettingsInGame", null, 0, 0, -4, false);
         Sprite(board, "boardSettings");
+        board.AddComponent<BoxCollider2D>().size = new Vector2(17.8f, 10);
         var settings = Add<BoardSettingsInGame>(board);
         Set(settings, "boardConfirm", Confirm(board.transform));
         var sound = Button("Sound", board.transform, -2, 1, 1.5f, 1, settings, "ChangeSound");

@@ -158,6 +158,11 @@ public class PlayTests : Game
         Assert.Equal("x2", Find<TMPro.TextMeshPro>("Speed").text);
         Run("tap Speed");
         Assert.Equal(1, Time.timeScale);
+        // The open settings board pauses the battle and keeps the HUD behind it from taps; closing it resumes at x1.
+        Run("tap Speed", "tap Settings", "tap Speed");
+        Assert.Equal(0, Time.timeScale);
+        Run("tap BoardSettingsInGame/Close");
+        Assert.Equal("x1", Find<TMPro.TextMeshPro>("Speed").text);
     }
 
     [Fact]

@@ -70,9 +70,9 @@ public class ShopTests : Game
         Assert.Equal("<sprite=0>150", Text("ItemRuneShop(Clone)/Cost"));
         Assert.Contains("sound: BoardShop_BuyItemFail", Run("tap ItemRuneShop(Clone)", "tap PopupBuyRune/Buy"));
         Assert.Equal(0, StaticData.GetOwnRune("RuneAttack2"));
-        Run("tap Cancel", "tap Level1", "tap ItemRuneShop(Clone)", "tap PopupBuyRune/Buy");
-        Assert.True(MenuManager.Gems == 10 && StaticData.GetOwnRune("RuneDefense1") == 1);
-        Assert.Equal("Own <color=#FFFFFFFF>1</color>", Text("ItemRuneShop(Clone)/Own"));
+        Run("tap Cancel", "tap Level1", "tap ItemRuneShop(Clone)#1", "tap PopupBuyRune/Buy");
+        Assert.True(MenuManager.Gems == 10 && StaticData.GetOwnRune("RuneAttack1") == 1);
+        Assert.Equal("Own <color=#FFFFFFFF>1</color>", Host.Find("ItemRuneShop(Clone)#1").transform.Find("Own").GetComponent<TMPro.TextMeshPro>().text);
     }
 
     [Fact]
