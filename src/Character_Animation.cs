@@ -12,7 +12,17 @@ public class Character_Animation : MonoBehaviour
     /// <summary>
     /// The skeleton's tint.
     /// </summary>
-    public Color mainColor { get; set; } = Color.white;
+    public Color mainColor
+    {
+        set
+        {
+            var skeleton = skeletonAnimation.Skeleton;
+            skeleton.R = value.r;
+            skeleton.G = value.g;
+            skeleton.B = value.b;
+            skeleton.A = value.a;
+        }
+    }
 
     /// <summary>
     /// The animation playing on track 0, or null.

@@ -15,7 +15,7 @@ public class Menu_BoardManager : MonoBehaviour
     /// Runes open once the player has gone past this map.
     /// </summary>
     [SerializeField] private int mapOpenRune = 3;
-    // The pet, hero, profile, flag and rank boards (issue 5).
+    // The pet, hero, profile, flag and rank boards.
     [SerializeField] private BoardPet_Control boardPet;
     [SerializeField] private BoardHero boardHero;
     [SerializeField] private BoardProfileOther[] boardProfiles;

@@ -144,7 +144,7 @@ public static class StaticData
     /// </summary>
     internal static string KeyRuneBoxes(string rune, int board) { return rune + "Board" + board; }
 
-    // Heroes and pets in use, skill levels and skill points (issue 5).
+    // Heroes and pets in use, skill levels and skill points.
     public static TypeHero heroUsed { get { return (TypeHero)SavePrefs.GetInt("HeroUsed", 0); } }
 
     /// <summary>

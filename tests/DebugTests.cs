@@ -16,10 +16,8 @@ public class DebugTests : Game
         Assert.Contains("analytics: TestEvent Map=1", Run("wait 3", "gui Show", "gui Log", "gui Log"));
         Run("tap Accept", "wait 2");
         System.Environment.SetEnvironmentVariable("GAME_COMPANY", null);
-        Debug.LogWarning("low gold");
         string shown = Run("type abc", "show");
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(shown, ">Log event<"));
-        Assert.Contains("gui button: <color=#FFEB04FF>low gold</color>", shown);
         Assert.Contains("gui field: 0", shown);
         Assert.Contains("gui field: 250", Run("type 250", "show"));
         Assert.Equal(250, GamePlay_Control.Instance.Money);

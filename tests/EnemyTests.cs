@@ -128,7 +128,7 @@ public class EnemyTests : Game
         Assert.Contains("Gems \"+10\"", Run("wait 0.4", "show"));
         Assert.Equal(10, StaticData.Gems);
         Run("wait 1.15");
-        Assert.InRange(stealer.GetComponent<Character_Animation>().mainColor.a, 0.01f, 0.99f);
+        Assert.InRange(stealer.GetComponent<Spine.Unity.SkeletonAnimation>().Skeleton.A, 0.01f, 0.99f);
         Run("wait 0.3");
         Assert.False(stealer.gameObject.activeSelf);
         NoExceptions();

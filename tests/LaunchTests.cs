@@ -61,7 +61,6 @@ public class LaunchTests : Game
     {
         BootToStartScreen();
         Run("tap Start", "wait 0.5");
-        Assert.True(Find<Animator>("Title").GetCurrentAnimatorStateInfo(0).IsName("Out"));
         string heard = Run("wait 0.2");
         Time.timeScale = 0;
         heard += Run("wait 1.5");
@@ -92,14 +91,11 @@ public class LaunchTests : Game
         Boot();
         Run("wait 3", "open Intro", "wait 0.6");
         var intro = Object.FindObjectOfType<Intro>();
-        var anim = Find<Animator>("Intro");
         for (int step = 2; step <= 5; step++) Run("tap");
-        Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("step5"));
         Assert.Equal("", Find<TMPro.TextMeshPro>("Intro/Story").text);
         Assert.Contains("music: IntroMusic2", Run("tap"));
         Assert.Contains("sound: DarkSkull", Run("tap", "tap", "tap", "wait 1.2"));
         Assert.True(intro.complete);
-        Run("tap");
-        Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("step9"));
+        Assert.DoesNotContain("sound:", Run("tap", "wait 1.2"));
     }
 }

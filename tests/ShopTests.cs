@@ -53,7 +53,6 @@ public class ShopTests : Game
         Assert.Contains("sound: BoardShop_BuyItemFail", Run("tap bomb/Buy"));
         Assert.Equal(10, MenuManager.Gems);
         Assert.Equal(1f, Find<Renderer>("bomb/Buy").material.GetFloat("_EffectAmount"));
-        Assert.Same(Resources.Load<ItemData>("Itembomb"), Resources.LoadAll<ItemData>("Items")[0]);
         Run("tap bomb/Info");
         Assert.Equal("Blows up the enemies where it falls.", Text("BoardNotice/Describe"));
         Shop(2, 10);

@@ -7,7 +7,6 @@ using UnityEngine;
 namespace Facebook.Unity
 {
     public delegate void InitDelegate();
-    public delegate void HideUnityDelegate(bool isUnityShown);
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
     public enum HttpMethod
@@ -45,7 +44,7 @@ namespace Facebook.Unity
             get { return userId != null; }
         }
 
-        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
+        public static void Init(InitDelegate onInitComplete = null)
         {
             Engine.Post(() =>
             {

@@ -98,10 +98,14 @@ namespace Spine
         public float A { get; set; }
     }
 
-    /// <summary>The posed instance of a skeleton; only its data, its slots' tints and its skin are kept.</summary>
+    /// <summary>The posed instance of a skeleton; only its data, its tint, its slots' tints and its skin are kept.</summary>
     public class Skeleton
     {
-        public Skeleton(SkeletonData data) { Data = data; Slots = data.Slots.ConvertAll(s => new Slot(s)); }
+        public Skeleton(SkeletonData data) { Data = data; Slots = data.Slots.ConvertAll(s => new Slot(s)); R = G = B = A = 1; }
+        public float R { get; set; }
+        public float G { get; set; }
+        public float B { get; set; }
+        public float A { get; set; }
         public SkeletonData Data { get; private set; }
         public Skin Skin { get; private set; }
         public List<Slot> Slots { get; private set; }

@@ -48,12 +48,6 @@ namespace UnityEngine
         }
     }
 
-    public struct AnimatorStateInfo
-    {
-        internal string state;
-        public bool IsName(string name) { return state == name; }
-    }
-
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
@@ -73,17 +67,13 @@ namespace UnityEngine
         {
             current = null;
             if (state != null && runtimeAnimatorController != null) runtimeAnimatorController.states.TryGetValue(state, out current);
-            if (state != null && current == null) Debug.LogWarning("Animator has no state " + state);
+            if (state != null && current == null) Debug.Write("Animator has no state " + state, LogType.Warning, System.Environment.StackTrace);
             time = 0;
             firedEnd = false;
         }
 
         public void Play(string stateName) { Enter(stateName); }
         public void SetTrigger(string name) { setTriggers.Add(name); }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
-        {
-            return new AnimatorStateInfo { state = current == null ? null : current.name };
-        }
 
         internal override void EngineTick()
         {

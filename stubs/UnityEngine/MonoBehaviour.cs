@@ -13,7 +13,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                Debug.Write("Coroutine couldn't be started because the game object '" + name + "' is inactive!", LogType.Error, System.Environment.StackTrace);
                 return null;
             }
             var co = new Coroutine(this, routine);
