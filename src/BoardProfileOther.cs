@@ -95,7 +95,7 @@ public class BoardProfileOther : MonoBehaviour
             ProfileInfo info = JsonParse.FromJson<ProfileInfo>(dataSnapshot.GetRawJsonValue());
             // A Firebase snapshot's Key is the last path segment, which is the playerId, so this
             // matches the lookup in ShowProfile.
-            cache.Add(dataSnapshot.Key, info);
+            cache[dataSnapshot.Key] = info;
             Setup(info);
         }
         else

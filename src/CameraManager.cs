@@ -14,8 +14,8 @@ public class CameraManager : MonoBehaviour {
 
     private void OnDestroy()
     {
-        // Destroying any registered camera empties the whole registry.
-        listCamera.Clear();
+        // Destroying a registered camera removes its tag from the registry.
+        listCamera.Remove(tagCamera);
     }
 
     public static Camera GetCamera(string tagCamera) {

@@ -41,7 +41,7 @@ public class Clakals_SpawnChild : Enemy_SpawnChild
             enemy.Init();
             // The callback runs when the child reaches the road's end: it removes the child, takes
             // one point of health and lowers the on-map enemy count.
-            enemy.Move(enemySpawnChild_Control.TypeRoad, enemySpawnChild_Control.IndexRoad, CountSpawn % 3, index, () => {
+            enemy.Move(enemySpawnChild_Control.TypeRoad, enemySpawnChild_Control.IndexRoad, i % 3, index, () => {
                 enemy.DestroyCharacter();
                 gamePlay_Control.Healthy -= 1;
                 gamePlay_Control.countAllEnemiesInMap--;

@@ -12,8 +12,8 @@ public class PathBrowser
     {
         get
         {
-            // Splits on backslash only, so "C:\\Game\\save.json" gives "save.json".
-            string[] a = path.Split('\\');
+            // Splits on either slash, so "C:\\Game\\save.json" or "/game/save.json" gives "save.json".
+            string[] a = path.Split('\\', '/');
             return a[a.Length - 1];
         }
     }

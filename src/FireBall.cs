@@ -46,6 +46,7 @@ public class FireBall : MonoBehaviour
         {
             CallEff();
             gameObject.SetActive(false);
+            return;
         }
 
         if (isFire)

@@ -316,6 +316,7 @@ public class SettingsRune : MonoBehaviour, ITab {
 			}
 		}
 		detailAllRune.Setup (runeData);
+		Destroy (runeData);
 	}
 
 	/// <summary>

@@ -38,10 +38,10 @@ public class DebugTests : Game
     {
         Boot();
         string dir = Application.dataPath, parent = Path.GetDirectoryName(dir), file = Directory.GetFiles(dir)[0];
-        Assert.Contains("gui button: " + file, Run("wait 3", "show"));
-        Assert.Contains("open url: " + file, Run("gui " + file));
-        Assert.Contains("gui button: " + dir, Run("gui Back", "show"));
-        Assert.Contains("gui button: " + file, Run("gui " + dir, "show"));
+        Assert.Contains("gui button: " + Path.GetFileName(file) + "\n", Run("wait 3", "show"));
+        Assert.Contains("open url: " + file, Run("gui " + Path.GetFileName(file)));
+        Assert.Contains("gui button: " + Path.GetFileName(dir) + "\n", Run("gui Back", "show"));
+        Assert.Contains("gui button: " + Path.GetFileName(file) + "\n", Run("gui " + Path.GetFileName(dir), "show"));
         while (Path.GetDirectoryName(parent) != null) { Run("gui Back"); parent = Path.GetDirectoryName(parent); }
         Assert.Contains("no gui button Back", Run("gui Back", "gui Back"));
     }

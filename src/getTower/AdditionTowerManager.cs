@@ -65,10 +65,10 @@ namespace getTower
             {
                 open = value;
                 lockObj.SetActive(!Open);
-                var color = value ? Color.white : new Color(0.7f, 0.7f, 0.7f, 1);
+                var color = value && active ? Color.white : new Color(0.7f, 0.7f, 0.7f, 1);
 
                 costText.faceColor = color;
-                icon.material.SetFloat("_EffectAmount", value ? 0 : 1);
+                icon.material.SetFloat("_EffectAmount", value && active ? 0 : 1);
             }
         }
 

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public class TouchScreenKeyboard
     {
-        public enum Status { Visible, Done, Canceled }
+        public enum Status { Visible, Done, Canceled, LostFocus }
 
         // The keyboard open now, or null; the start's `type TEXT` answers it.
         public static TouchScreenKeyboard current;
