@@ -56,6 +56,9 @@ internal static class AStar
                         if (!openSet.Contains(neighbour))
                         {
                             openSet.Add(neighbour);
+                        }
+                        else
+                        {
                             openSet.UpdateItem(neighbour);
                         }
                     }

@@ -49,6 +49,8 @@ public class Arrow : MonoBehaviour, IWeapon
    
                         Off();
                     }
+
+                    Off();
                 }
                 else
                 {

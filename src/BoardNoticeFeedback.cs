@@ -48,7 +48,7 @@ public class BoardNoticeFeedback : MonoBehaviour
         + " - Version: " + Application.version
         + " - Screen size: " + Screen.width + "x" + Screen.height;
         // Opens the default mail client with two recipients and the subject and body prefilled.
-        Application.OpenURL("mailto:support.one@mail.example;support.two@mail.example?subject=" + subject + "&body=" + body);
+        Application.OpenURL("mailto:support.one@mail.example;support.two@mail.example?subject=" + System.Uri.EscapeDataString(subject) + "&body=" + System.Uri.EscapeDataString(body));
     }
     #endregion
 }

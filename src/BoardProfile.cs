@@ -87,9 +87,9 @@ public class BoardProfile : BoardProfileOther
     IEnumerator KeyBoardAction(Action<string> onComplete)
     {
         // The keyboard opens prefilled with the current name. The coroutine polls every frame
-        // until it reports Done or Canceled, and only Done calls onComplete.
+        // until it reports Done, Canceled or LostFocus, and all but Canceled call onComplete.
         TouchScreenKeyboard keyboard = TouchScreenKeyboard.Open(StaticData.playerName, TouchScreenKeyboardType.NamePhonePad);
-        yield return new WaitUntil(() => keyboard.status == TouchScreenKeyboard.Status.Done || keyboard.status == TouchScreenKeyboard.Status.Canceled);
+        yield return new WaitUntil(() => keyboard.status == TouchScreenKeyboard.Status.Done || keyboard.status == TouchScreenKeyboard.Status.Canceled || keyboard.status == TouchScreenKeyboard.Status.LostFocus);
 
         if(keyboard.status != TouchScreenKeyboard.Status.Canceled)
         {
@@ -172,8 +172,9 @@ public class BoardProfile : BoardProfileOther
                     Dictionary<string, int> keyInt = new Dictionary<string, int>();
                     var appHashIntTemp = KeyPrefs.GetDictionaryKeyInt();
                     // Counts upload callbacks. BackupSuccess runs when the third arrives, in
-                    // whatever order they finish, and every callback counts whatever its bool.
+                    // whatever order they finish, told whether all three succeeded.
                     int countUp = 0;
+                    bool success = true;
                     var keys = new List<string>(appHashIntTemp.Keys);
                     for (int a = 0; a < keys.Count; a++)
                     {
@@ -187,9 +188,10 @@ public class BoardProfile : BoardProfileOther
                     FirebaseDatabaseManager.Instance.UploadDatabse("Backup/" + id + "/KeyInt", json, (bool b) =>
                     {
                         countUp++;
+                        success &= b;
                         if (countUp == 3)
                         {
-                            BackupSuccess();
+                            BackupSuccess(success);
                         }
                     });
 
@@ -207,9 +209,10 @@ public class BoardProfile : BoardProfileOther
                     FirebaseDatabaseManager.Instance.UploadDatabse("Backup/" + id + "/KeyString", json, (bool b) =>
                     {
                         countUp++;
+                        success &= b;
                         if (countUp == 3)
                         {
-                            BackupSuccess();
+                            BackupSuccess(success);
                         }
                     });
 
@@ -227,9 +230,10 @@ public class BoardProfile : BoardProfileOther
                     FirebaseDatabaseManager.Instance.UploadDatabse("Backup/" + id + "/KeyFloat", json, (bool b) =>
                     {
                         countUp++;
+                        success &= b;
                         if (countUp == 3)
                         {
-                            BackupSuccess();
+                            BackupSuccess(success);
                         }
                     });
                 });
@@ -237,10 +241,10 @@ public class BoardProfile : BoardProfileOther
         });
     }
 
-    void BackupSuccess()
+    void BackupSuccess(bool success)
     {
         boardProcessing.Close();
-        boardNotice.ShowInfo(GetText("backupSuccess"), 1f);
+        boardNotice.ShowInfo(GetText(success ? "backupSuccess" : "noConnectionToGooglePlayRequest"), 1f);
     }
 
     public void Recover()

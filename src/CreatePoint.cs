@@ -7,7 +7,7 @@ public class CreatePoint : MonoBehaviour {
 	[SerializeField]
 	private float distance = 0.1f;
 	[SerializeField]
-	private float epsilon = 0.1f;
+	private float epsilon = 0.001f;
 	private List<Vector3> listPoint = new List<Vector3>();
 	private List<GameObject> listPointObj = new List<GameObject>();
 

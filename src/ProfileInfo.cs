@@ -24,14 +24,15 @@ public class ProfileInfo
     public int moneyPurchasePlayer;
     public string priceCode;
     /// <summary>
-    /// Compares name, nation, map, stars and the three lists, element by element and in order. It
-    /// does not compare levelPlayer, expExtraPlayer, moneyPurchasePlayer, priceCode or isUnlock, so
-    /// a change limited to those fields makes ProfilePlayer.Upload return early.
+    /// Compares name, nation, map, stars, level, exp, purchases and the three lists, element by
+    /// element and in order. It does not compare priceCode or isUnlock, so a change limited to
+    /// those fields makes ProfilePlayer.Upload return early.
     /// </summary>
     public bool DepthEquals(ProfileInfo other)
     {
         bool r = this.playerName == other.playerName && this.nationalIndex == other.nationalIndex && this.mapCurrent == other.mapCurrent
-            && this.starNormal == other.starNormal && this.starHard == other.starHard && this.starVeryHard == other.starVeryHard;
+            && this.starNormal == other.starNormal && this.starHard == other.starHard && this.starVeryHard == other.starVeryHard
+            && this.levelPlayer == other.levelPlayer && this.expExtraPlayer == other.expExtraPlayer && this.moneyPurchasePlayer == other.moneyPurchasePlayer;
         // Counts are checked before the loop so that indexing other's list stays in range.
         r = r && listHero.Count == other.listHero.Count;
         if (r)
@@ -236,9 +237,8 @@ public class ProfilePlayer
         if (info.DepthEquals(profileInfo))
             return;
 
-        // The local copy is written before the upload, and the callback logs the same message
-        // whatever success is. A profile whose upload fails is therefore not sent again until a
-        // field compared in DepthEquals changes.
+        // The local copy is written before the upload; a failed upload puts the last saved copy
+        // back, so the profile is sent again on the next call.
         info.Save("Player");
 
         // With no player id, the profile is only saved locally.
@@ -250,6 +250,7 @@ public class ProfilePlayer
             {
                 string json = JsonParse.ToJson(info);
                 FirebaseDatabaseManager.Instance.UploadDatabse(path, json, (bool success) => {
+                    if (!success) profileInfo.Save("Player");
                     Debug.Log("Upload info success!");
                 });
             }

@@ -91,8 +91,8 @@ public class StaticFunc : MonoBehaviour {
     }
 
     public static bool RandomProbability(float percent) {
-        // The draw lies in [1, 101]. Percent 50 is true for draws in [1, 50), about 49 in 100;
-        // percent 1 or less is never true.
-        return Random.Range(1f, 101f) < percent;
+        // The draw lies in [0, 100], so percent p is true about p times in 100: 50 for draws
+        // below 50, 100 for all but a draw of exactly 100.
+        return Random.Range(0f, 100f) < percent;
     }
 }

@@ -14,8 +14,8 @@ public class StraightMove : MonoBehaviour {
     private Action onMoveTo;
 
     /// <summary>
-    /// Replaces any pending callback; it fires once when the exact target is reached, then movement
-    /// stops.
+    /// Replaces any pending callback; it fires once when the exact target is reached, after movement
+    /// stops, so it may start the next move.
     /// </summary>
     public void Move(Vector3 posTo, Action onMoveTo) {
         this.onMoveTo = onMoveTo;
@@ -37,10 +37,10 @@ public class StraightMove : MonoBehaviour {
         }
         else {
             // Move To End
+            isMove = false;
+
             if (onMoveTo != null)
                 onMoveTo();
-
-            isMove = false;
         }
     }
     /// <summary>

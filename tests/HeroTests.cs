@@ -61,6 +61,26 @@ public class HeroTests : Game
     }
 
     [Fact]
+    public void PathIsTheShortestWhenAnOpenNodeIsReachedMoreCheaply()
+    {
+        // Node 3 is opened from 5 first; its cheaper route through 6 must move it up the open set.
+        int[,] pos = { { 6, 4 }, { 2, 1 }, { 2, 2 }, { 10, 9 }, { 8, 10 }, { 5, 0 }, { 9, 9 } };
+        int[][] links = { new[] { 2, 5, 6 }, new[] { 4 }, new[] { 0, 6 }, new[] { 4, 5, 6 }, new[] { 1, 3, 5 }, new[] { 0, 3, 4, 6 }, new[] { 0, 2, 3, 5 } };
+        var nodes = links.Select((l, i) => new PolyNav2D.PathNode { pos = new Vector2(pos[i, 0], pos[i, 1]), links = l.ToList() }).ToList();
+        Vector2[] path = null;
+        typeof(NavAgent).Assembly.GetType("AStar").GetMethod("CalculatePath").Invoke(null, new object[] { nodes[0], nodes[1], nodes, new System.Action<Vector2[]>(p => path = p) });
+        Assert.Equal(new[] { nodes[0].pos, nodes[6].pos, nodes[3].pos, nodes[4].pos, nodes[1].pos }, path);
+    }
+
+    [Fact]
+    public void ACertainChanceAlwaysComesAndAOnePercentChanceSometimes()
+    {
+        var draws = Enumerable.Range(0, 1000);
+        Assert.True(draws.All(i => StaticFunc.RandomProbability(100)));
+        Assert.Contains(draws, i => StaticFunc.RandomProbability(1));
+    }
+
+    [Fact]
     public void KnightTapsHisShieldOnlyWithAChargeAndTheButtonReloads()
     {
         Battle(false);

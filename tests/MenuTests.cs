@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,22 @@ public class MenuTests : Game
         Assert.Equal("GamePlay", Scene);
         Assert.True(GameSetup.map == 1 && GameSetup.level == 2 && GameSetup.gameMode == GameMode.normal);
         Assert.Equal(2, StaticData.GetLevelMap(1));
+    }
+
+    [Fact]
+    public void WorldMapDotsStandAStepApartAlongTheRoad()
+    {
+        Menu("MapCurrent", 4);
+        var curve = Find<GeneratePoint>("Road").listPoint;
+        float length = 0;
+        for (int i = 1; i < curve.Count; i++) length += Vector3.Distance(curve[i - 1], curve[i]);
+        var road = Find<CreatePoint>("Road");
+        int count = road.AllListPointObj.Sum(dots => dots.Count);
+        Assert.Equal((int)length, count);
+        // The road dotted again at the default step, 0.1.
+        Host.Set(road, "distance", 0.1f);
+        typeof(CreatePoint).GetMethod("CreateAllPoint", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(road, null);
+        Assert.Equal((int)(length / 0.1f), road.AllListPointObj.Sum(dots => dots.Count) - count);
     }
 
     [Fact]
@@ -87,7 +104,9 @@ public class MenuTests : Game
         Assert.Contains("open url: " + StaticData.linkMoreGame, Run("tap MoreGames", "tap Yes"));
         Run("tap Contact");
         Assert.Contains("open url: " + StaticData.linkFB, Run("tap FanPage"));
-        Assert.Contains("subject=Report bug CRASH&body=DeviceName", Run("tap ReportCrash"));
+        string mail = Run("tap ReportCrash").Split('\n').Single(l => l.StartsWith("open url: mailto:")).Substring(10);
+        Assert.DoesNotContain(" ", mail);
+        Assert.Matches(@"\?subject=Report bug CRASH&body=DeviceName: .+ - Screen size: 1280x720$", System.Uri.UnescapeDataString(mail));
         Run("tap BoardNoticeFeedback/Close", "tap Backup");
         Assert.Equal("2/3", Text("countMap"));
         Run("tap BoardProfile/Close", "tap Language");

@@ -21,6 +21,8 @@ public class ProfileTests : Game
     static string Sprite(string path) { return Find<SpriteRenderer>(path).sprite.name; }
     static float Grey(string path) { return Find<SpriteRenderer>(path).material.GetFloat("_EffectAmount"); }
     string Db { get { return Path.Combine(dataDir, "firebase-db.json"); } }
+    /// <summary>A database file whose folder is a file: every write fails.</summary>
+    string Unreachable { get { File.WriteAllText(Path.Combine(dataDir, "file"), ""); return Path.Combine(dataDir, "file", "db.json"); } }
 
     [Fact]
     public void HeroListSkillInfoAndNewHeroNoticeOnce()
@@ -71,6 +73,9 @@ public class ProfileTests : Game
         Assert.True((int)backup["KeyInt"]["MapCurrent"] == 2 && (string)backup["KeyString"]["PlayerID"] == "p1");
         Assert.True((int)backup["KeyInt"]["AcceptGame"] == 1 && (int)backup["KeyInt"]["ClaimQuestQuest2"] == 0);
         Assert.Equal(1f, (float)backup["KeyFloat"]["VolumeMusic"]);
+        Environment.SetEnvironmentVariable("FIREBASE_DB", Unreachable);
+        Run("tap BoardNotice/Close", "tap BoardProfile/Backup", "tap Yes", "wait 0.5");
+        Assert.Equal("Cannot reach google play. Check your connection.", Text("BoardNotice/Describe"));
     }
 
     [Fact]
@@ -102,12 +107,19 @@ public class ProfileTests : Game
     }
 
     [Fact]
-    public void UnchangedProfileIsNotPublishedAgain()
+    public void ProfileIsPublishedAgainOnlyWhenChangedOrWhenItsUploadFailed()
     {
         Menu("p1:Alice");
         File.Delete(Db);
         Menu("p1:Alice");
         Assert.False(File.Exists(Db));
+        Menu("p1:Alice", "LevelPlayer", 3);
+        Assert.Equal(3, (int)JObject.Parse(File.ReadAllText(Db))["ProfileInfo"]["p1"]["levelPlayer"]);
+        Environment.SetEnvironmentVariable("FIREBASE_DB", Unreachable);
+        Menu("p1:Alice", "LevelPlayer", 4);
+        Environment.SetEnvironmentVariable("FIREBASE_DB", Db);
+        Menu("p1:Alice");
+        Assert.Equal(4, (int)JObject.Parse(File.ReadAllText(Db))["ProfileInfo"]["p1"]["levelPlayer"]);
     }
 
     [Fact]

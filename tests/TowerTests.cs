@@ -82,6 +82,29 @@ public class TowerTests : Game
     }
 
     [Fact]
+    public void AProjectileMovedOnFromItsLandingFliesOn()
+    {
+        Battle();
+        var shot = new GameObject("Shot").AddComponent<StraightMove>();
+        shot.Move(new Vector3(1, 0, 0), () => shot.Move(new Vector3(1, 1, 0), null));
+        Run("wait 3");
+        Assert.True(Vector3.Distance(new Vector3(1, 1, 0), shot.transform.position) < 0.001f);
+    }
+
+    [Fact]
+    public void SoldiersCallOutAgainInABattleReplayedWithinFiveSecondsOfACall()
+    {
+        for (int battle = 0; battle < 2; battle++)
+        {
+            if (battle == 0) Battle();
+            else { Run("tap Settings", "tap BoardSettingsInGame/Replay", "tap Yes", "wait 2"); Play.Money = 1000; Play.StopAllCoroutines(); }
+            Run("drag Soldier -3 0.5");
+            Goblin(-4, 1.5f);
+            Assert.Contains("sound: SoldierMelee_Voice", Run("wait 2"));
+        }
+    }
+
+    [Fact]
     public void BarracksSoldiersFightInTheirPlotsRangeAndFollowItsLevelHellFireAndWizard()
     {
         Battle();

@@ -1,8 +1,8 @@
 /*
  * Raises a timed shield. Action stores timeSkill and plays the skill animation. Only the
  * animation's event starts IEAction, which shows effObj and sets IsShield for timeSkill seconds,
- * then clears both. HeroKnight_Control reads IsShield to zero incoming damage. ResetParam clears
- * the flag and the effect at once.
+ * then clears both. HeroKnight_Control reads IsShield to zero incoming damage. ResetParam stops a
+ * running shield and clears the flag and the effect at once.
  */
 using System.Collections;
 using UnityEngine;
@@ -75,6 +75,7 @@ namespace hero
         public override void ResetParam()
         {
             base.ResetParam();
+            StopAllCoroutines();
             effObj.SetActive(false);
             IsShield = false;
         }

@@ -2,9 +2,9 @@
  * Moves the wizard to a chosen point, then strikes around it. Action is ignored while the skill is
  * running. If the point overlaps a wall, Action only shows effect 0 there. Otherwise it disables
  * attacking, starts the move and records the returned point as posStand. Only when the move
- * reports isMove true does the skill start and its animation play. The animation event hits
- * living, attackable opponents within 1 of where the wizard stands, and completion clears
- * isUseSkill and re-enables attacking.
+ * reports isMove true does the skill start and its animation play; else attacking is enabled
+ * again. The animation event hits living, attackable opponents within 1 of where the wizard
+ * stands, and completion clears isUseSkill and re-enables attacking.
  */
 using UnityEngine;
 
@@ -94,6 +94,7 @@ namespace hero
                             hero_Control.ForceAnimation(stateSkill, false, 1f);
                             AudioManager.PlaySoundStatic("HeroWizartSkill1");
                         }
+                        else hero_Control.SetCanAttack(true);
                     });
                 }
                 else

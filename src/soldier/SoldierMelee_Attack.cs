@@ -142,6 +142,12 @@ namespace soldier
             callVoice = false;
         }
 
+        private void OnDestroy()
+        {
+            // A soldier destroyed before its reset runs (the battle left) clears the shared flag.
+            if (IsInvoking("CallVoiceReset")) CallVoiceReset();
+        }
+
         private void OnEvent(TrackEntry trackEntry, Spine.Event e)
         {
             if (e.Data.Name == eventAttack)

@@ -39,6 +39,7 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Invocation { target = target, method = methodName, at = Time.time + time });
         }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
+        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.target == this && i.method == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }
