@@ -94,14 +94,15 @@ public class TowerTests : Game
     [Fact]
     public void SoldiersCallOutAgainInABattleReplayedWithinFiveSecondsOfACall()
     {
-        for (int battle = 0; battle < 2; battle++)
-        {
-            if (battle == 0) Battle();
-            else { Run("tap Settings", "tap BoardSettingsInGame/Replay", "tap Yes", "wait 2"); Play.Money = 1000; Play.StopAllCoroutines(); }
-            Run("drag Soldier -3 0.5");
-            Goblin(-4, 1.5f);
-            Assert.Contains("sound: SoldierMelee_Voice", Run("wait 2"));
-        }
+        Battle();
+        Run("drag Soldier -3 0.5");
+        Goblin(-4, 1.5f);
+        Assert.Contains("sound: SoldierMelee_Voice", Run("wait 2"));
+        Run("tap Settings", "tap BoardSettingsInGame/Replay", "tap Yes", "wait 2");
+        Play.Money = 1000;
+        Run("drag Soldier -3 0.5");
+        Goblin(-4, 1.5f);
+        Assert.Contains("sound: SoldierMelee_Voice", Run("wait 2"));
     }
 
     [Fact]
