@@ -73,7 +73,7 @@ public class Bezier : MonoBehaviour {
         // including both ends. A jump above 1 yields only the start point.
         int SmoothAmount = _arrPathToDraw.Length * (int)(1/jump);
         for (int pointInTimeOnCurve = 1; pointInTimeOnCurve <= SmoothAmount; pointInTimeOnCurve++) {
-            float value = (float)pointInTimeOnCurve / (float)SmoothAmount;
+            float value = (float)pointInTimeOnCurve / SmoothAmount;
             listCurvePoint.Add(Interp(arrPathCatmulToDraw, value));
         }
 
@@ -122,8 +122,8 @@ public class Bezier : MonoBehaviour {
     private static Vector3 Interp(Vector3[] pts, float t) {
         int numSections = pts.Length - 3;
         // The clamp puts t = 1 at the end of the last section instead of past the array.
-        int currPt = Mathf.Min(Mathf.FloorToInt(t * (float)numSections), numSections - 1);
-        float u = t * (float)numSections - (float)currPt;
+        int currPt = Mathf.Min(Mathf.FloorToInt(t * numSections), numSections - 1);
+        float u = t * numSections - currPt;
 
         Vector3 a = pts[currPt];
         Vector3 b = pts[currPt + 1];

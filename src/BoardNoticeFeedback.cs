@@ -44,7 +44,7 @@ public class BoardNoticeFeedback : MonoBehaviour
         + " - DeviceModel: " + SystemInfo.deviceModel
         + " - Platform: " + Application.platform.ToString()
         + " - System Language: " + Application.systemLanguage
-        + " - SystemMemorySize: " + Mathf.RoundToInt((float)SystemInfo.systemMemorySize / 1024f) + "Gb"
+        + " - SystemMemorySize: " + Mathf.RoundToInt(SystemInfo.systemMemorySize / 1024f) + "Gb"
         + " - Version: " + Application.version
         + " - Screen size: " + Screen.width + "x" + Screen.height;
         // Opens the default mail client with two recipients and the subject and body prefilled.
