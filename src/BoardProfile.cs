@@ -297,12 +297,12 @@ public class BoardProfile : BoardProfileOther
 
                     for (int a = 0; a < list.Count; a++)
                     {
-                        var v_key = list[a].GetRawJsonValue();
+                        var json = list[a].GetRawJsonValue();
                         // Children are matched by name and any other child is skipped. Order does
                         // not matter because each type writes only its own keys.
                         if (list[a].Key == "KeyFloat")
                         {
-                            Dictionary<string, float> file_keys = JsonParse.FromJson<Dictionary<string, float>>(v_key);
+                            Dictionary<string, float> file_keys = JsonParse.FromJson<Dictionary<string, float>>(json);
                             var keys = new List<string>(file_keys.Keys);
                             for (int i = 0; i < keys.Count; i++)
                             {
@@ -313,7 +313,7 @@ public class BoardProfile : BoardProfileOther
                         }
                         if (list[a].Key == "KeyInt")
                         {
-                            Dictionary<string, int> file_keys = JsonParse.FromJson<Dictionary<string, int>>(v_key);
+                            Dictionary<string, int> file_keys = JsonParse.FromJson<Dictionary<string, int>>(json);
                             var keys = new List<string>(file_keys.Keys);
                             for (int i = 0; i < keys.Count; i++)
                             {
@@ -324,7 +324,7 @@ public class BoardProfile : BoardProfileOther
                         }
                         if (list[a].Key == "KeyString")
                         {
-                            Dictionary<string, string> file_keys = JsonParse.FromJson<Dictionary<string, string>>(v_key);
+                            Dictionary<string, string> file_keys = JsonParse.FromJson<Dictionary<string, string>>(json);
                             var keys = new List<string>(file_keys.Keys);
                             for (int i = 0; i < keys.Count; i++)
                             {

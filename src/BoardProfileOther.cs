@@ -196,10 +196,10 @@ public class BoardProfileOther : MonoBehaviour
             buttonCap.SetActive(true);
             StartCoroutine(Blink(()=> {
                 byte[] shareTextureBytes = image.EncodeToPNG();
-                string shareTextureID = Application.persistentDataPath + "/PhotoCache.png";
+                string shareTexturePath = Application.persistentDataPath + "/PhotoCache.png";
                 // Always writes to the same file, so each share overwrites the previous image.
-                File.WriteAllBytes(shareTextureID, shareTextureBytes);
-                NativeShare.Share("Share Image", shareTextureID, null, "WINNER PREVIEW", "image/png", true, "Select sharing app");
+                File.WriteAllBytes(shareTexturePath, shareTextureBytes);
+                NativeShare.Share("Share Image", shareTexturePath, null, "WINNER PREVIEW", "image/png", true, "Select sharing app");
                 mask.SetActive(false);
             }));
         });

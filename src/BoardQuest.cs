@@ -46,11 +46,11 @@ public class BoardQuest : MonoBehaviour
     /// </summary>
     public void ShowNotice()
     {
-        bool flag = false;
+        bool hasClaim = false;
         for (int i = 0; i < questPages.Length; i++)
         {
-            flag = flag || questPages[i].HasClaim;
+            hasClaim = hasClaim || questPages[i].HasClaim;
         }
-        noticeObj.SetActive(flag);
+        noticeObj.SetActive(hasClaim);
     }
 }
