@@ -71,8 +71,7 @@ public class GoldenBird_Action : MonoBehaviour
     /// </summary>
     public void Init()
     {
-        GamePlay_Control gamePlay_Control = Extension.gamePlay_Control(this);
-        gamePlay_Control.onCallWave += OnCallWave;
+        Extension.gamePlay_Control(this).onCallWave += OnCallWave;
     }
 
     private void OnCallWave(int wave)

@@ -28,8 +28,7 @@ public class GoldenBird_Activation : MonoBehaviour
 
     private void Start()
     {
-		GamePlay_Control gamePlay_Control = gamePlay;
-		gamePlay_Control.onCallAllEnemies += OnCallAllEnemies;
+		gamePlay.onCallAllEnemies += OnCallAllEnemies;
     }
 
     private void OnCallAllEnemies()
@@ -49,8 +48,7 @@ public class GoldenBird_Activation : MonoBehaviour
 	{
 		// The collider is off so the bird cannot be targeted while dormant.
 		Active(false);
-        GamePlay_Control gamePlay_Control = Extension.gamePlay_Control(this);
-		gamePlay_Control.countAllEnemiesInMap ++;
+		Extension.gamePlay_Control(this).countAllEnemiesInMap ++;
 
     }
 

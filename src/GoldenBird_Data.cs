@@ -18,6 +18,6 @@ public class GoldenBird_Data : Character_Data
     }
 	public void Init()
 	{
-		Data = (CharacterData)data.Clone();
+		Data = data.Clone();
 	}
 }
