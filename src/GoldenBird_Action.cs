@@ -187,10 +187,10 @@ public class GoldenBird_Action : MonoBehaviour
             if (canAction)
             {
 
-                float t = goldenBird_Control.GetDuration(stateAttack);
+                float durationAttack = goldenBird_Control.GetDuration(stateAttack);
                 // Shorter intervals speed the animation up so it fits: a 1.2 second attack in a
                 // 0.8 second interval plays at 1.5; with a 1.5 second interval it plays at 1.
-                float timeScale = timeAttack > t ? 1f : t/timeAttack;
+                float timeScale = timeAttack > durationAttack ? 1f : durationAttack/timeAttack;
                  
                 goldenBird_Control.CallAnimation(stateAttack, false, timeScale, true);
                 goldenBird_Control.AddAnimation(stateIdle, true);

@@ -8,16 +8,16 @@ public class GoldenBird_Data : Character_Data
 
 	[SerializeField]
 	private CharacterData data;
-	private CharacterData Data;
+	private CharacterData dataCopy;
 	public override CharacterData characterData
     {
         get
         {
-			return Data;
+			return dataCopy;
         }
     }
 	public void Init()
 	{
-		Data = data.Clone();
+		dataCopy = data.Clone();
 	}
 }
