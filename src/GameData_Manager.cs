@@ -142,8 +142,8 @@ public class GameData_Manager : MonoBehaviour {
                             // Get List Key
                             List<string> keys = new List<string> (keyValue.Keys);
                             for (int j = 0; j < keys.Count; j++) {
-                                string keyFloat = keys [j];
-                                SavePrefs.SetInt (keyFloat, keyValue [keyFloat]);
+                                string keyInt = keys [j];
+                                SavePrefs.SetInt (keyInt, keyValue [keyInt]);
                             }
                         }
 
@@ -152,8 +152,8 @@ public class GameData_Manager : MonoBehaviour {
                             // Get List Key
                             List<string> keys = new List<string> (keyValue.Keys);
                             for (int j = 0; j < keys.Count; j++) {
-                                string keyFloat = keys [j];
-                                SavePrefs.SetString (keyFloat, keyValue [keyFloat]);
+                                string keyString = keys [j];
+                                SavePrefs.SetString (keyString, keyValue [keyString]);
                             }
                         }
                     }
