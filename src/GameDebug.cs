@@ -128,15 +128,15 @@ public class GameDebug : MonoBehaviour {
         GUILayout.BeginHorizontal();
         {
             GUILayout.Label(lable, GUILayout.Width(100));
-            int value1 = 0;
+            int newValue = 0;
             GUIStyle diff = new GUIStyle(GUI.skin.textField);
             diff.fontSize = size;
             // Text that does not parse as an int gives 0, so an emptied field sets the value to 0.
-            int.TryParse(GUILayout.TextField(value.ToString(), diff, options), out value1);
+            int.TryParse(GUILayout.TextField(value.ToString(), diff, options), out newValue);
             // EndHorizontal must run before returning, because the braces only group lines
             // visually.
             GUILayout.EndHorizontal();
-            return value1;
+            return newValue;
         }
     }
 }
