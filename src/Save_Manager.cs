@@ -127,12 +127,12 @@ public class SavePrefs : MonoBehaviour
 
     static void SaveToDisk()
     {
-        string temString = GetRawData();
-        temString = Encrypt(temString);
+        string data = GetRawData();
+        data = Encrypt(data);
         // Encrypted text is stored as ASCII bytes; LoadFromDisk undoes both steps in reverse
         // order.
-        byte[] idGameBytes = System.Text.Encoding.ASCII.GetBytes(temString);
-        System.IO.File.WriteAllBytes(path, idGameBytes);
+        byte[] dataBytes = System.Text.Encoding.ASCII.GetBytes(data);
+        System.IO.File.WriteAllBytes(path, dataBytes);
     }
 
     static void LoadFromDisk()
