@@ -73,9 +73,9 @@ public class ParabolMove : MonoBehaviour
         float dis = (positionTarget.x - pos0.x) / (cosA * cosP);
 
         // Solves for landing at the target's y. Continuing the example, with the same y and sinP
-        // 0: tmp = 5.85·0.940·2/9.8 ≈ 1.12, so tEnd ≈ 1.06 s and v0 ≈ 5.52.
-        float tmp = (pos0.y + dis * sinA + scalePlane * dis * cosA * sinP - positionTarget.y) * 2 / g;
-        tEnd = Mathf.Sqrt(tmp);
+        // 0: tEndSquared = 5.85·0.940·2/9.8 ≈ 1.12, so tEnd ≈ 1.06 s and v0 ≈ 5.52.
+        float tEndSquared = (pos0.y + dis * sinA + scalePlane * dis * cosA * sinP - positionTarget.y) * 2 / g;
+        tEnd = Mathf.Sqrt(tEndSquared);
 
         v0 = dis / tEnd;
 
