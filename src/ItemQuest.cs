@@ -26,7 +26,7 @@ public class ItemQuest : MonoBehaviour
         // enable the claim.
         progressText.text = questData.Getcurrent().ToString() + "/" + questData.max;
         bonusText.text = "<sprite=0> " + questData.bonus + "   <sprite=1> " + ExpValue.expQuestComplete;
-        bar.transform.localScale = new Vector3(questData.Getcurrent() * 1f / ((float)questData.max), 1, 1);
+        bar.transform.localScale = new Vector3(questData.Getcurrent() * 1f / questData.max, 1, 1);
         canClaim = questData.Getcurrent() == questData.max;
         maskClaim.SetActive(!canClaim);
         colClaim.enabled = canClaim;
