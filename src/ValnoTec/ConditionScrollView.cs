@@ -11,11 +11,11 @@ namespace ValnoTec{
         /// empty list always allows it.
         /// </summary>
         private bool Condition(){
-            bool indo = true;
+            bool canScroll = true;
             for(int i=0; i<allPopup.Length; i++){
-                if(allPopup[i].activeInHierarchy) indo = false;
+                if(allPopup[i].activeInHierarchy) canScroll = false;
             }
-            return indo;
+            return canScroll;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace ValnoTec{
         private bool push;
         [SerializeField] private bool lockBound;
         private int touchCount;
-        private Bounds bound => GetContent(boundImage);
+        private Bounds bound => GetBounds(boundImage);
         [HideInInspector]
         public bool EnableScrollView { get => enableScrollView; set{
             enableScrollView = value;
@@ -57,7 +57,7 @@ namespace ValnoTec{
 
 
 
-        private Bounds GetContent(SpriteRenderer spriteRender) {
+        private Bounds GetBounds(SpriteRenderer spriteRender) {
             Bounds bound = new Bounds();
             Vector2 center = spriteRender.transform.position;
             bound.center = center;
@@ -70,8 +70,8 @@ namespace ValnoTec{
             bound.extents = extends;
             return bound;
         }
-        private bool InBound(Vector3 push){
-            return (push.x <= bound.center.x + bound.extents.x && push.x >= bound.center.x - bound.extents.x) && (push.y <= bound.center.y + bound.extents.y && push.y >= bound.center.y - bound.extents.y);
+        private bool InBound(Vector3 point){
+            return (point.x <= bound.center.x + bound.extents.x && point.x >= bound.center.x - bound.extents.x) && (point.y <= bound.center.y + bound.extents.y && point.y >= bound.center.y - bound.extents.y);
         }
         private Vector2 GetDirection(){
             // vertical is 0 and horizoltal is 1, so this yields (0,1) or (1,0). It is used as a
@@ -85,8 +85,8 @@ namespace ValnoTec{
         /// </summary>
         private bool active { get {
             if (condition == null) return true;
-            foreach (Func<bool> condition in condition.GetInvocationList()) {
-                if(!condition.Invoke()) return false;
+            foreach (Func<bool> handler in condition.GetInvocationList()) {
+                if(!handler.Invoke()) return false;
             }
             return true;
         } }
@@ -201,16 +201,16 @@ namespace ValnoTec{
         /// extent 10, bound extent 4, both centred at 0, gives a range from -6 (right) to 6 (left).
         /// </summary>
         private float GetLeft() {
-            return GetContent(content).extents.x - bound.extents.x + bound.center.x - content.transform.localPosition.x;
+            return GetBounds(content).extents.x - bound.extents.x + bound.center.x - content.transform.localPosition.x;
         }
         private float GetRight() {
-            return -GetContent(content).extents.x + bound.extents.x + bound.center.x - content.transform.localPosition.x;
+            return -GetBounds(content).extents.x + bound.extents.x + bound.center.x - content.transform.localPosition.x;
         }
         private float GetBottom() {
-            return GetContent(content).extents.y - bound.extents.y + bound.center.y - content.transform.localPosition.y;
+            return GetBounds(content).extents.y - bound.extents.y + bound.center.y - content.transform.localPosition.y;
         }
         private float GetTop() {
-            return -GetContent(content).extents.y + bound.extents.y + bound.center.y - content.transform.localPosition.y;
+            return -GetBounds(content).extents.y + bound.extents.y + bound.center.y - content.transform.localPosition.y;
         }
         /// <summary>
         /// Momentum: each frame moves direction times speed, and speed divides by 1+friction. With
