@@ -54,8 +54,8 @@ namespace UIButton
                 Collider2D col = GetCol();
                 colSave = col;
                 if(col && col.GetComponent<IButtonEvent>() != null){
-                    foreach(var i in col.GetComponents<IButtonEvent>()){
-                        i.OnEvent(TypeEvent.down);
+                    foreach(var buttonEvent in col.GetComponents<IButtonEvent>()){
+                        buttonEvent.OnEvent(TypeEvent.down);
                     }
                 }
             }
@@ -67,18 +67,18 @@ namespace UIButton
                     // the pointer never to have moved over 0.5 world units. up always goes to the
                     // pressed collider.
                     if(colSave == col && col.GetComponent<IButtonEvent>() != null){
-                        foreach(var i in colSave.GetComponents<IButtonEvent>()){
-                            i.OnEvent(TypeEvent.upOver);
+                        foreach(var buttonEvent in colSave.GetComponents<IButtonEvent>()){
+                            buttonEvent.OnEvent(TypeEvent.upOver);
                         }
                         if(isUpStay)
-                            foreach(var i in colSave.GetComponents<IButtonEvent>()){
-                                i.OnEvent(TypeEvent.upOverStay);
+                            foreach(var buttonEvent in colSave.GetComponents<IButtonEvent>()){
+                                buttonEvent.OnEvent(TypeEvent.upOverStay);
                             }
                     }
 
                     if(colSave.GetComponent<IButtonEvent>() != null){
-                        foreach(var i in colSave.GetComponents<IButtonEvent>()){
-                            i.OnEvent(TypeEvent.up);
+                        foreach(var buttonEvent in colSave.GetComponents<IButtonEvent>()){
+                            buttonEvent.OnEvent(TypeEvent.up);
                         }
                     }
                     colSave = null;
@@ -91,8 +91,8 @@ namespace UIButton
                     // exit is sent at most once per press, the first time the pointer leaves the
                     // pressed collider.
                     if(isExit && col != colSave){
-                        foreach(var i in colSave.GetComponents<IButtonEvent>()){
-                            i.OnEvent(TypeEvent.exit);
+                        foreach(var buttonEvent in colSave.GetComponents<IButtonEvent>()){
+                            buttonEvent.OnEvent(TypeEvent.exit);
                         }
                         isExit = false;
                     }
