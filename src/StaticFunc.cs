@@ -19,10 +19,10 @@ public class StaticFunc : MonoBehaviour {
                 return listPooling[i];
             }
         }
-        GameObject effect = Instantiate(source);
-        effect.transform.SetParent(allPooling.transform);
-        listPooling.Add(effect);
-        return effect;
+        GameObject obj = Instantiate(source);
+        obj.transform.SetParent(allPooling.transform);
+        listPooling.Add(obj);
+        return obj;
     }
 
 
