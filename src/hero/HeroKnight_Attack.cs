@@ -170,14 +170,14 @@ namespace hero
             bool hasCrit = this.hasCrit;
             // A crit doubles the value and also triggers PopTextEff(3) on the target that was hit.
             float damage = this.damage * (hasCrit ? 2 : 1);
-            ICharacter characte = opponent.GetComponent<ICharacter>();
-            if (characte != null)
+            ICharacter character = opponent.GetComponent<ICharacter>();
+            if (character != null)
             {
-                characte.Hit(damage, gameObject, timeAttack);
+                character.Hit(damage, gameObject, timeAttack);
             }
-            if (hasCrit && characte != null)
+            if (hasCrit && character != null)
             {
-                characte.PopTextEff(3);
+                character.PopTextEff(3);
             }
         }
 
@@ -198,16 +198,16 @@ namespace hero
                 if (canAttack)
                 {
                     army_Control.RotateFollow(opponent.transform.position);
-                    string stateAttac = null;
+                    string stateAttack = null;
                     if (isIntrinsic1)
                     {
-                        stateAttac = stateAttack_Intrinsic1;
+                        stateAttack = stateAttack_Intrinsic1;
                     }
                     else
-                    stateAttac = stateAttacks[Random.Range(0, stateAttacks.Length)];
+                    stateAttack = stateAttacks[Random.Range(0, stateAttacks.Length)];
                     // Playback speed is clip duration / timeAttack, never below 1. A 1.2 s clip
                     // with timeAttack 0.6 plays at 2x, while a long timeAttack keeps normal speed.
-                    hero_Control.CallAnimation(stateAttac, false, Mathf.Max(hero_Control.GetDuration(stateAttac) / timeAttack, 1f), false);
+                    hero_Control.CallAnimation(stateAttack, false, Mathf.Max(hero_Control.GetDuration(stateAttack) / timeAttack, 1f), false);
                     hero_Control.AddAnimation(stateIdle, true, 1f);
                 }
             });
