@@ -91,8 +91,7 @@ public class GoogleMobileAdsScript : MonoBehaviour {
         // Create an empty ad request.
         AdRequest requestVideo = new AdRequest.Builder().Build();
 
-        string idReward = rewardVideoID_Android;
-        this.rewardBasedVideo.LoadAd(requestVideo, idReward);
+        this.rewardBasedVideo.LoadAd(requestVideo, rewardVideoID_Android);
     }
     /// <summary>
     /// Ready only when an ad is loaded and the cooldown has passed.
