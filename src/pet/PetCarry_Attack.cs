@@ -11,10 +11,10 @@ namespace pet
     {
       base.AttackOpponent(opponent);
 
-      var oppenentBody = opponent.GetComponent<ICharacter_Body>();
+      var opponentBody = opponent.GetComponent<ICharacter_Body>();
       // Stops ranger plus half the body short of the target's centre. With ranger 1 and size 2 it
       // stops 2 units away. If the pet is already nearer, MoveTowards returns its own position.
-      var posMove = Vector3.MoveTowards(opponent.transform.position, transform.position, ranger + oppenentBody.sizeBody / 2);
+      var posMove = Vector3.MoveTowards(opponent.transform.position, transform.position, ranger + opponentBody.sizeBody / 2);
 
       // Cleared while moving. On arrival the attack plays only if canAttack still holds.
       moveToAttack = false;

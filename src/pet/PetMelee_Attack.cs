@@ -11,11 +11,11 @@ namespace pet
     {
       base.AttackOpponent(opponent);
 
-      var oppenentBody = opponent.GetComponent<ICharacter_Body>();
+      var opponentBody = opponent.GetComponent<ICharacter_Body>();
       var posOpponent = opponent.transform.position;
       // Only x is offset, on the side the pet comes from. Target at x 5, pet at x 0, ranger 1,
       // size 2: the pet goes to x 3. y and z stay the target's.
-      posOpponent.x = posOpponent.x > transform.position.x ? posOpponent.x - ranger - oppenentBody.sizeBody / 2 : posOpponent.x + ranger + oppenentBody.sizeBody / 2;
+      posOpponent.x = posOpponent.x > transform.position.x ? posOpponent.x - ranger - opponentBody.sizeBody / 2 : posOpponent.x + ranger + opponentBody.sizeBody / 2;
 
       // On arrival the attack plays only if canAttack still holds.
       moveToAttack = false;
