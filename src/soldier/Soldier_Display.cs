@@ -40,17 +40,17 @@ namespace soldier
         }
 
         private bool isHellFire;
-        private GameObject effShiledHellFire;
+        private GameObject effShieldHellFire;
         public void CallShieldHellFire(float time)
         {
             // Only the first call spawns the effect; later calls restart the timer. Example: a 5 s
             // call made 3 s into a 4 s shield ends it at 8 s.
             if (!isHellFire)
             {
-                effShiledHellFire = CallEffect.Call(19);
-                effShiledHellFire.SetActive(true);
-                effShiledHellFire.transform.SetParent(transform);
-                effShiledHellFire.transform.position = transform.position + new Vector3(0, 0, -0.1f);
+                effShieldHellFire = CallEffect.Call(19);
+                effShieldHellFire.SetActive(true);
+                effShieldHellFire.transform.SetParent(transform);
+                effShieldHellFire.transform.position = transform.position + new Vector3(0, 0, -0.1f);
                 isHellFire = true;
             }
             CancelInvoke("EndHellFire");
@@ -60,9 +60,9 @@ namespace soldier
         private void EndHellFire()
         {
             isHellFire = false;
-            effShiledHellFire.SetActive(false);
+            effShieldHellFire.SetActive(false);
             // Detaching the effect stops it from following this soldier once it is hidden.
-            effShiledHellFire.transform.SetParent(null);
+            effShieldHellFire.transform.SetParent(null);
         }
 
         public void ResetParam()
