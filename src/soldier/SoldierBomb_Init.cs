@@ -39,9 +39,9 @@ namespace soldier
             soldier_Control.Level = levelInit;
             transform.position = pos;
             soldier_Control.posStand = pos;
-            GameObject damageEffect = CallEffect.Call(12);
-            damageEffect.SetActive(true);
-            damageEffect.transform.position = pos + new Vector3(0, 0, -0.1f);
+            GameObject effInit = CallEffect.Call(12);
+            effInit.SetActive(true);
+            effInit.transform.position = pos + new Vector3(0, 0, -0.1f);
             soldierGirlDefense_Life.CountLife();
         }
     }
