@@ -60,8 +60,7 @@ namespace hero
       // Level 1 adds 0 hp, level 5 adds 4000.
       ad.maxHp += 1000 * (level - 1);
       // Skill 0's property at its level is added to damage.
-      var ss = PropertySkillHero.GetPropertySkill(typeHero, 0, levelSkill0);
-      ad.damage += ss;
+      ad.damage += PropertySkillHero.GetPropertySkill(typeHero, 0, levelSkill0);
       return ad;
     }
 
@@ -80,7 +79,7 @@ namespace hero
       armyData.timeAttack /= 1 + RuneData.RatioSpeedAttack / 100;
       ((HeroData)armyData).timeReloadSkill1 *= 1 - RuneData.RatioCoolDown / 100;
       ((HeroData)armyData).timeReloadSkill2 *= 1 - RuneData.RatioCoolDown / 100;
-      ((armyData)).speedMove *= 1 + RuneData.RatioSpeedMove / 100;
+      armyData.speedMove *= 1 + RuneData.RatioSpeedMove / 100;
       // Reborn time never drops below 0: 10 minus a rune value of 15 gives 0.
       float time = ((HeroData)armyData).timeReborn - RuneData.TimeReborn;
       ((HeroData)armyData).timeReborn = Mathf.Max(time, 0);
