@@ -26,7 +26,6 @@ namespace showInfoWave
         }
         public void SetUpInfo(InfoItemEmemyInWave[] infos)
         {
-            var length = infos.Length;
             infoWave_SetupInfo.SetUpInfo(infos);
         }
 
