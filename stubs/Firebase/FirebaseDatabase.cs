@@ -43,14 +43,12 @@ namespace Firebase.Database
 
         public Query OrderByChild(string path)
         {
-            Query q = new Query(this.path) { orderByChild = path, limitToLast = limitToLast };
-            return q;
+            return new Query(this.path) { orderByChild = path, limitToLast = limitToLast };
         }
 
         public Query LimitToLast(int limit)
         {
-            Query q = new Query(path) { orderByChild = orderByChild, limitToLast = limit };
-            return q;
+            return new Query(path) { orderByChild = orderByChild, limitToLast = limit };
         }
 
         public Task<DataSnapshot> GetValueAsync()
@@ -64,11 +62,9 @@ namespace Firebase.Database
             add
             {
                 DatabaseFile.listeners.Add(new KeyValuePair<Query, EventHandler<ValueChangedEventArgs>>(this, value));
-                Query self = this;
-                EventHandler<ValueChangedEventArgs> handler = value;
                 Engine.Post(() =>
                 {
-                    if (DatabaseFile.Listening(self, handler)) handler(self, new ValueChangedEventArgs(self.Snapshot(DatabaseFile.Read())));
+                    if (DatabaseFile.Listening(this, value)) value(this, new ValueChangedEventArgs(Snapshot(DatabaseFile.Read())));
                 });
             }
             remove

@@ -35,8 +35,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            var target = this;
-            Engine.invokes.Add(new Engine.Invocation { target = target, method = methodName, at = Time.time + time });
+            Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.time + time });
         }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
         public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.target == this && i.method == methodName); }
