@@ -47,8 +47,8 @@ namespace UnityEngine
             Engine.SetScene(go.transform.root.gameObject, Engine.dontDestroyScene);
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate(original, null, false); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate(original, parent, false); }
 
         static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
         {
@@ -67,7 +67,7 @@ namespace UnityEngine
             }
             finally { Engine.building--; }
             Engine.Activate(clone);
-            return original is GameObject ? (Object)clone : (Object)map[original];
+            return original is GameObject ? clone : (Object)map[original];
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
