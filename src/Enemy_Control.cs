@@ -19,7 +19,7 @@ public class Enemy_Control : Character_Control
 
     public TypeCharacterMove TypeRoad { get; private set; }
     public int IndexRoad { get; private set; }
-    public int IndexLand { get; private set; }
+    public int IndexLane { get; private set; }
     public int indexCurrent { get; private set; }
     public List<Vector3> ListPoint { get; private set; }
 
@@ -49,7 +49,7 @@ public class Enemy_Control : Character_Control
     {
         TypeRoad = typeMove;
         IndexRoad = indexRoad;
-        IndexLand = indexLane;
+        IndexLane = indexLane;
         indexCurrent = indexPointStart;
         ListPoint = this.map_Sub().GetPointsInRoad(typeMove, indexRoad, indexLane);
         this.onEndOfRoad = onEndOfRoad;

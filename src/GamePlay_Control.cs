@@ -238,7 +238,7 @@ public class GamePlay_Control : MonoBehaviour
     private void InitHero(GameObject hero)
     {
         var iHero = hero.GetComponent<IHero>();
-        var pos = this.map_Sub().PosIntHero.position;
+        var pos = this.map_Sub().PosInitHero.position;
         pos.z = pos.y;
         hero.transform.position = pos;
         hero.SetActive(true);

@@ -33,7 +33,7 @@ public class Kirra_SpawnChild : Enemy_SpawnChild
 			// parent has reached by then.
 			int indexCurrent = enemySpawnChild_Control.indexCurrent;
 			int indexRoad = enemySpawnChild_Control.IndexRoad;
-			int indexLane = enemySpawnChild_Control.IndexLand;
+			int indexLane = enemySpawnChild_Control.IndexLane;
             // Each offset falls in -0.3 to 0.3; z is left as the spawn point's own z.
             float x = Random.Range(-1f, 1f);
             float y = Random.Range(-1f, 1f);

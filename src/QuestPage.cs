@@ -72,7 +72,7 @@ public class QuestPage : MonoBehaviour
         Vector3 scale = content.transform.localScale;
         // Height grows with the row count and never goes below 14. Example: 5 rows give 10 / 0.64
         // + 1 = 16.625.
-        scale.y = ((float)count) * 2 / 0.64f + 1;
+        scale.y = count * 2 / 0.64f + 1;
         scale.y = Mathf.Max(scale.y, 14);
         content.transform.localScale = scale;
         Vector3 pos = content.transform.localPosition;

@@ -47,6 +47,6 @@ namespace map
             map_Control.HintHellFire(hint);
         }
 
-        public Transform PosIntHero => map_Control.PosInitHero;
+        public Transform PosInitHero => map_Control.PosInitHero;
     }
 }
