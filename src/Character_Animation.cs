@@ -72,7 +72,7 @@ public class Character_Animation : MonoBehaviour
         slot.A = color.a;
     }
 
-    public void SetSkill(string skinName)
+    public void SetSkin(string skinName)
     {
         skeletonAnimation.Skeleton.SetSkin(skinName);
     }

@@ -54,7 +54,7 @@ public class DragonBoss_BodyManager : MonoBehaviour
         {
             if(listBodyDieIndex.Contains(BodyType.legLeft) && listBodyDieIndex.Contains(BodyType.legRight))
             {
-                dragonBoss_Control.SetSkill(skinDieBothLeg);
+                dragonBoss_Control.SetSkin(skinDieBothLeg);
                 GameObject eff = CallEffect.Call(37);
                 eff.SetActive(true);
 
@@ -77,7 +77,7 @@ public class DragonBoss_BodyManager : MonoBehaviour
                 eff.SetActive(true);
                 eff.transform.position = posLeftLeg.position + new Vector3(0, 0, -0.1f);
 
-                dragonBoss_Control.SetSkill(skinDieLeftLeg);
+                dragonBoss_Control.SetSkin(skinDieLeftLeg);
                 mainCamera.Camera_Sub.Instance.Vibrate(0.5f);
             }
             else if (listBodyDieIndex.Contains(BodyType.legRight))
@@ -86,7 +86,7 @@ public class DragonBoss_BodyManager : MonoBehaviour
                 eff.SetActive(true);
                 eff.transform.position = posRightLeg.position + new Vector3(0, 0, -0.1f);
 
-                dragonBoss_Control.SetSkill(skinDieRightLeg);
+                dragonBoss_Control.SetSkin(skinDieRightLeg);
                 mainCamera.Camera_Sub.Instance.Vibrate(0.5f);
             }
 
@@ -101,7 +101,7 @@ public class DragonBoss_BodyManager : MonoBehaviour
 
     public void Init()
     {
-        dragonBoss_Control.SetSkill(skinNormal);
+        dragonBoss_Control.SetSkin(skinNormal);
     }
 
     public void SetDieBody(BodyType bodyType)

@@ -27,9 +27,9 @@ public class DragonBoss_Control : MonoBehaviour
         dragonBoss_Attack = GetComponent<DragonBoss_Attack>();
     }
 
-    public void AddComplete(Spine.AnimationState.TrackEntryDelegate onEvent)
+    public void AddComplete(Spine.AnimationState.TrackEntryDelegate onComplete)
     {
-        character_Animation.AddEventComplete(onEvent);
+        character_Animation.AddEventComplete(onComplete);
     }
 
 
@@ -43,9 +43,9 @@ public class DragonBoss_Control : MonoBehaviour
         dragonBoss_BodyManager.SetDieBody(bodyType);
     }
 
-    public void SetSkill(string skinName)
+    public void SetSkin(string skinName)
     {
-        character_Animation.SetSkill(skinName);
+        character_Animation.SetSkin(skinName);
     }
 
     internal void AddAnimation(string animationName, bool loop)

@@ -27,7 +27,7 @@ namespace soldier
                 base.Level = value;
                 // Every level change, even one to the same level, restores full health.
                 Hp = MaxHp;
-                soldier_Display.SetSkill(value);
+                soldier_Display.SetSkin(value);
             }
         }
 

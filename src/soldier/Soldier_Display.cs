@@ -28,7 +28,7 @@ namespace soldier
             selectedObj.SetActive(selected);
         }
 
-        public void SetSkill(int level)
+        public void SetSkin(int level)
         {
             GameObject flagObj = CallEffect.Call(3);
             flagObj.SetActive(true);
