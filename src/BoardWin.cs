@@ -144,13 +144,13 @@ public class BoardWin : MonoBehaviour
 
     void SetupStarWithLevel()
     {
-        var numberInx = GameSetup.level;
+        var level = GameSetup.level;
         for (var i = 0; i < 3; i++)
         {
             // GameSetup.level is 1-based: level 1 uses starSpr[0] and starBGSpr[0]. Level must be
             // between 1 and the sprite array length.
-            starRender[i].sprite = starSpr[numberInx - 1];
-            starBGRender[i].sprite = starBGSpr[numberInx - 1];
+            starRender[i].sprite = starSpr[level - 1];
+            starBGRender[i].sprite = starBGSpr[level - 1];
         }
     }
 

@@ -26,11 +26,11 @@ public class Bomb : MonoBehaviour
                 }
                 gameObject.SetActive(false);
 
-                GameObject explosive2 = CallEffect.Call(25);
-                explosive2.SetActive(true);
+                GameObject explosive = CallEffect.Call(25);
+                explosive.SetActive(true);
                 // The explosion effect is shown at half scale.
-                explosive2.transform.localScale = Vector3.one * 0.5f;
-                explosive2.transform.position = transform.position + new Vector3(0, 0, -1);
+                explosive.transform.localScale = Vector3.one * 0.5f;
+                explosive.transform.position = transform.position + new Vector3(0, 0, -1);
             }, 0);
         }
         else

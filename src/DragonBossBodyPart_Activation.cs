@@ -25,8 +25,8 @@ public class DragonBossBodyPart_Activation : MonoBehaviour
         get => active;
         set
         {
-            var num = parts.FindIndex(x => x.isLife());
-            active = value && (parts.Count == 0 || num == -1);
+            var indexAlive = parts.FindIndex(x => x.isLife());
+            active = value && (parts.Count == 0 || indexAlive == -1);
             dragonBossBodyPart_Control.ActiveBlood(active && dragonBossBodyPart_Control.isLife());
             boxCollider.enabled = active;
             // The getter returns the requested value, not the gated one. While a listed part is

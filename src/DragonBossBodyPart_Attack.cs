@@ -153,13 +153,13 @@ public class DragonBossBodyPart_Attack : Character_Attack
         }
 
         var iHp = opponent.GetComponent<ICharacter_Healthy>();
-        var sizeBody = opponent.GetComponent<ICharacter_Body>();
+        var body = opponent.GetComponent<ICharacter_Body>();
 
         return canAttack
         && opponent != gameObject
         && Extension.CompareLayer(opponent, layerOpponent)
         && iHp.isLife()
-        && Vector3.Distance(posCheckAttack, opponent.transform.position) <= ranger + sizeBody.sizeBody / 2
+        && Vector3.Distance(posCheckAttack, opponent.transform.position) <= ranger + body.sizeBody / 2
         && isInListCanAttack(opponent);
     }
 

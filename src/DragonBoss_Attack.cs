@@ -22,10 +22,10 @@ public class DragonBoss_Attack : MonoBehaviour
 
     private void Start()
     {
-        dragonBoss_Control.AddEvent(OnComplete);
+        dragonBoss_Control.AddEvent(OnEvent);
     }
 
-    private void OnComplete(TrackEntry trackEntry, Spine.Event e)
+    private void OnEvent(TrackEntry trackEntry, Spine.Event e)
     {
         if(e.Data.Name == eventAttack)
         {

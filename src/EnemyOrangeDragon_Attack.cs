@@ -17,10 +17,10 @@ public class EnemyOrangeDragon_Attack : EnemyCarry_Attack
 		base.OnEventAttack();
 		// PoolingObj reuses an object from listfireBall or makes one from fireBallSource, so the
 		// same list must persist across attacks.
-		GameObject g = StaticFunc.PoolingObj(listfireBall, fireBallSource);
-		g.SetActive(true);
-		g.transform.position = posAttackFireBall.position;
-		FireBall fireBall = g.GetComponent<FireBall>();
+		GameObject fireBallObj = StaticFunc.PoolingObj(listfireBall, fireBallSource);
+		fireBallObj.SetActive(true);
+		fireBallObj.transform.position = posAttackFireBall.position;
+		FireBall fireBall = fireBallObj.GetComponent<FireBall>();
 		fireBall.Fire(gameObject, opponent, damage);
 	}
 
