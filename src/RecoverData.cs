@@ -75,13 +75,13 @@ public class RecoverData : MonoBehaviour
 
                             for (int a = 0; a < list.Count; a++)
                             {
-                                var v_key = list[a].GetRawJsonValue();
+                                var json = list[a].GetRawJsonValue();
                                 // Only KeyFloat, KeyInt and KeyString children are applied, and
                                 // others are ignored. Each type writes its own keys, so order is
                                 // irrelevant.
                                 if (list[a].Key == "KeyFloat")
                                 {
-                                    Dictionary<string, float> file_keys = JsonParse.FromJson<Dictionary<string, float>>(v_key);
+                                    Dictionary<string, float> file_keys = JsonParse.FromJson<Dictionary<string, float>>(json);
                                     var keys = new List<string>(file_keys.Keys);
                                     for (int i = 0; i < keys.Count; i++)
                                     {
@@ -92,7 +92,7 @@ public class RecoverData : MonoBehaviour
                                 }
                                 if (list[a].Key == "KeyInt")
                                 {
-                                    Dictionary<string, int> file_keys = JsonParse.FromJson<Dictionary<string, int>>(v_key);
+                                    Dictionary<string, int> file_keys = JsonParse.FromJson<Dictionary<string, int>>(json);
                                     var keys = new List<string>(file_keys.Keys);
                                     for (int i = 0; i < keys.Count; i++)
                                     {
@@ -103,8 +103,8 @@ public class RecoverData : MonoBehaviour
                                 }
                                 if (list[a].Key == "KeyString")
                                 {
-                                    Debug.Log(v_key);
-                                    Dictionary<string, string> file_keys = JsonParse.FromJson<Dictionary<string, string>>(v_key);
+                                    Debug.Log(json);
+                                    Dictionary<string, string> file_keys = JsonParse.FromJson<Dictionary<string, string>>(json);
                                     var keys = new List<string>(file_keys.Keys);
                                     for (int i = 0; i < keys.Count; i++)
                                     {
