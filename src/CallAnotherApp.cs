@@ -6,10 +6,9 @@ using UnityEngine;
 /// </summary>
 public class CallAnotherApp : MonoBehaviour
 {
-	public static void OpenApp(string nameID, string url)
+	public static void OpenApp(string packageId, string url)
 	{
 		bool errCatch = false;
-		string packageId = nameID;
 		// The Java references are released by the Dispose calls at the end.
 		AndroidJavaClass classPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = classPlayer.GetStatic<AndroidJavaObject>("currentActivity");

@@ -57,8 +57,7 @@ public class EnemyShield_Receive : Enemy_Receive
 
     IEnumerator BlinkAction()
     {
-        Color c = Color.red;
-        enemy_Control.SetSlotColor(slotShield, c);
+        enemy_Control.SetSlotColor(slotShield, Color.red);
 		yield return new WaitForSeconds(0.1f);
         enemy_Control.SetSlotColor(slotShield, Color.white);
     }
