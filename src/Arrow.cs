@@ -46,8 +46,6 @@ public class Arrow : MonoBehaviour, IWeapon
                         GameObject objEff = CallEffect.Call(effIndex);
                         objEff.SetActive(true);
                         objEff.transform.position = transform.position + new Vector3(0, 0, -0.001f);
-   
-                        Off();
                     }
 
                     Off();
